@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class EyeWink : MonoBehaviour
+{
+	public string open;
+
+	public string close;
+
+	public EyeWink()
+	{
+	}
+
+	public void closeEyes()
+	{
+		base.animation.Play(this.close);
+	}
+
+	public void openEyes()
+	{
+		base.animation.Play(this.open);
+	}
+}

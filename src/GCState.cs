@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no fields or methods.
+/// </summary>
+public class GCState : MonoBehaviour {
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class InAppIOS
+{
+	private static bool eventsRegistered;
+
+	public InAppIOS()
+	{
+	}
+
+	static InAppIOS()
+	{
+	}
+}

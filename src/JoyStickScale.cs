@@ -1,0 +1,58 @@
+using UnityEngine;
+
+public class JoyStickScale : MonoBehaviour
+{
+	public Vector2 TabletOffset;
+
+	public Vector2 SmallPhoneOffset;
+	
+	private EasyJoystick joystick;
+
+	public double TabletInchSizeThreshold = 8;
+
+	public float TabletAreaRadius = 100f;
+
+	public float TabletTouchRadius = 90f;
+
+	public double SmallPhoneInchSizeThreshold = 4.6;
+
+	public float SmallPhoneAreaRadius = 140f;
+
+	public float SmallPhoneTouchRadius = 115f;
+
+	public JoyStickScale()
+	{
+	}
+
+	private void Awake()
+	{
+		this.joystick = base.GetComponent<EasyJoystick>();
+	}
+
+	private void Start()
+	{
+		float single = (float)Screen.width / Screen.dpi;
+		float single1 = (float)Screen.height / Screen.dpi;
+		double single2 = Mathf.Sqrt(Mathf.Pow(single, 2f) + Mathf.Pow(single1, 2f));
+		if (this.TabletOffset.sqrMagnitude == 0f)
+		{
+			this.TabletOffset = new Vector2(-70f, 70f);
+		}
+		if (this.SmallPhoneOffset.sqrMagnitude == 0f)
+		{
+			this.SmallPhoneOffset = new Vector2(-115f, 120f);
+		}
+		if (single2 > this.TabletInchSizeThreshold)
+		{
+			this.joystick.ZoneRadius = this.TabletAreaRadius;
+			this.joystick.TouchSize = this.TabletTouchRadius;
+			this.joystick.JoystickPositionOffset = this.TabletOffset;
+		}
+		else if (single2 < this.SmallPhoneInchSizeThreshold)
+		{
+			this.joystick.ZoneRadius = this.SmallPhoneAreaRadius;
+			this.joystick.TouchSize = this.SmallPhoneTouchRadius;
+			this.joystick.JoystickPositionOffset = this.SmallPhoneOffset;
+		}
+	}
+}
