@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>One run of the game: the scene table, the first scene, and the host's commands.</summary>
+public class Session
+{
+	readonly TextWriter output;
+
+	public Session (TextWriter output) { this.output = output; }
+
+	public bool Ended { get; private set; }
+
+	/// <summary>Fills the scene table and loads the game's first scene, as the engine does at launch.</summary>
+	public void Start ()
+	{
+		Engine.Reset ();
+		Scenes.Register ();
+		Engine.LoadNow (SceneManager.preSplashScreen);
+	}
+
+	public void Frames (int count)
+	{
+		for (int i = 0; i < count && !Ended; i++) {
+			Engine.Frame ();
+			if (Engine.QuitRequested) Ended = true;
+		}
+	}
+
+	/// <summary>Runs one command; see the README for the list.</summary>
+	public void Execute (string line)
+	{
+		string[] words = line.Trim ().Split (new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0 || words[0].StartsWith ("#")) return;
+		output.WriteLine ("> " + line.Trim ());
+		string rest = line.Trim ().Substring (words[0].Length).Trim ();
+		switch (words[0]) {
+		case "frames": Frames (int.Parse (words[1])); break;
+		case "wait":
+			float until = Time.realtimeSinceStartup + Number (words[1]);
+			while (Time.realtimeSinceStartup < until && !Ended) Frames (1);
+			break;
+		case "press": Send (words[1], "OnClick", null); break;
+		case "send": Send (words[1], words[2], words.Length > 3 ? Argument (string.Join (" ", words.Skip (3))) : null); break;
+		case "gui": GUI.Press (rest); Frames (1); break;
+		case "key": Input.PressKey ((KeyCode)Enum.Parse (typeof (KeyCode), words[1], true)); Frames (1); break;
+		case "axis": Input.SetAxis (words[1], Number (words[2])); break;
+		case "touch": Touches (new Vector2 (Number (words[1]), Number (words[2])), new Vector2 (Number (words[1]), Number (words[2])), 1); break;
+		case "swipe": Touches (new Vector2 (Number (words[1]), Number (words[2])), new Vector2 (Number (words[3]), Number (words[4])), 6); break;
+		case "load": Application.LoadLevel (rest); Frames (1); break;
+		case "add":
+			Type type = Engine.FindType (rest);
+			if (type == null || !typeof (Component).IsAssignableFrom (type)) output.WriteLine ("no such script: " + rest);
+			else { new GameObject (rest).AddComponent (type); Frames (1); }
+			break;
+		case "show": Show (rest); break;
+		case "prefs":
+			foreach (KeyValuePair<string, string> kv in PlayerPrefs.All ().OrderBy (kv => kv.Key, StringComparer.Ordinal)) output.WriteLine (kv.Key + " = " + kv.Value);
+			break;
+		case "quit": Ended = true; break;
+		default: output.WriteLine ("unknown command: " + words[0]); break;
+		}
+	}
+
+	static float Number (string s) { return float.Parse (s, CultureInfo.InvariantCulture); }
+	static object Argument (string s)
+	{
+		int i; float f;
+		if (int.TryParse (s, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) return i;
+		if (float.TryParse (s, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
+		return s;
+	}
+
+	void Send (string path, string method, object argument)
+	{
+		GameObject go = GameObject.Find (path);
+		if (go == null) { output.WriteLine ("nothing active at " + path); return; }
+		go.SendMessage (method, argument, SendMessageOptions.DontRequireReceiver);
+		Frames (1);
+	}
+
+	/// <summary>A finger down at one point, moved to another over a few frames, then lifted.</summary>
+	void Touches (Vector2 from, Vector2 to, int steps)
+	{
+		Vector2 last = from;
+		for (int i = 0; i <= steps; i++) {
+			Vector2 p = Vector2.Lerp (from, to, (float)i / steps);
+			Input.SetTouches (new[] { new Touch { fingerId = 0, position = p, deltaPosition = p - last, phase = i == 0 ? TouchPhase.Began : TouchPhase.Moved } });
+			last = p;
+			Frames (1);
+		}
+		Input.SetTouches (new[] { new Touch { fingerId = 0, position = to, phase = TouchPhase.Ended } });
+		Frames (1);
+		Input.SetTouches (new Touch[0]);
+	}
+
+	/// <summary>The screen as text: the active objects, their labels' texts and their sprites.</summary>
+	void Show (string path)
+	{
+		output.WriteLine ("scene " + Application.loadedLevelName);
+		if (path.Length > 0) {
+			GameObject go = GameObject.Find (path);
+			if (go == null) output.WriteLine ("nothing active at " + path); else Show (go.transform, 1);
+			return;
+		}
+		foreach (GameObject root in Engine.Roots ()) if (root.activeSelf) Show (root.transform, 1);
+	}
+	void Show (Transform t, int depth)
+	{
+		string line = new string (' ', depth * 2) + t.name;
+		foreach (Component c in t.gameObject.GetComponents<Component> ()) {
+			if (c is UILabel label) line += " \"" + label.text + "\"";
+			else if (c is UISprite sprite) line += " [sprite " + sprite.spriteName + (sprite.fillAmount < 1f ? " " + sprite.fillAmount.ToString ("0.##", CultureInfo.InvariantCulture) : "") + "]";
+			else if (c is UIToggle toggle) line += " [" + (toggle.value ? "x" : " ") + "]";
+			else if (c is UISlider slider) line += " [slider " + slider.value.ToString ("0.##", CultureInfo.InvariantCulture) + "]";
+			else if (c is UIButtonMessage button) line += " [button]";
+		}
+		output.WriteLine (line);
+		foreach (Transform child in t) if (child.gameObject.activeSelf) Show (child, depth + 1);
+	}
+}
