@@ -11,6 +11,35 @@ public static class Scenes
 		Engine.AddScene (SceneManager.splashScreen, () => Add<SplashScreen> ("SplashScreen"));
 		Engine.AddScene (SceneManager.secondSplashScreen, () => {
 			Label ("Panel/Label", "Loading...");
+			LevelList ();
+			Add<SecondSplashScreen> ("SecondSplashScreen").initializer = Add<PrefsInitializer> ("SecondSplashScreen");
+		});
+		Engine.AddScene (SceneManager.backendConnector, () => { });
+	}
+
+	/// <summary>The level list: the street map, then the house and garden levels.</summary>
+	static void LevelList ()
+	{
+		Levels levels = Add<Levels> ("Levels");
+		Level (levels, "Street", PrefsKeys.LevelType.Map, 0, 0, 0);
+		Level (levels, "Warehouse", PrefsKeys.LevelType.House, 0, 0, 0);
+		Level (levels, "Crossroads", PrefsKeys.LevelType.House, 1, 0, 10);
+		Level (levels, "Crossroads 2", PrefsKeys.LevelType.House, 1, 1, 15);
+		Level (levels, "Forest", PrefsKeys.LevelType.House, 2, 0, 20);
+		Level (levels, "Forest 2", PrefsKeys.LevelType.House, 2, 1, 25);
+		Level (levels, "Farm 1", PrefsKeys.LevelType.Garden, 0, 0, 10);
+		Level (levels, "Farm 2", PrefsKeys.LevelType.Garden, 1, 0, 15);
+		Level (levels, "Garden 3", PrefsKeys.LevelType.Garden, 2, 0, 20);
+		Level (levels, "House 4", PrefsKeys.LevelType.House, 3, 0, 30);
+		Level (levels, "House 4 Upstairs", PrefsKeys.LevelType.House, 3, 1, 35);
+	}
+	static void Level (Levels levels, string name, PrefsKeys.LevelType type, int number, int part, int gems)
+	{
+		LevelParams p = new LevelParams (type, number, part);
+		levels.levels.Add (new LevelData {
+			displayName = name, sceneName = p.makeString (), levelParams = p, gems = gems,
+			pointsOneStar = 1000, pointsTwoStar = 2500, pointsThreeStar = 5000,
+			pointsStartGivingGold = 500, pointsForOneGold = 100, gemsOneStar = 1, gemsTwoStar = 2, gemsThreeStar = 3
 		});
 	}
 

@@ -18,6 +18,7 @@ public class Session
 	public void Start ()
 	{
 		Engine.Reset ();
+		Localization.Reset ();
 		Scenes.Register ();
 		Engine.LoadNow (SceneManager.preSplashScreen);
 	}

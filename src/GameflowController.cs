@@ -521,7 +521,7 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 		GameState.Instance.initializedScene = true;
 		GameState.Instance.cinematicAcive = true;
 		if (this.interController.activeInteraction != null) {
-			if (this.interController.activeInteraction.type == Interaction.Type.AutoPlayed) {
+			if (this.interController.activeInteraction.type == InteractionController.InteractionType.start) {
 				this.interController.startActiveInteraction();
 			} else {
 				invokeGameStart(2);
@@ -777,7 +777,7 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 	
 	public void FBPressed() {
 		AnalyticsController.reportFacebookShareClicked(Application.loadedLevelName);
-		SocialControllerPro.Instance.postFBScreenShot(GlobalURLs.getGameLinkWithPlatform(), Localization.Get("facebook score") + SocialControllerPro.Instance.getLastTimeChallengePoints(), Localization.Get("facebook description"), GlobalURLs.RECORD_SCREEN_LINK);
+		SocialControllerPro.Instance.postFBScreenShot(GlobalURLs.getGameLinkWithPlatform(), Localization.Get("facebook score") + SocialControllerPro.Instance.getLastTimeChallengePoints(), Localization.Get("facebook description"), GlobalURLs.RECORD_SCREEN_LINK, true);
 	}
 
 	public void TWPressed() {

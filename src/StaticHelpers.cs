@@ -2,7 +2,7 @@ using UnityEngine;
 
 public static class StaticHelpers{
 	
-	public static void SendCustomMessage(GameObject receiver_, string fn, GameObject sender){
+	public static void SendCustomMessage(this GameObject receiver_, string fn, GameObject sender){
 
 		if(string.IsNullOrEmpty(fn)){
 			return;

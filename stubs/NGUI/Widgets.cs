@@ -34,7 +34,10 @@ public class UITexture : UIWidget
 	public Texture mainTexture;
 }
 
-public class UIPanel : UIRect { }
+public class UIPanel : UIRect
+{
+	public int depth;
+}
 
 public class UIButton : MonoBehaviour
 {
@@ -130,4 +133,11 @@ public class UIButtonMessage : MonoBehaviour
 	{
 		if (target != null && !string.IsNullOrEmpty (functionName)) target.SendMessage (functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
+}
+
+public class TweenPosition : UITweener
+{
+	public Vector3 from, to;
+	public Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
+	protected override void Sample (float t) { value = Vector3.Lerp (from, to, t); }
 }

@@ -8,7 +8,17 @@ using System.IO;
 namespace UnityEngine
 {
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+	public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, Unknown }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum iPhoneNetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaWiFiNetwork }
+
+	/// <summary>Unity's iOS settings: reachability follows Application.internetReachability.</summary>
+	public static class iPhoneSettings
+	{
+		public static iPhoneNetworkReachability internetReachability {
+			get { return (iPhoneNetworkReachability)(int)Application.internetReachability; }
+		}
+	}
 
 	public class AsyncOperation : YieldInstruction
 	{
@@ -27,6 +37,20 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static int targetFrameRate { get; set; }
 
+		/// <summary>This machine's language, from its culture; a setting may name another.</summary>
+		public static SystemLanguage systemLanguage {
+			get {
+				if (languageSetting.HasValue) return languageSetting.Value;
+				CultureInfo culture = CultureInfo.CurrentUICulture;
+				while (!culture.IsNeutralCulture && culture.Parent != culture && !culture.Equals (CultureInfo.InvariantCulture)) culture = culture.Parent;
+				string name = culture.EnglishName.Split (' ')[0];
+				SystemLanguage language;
+				return Enum.TryParse (name, out language) ? language : SystemLanguage.Unknown;
+			}
+			set { languageSetting = value; }
+		}
+		static SystemLanguage? languageSetting;
+
 		/// <summary>Where saved data lives: the GAME_DATA_PATH setting, or a folder in the user's data folder.</summary>
 		public static string persistentDataPath {
 			get {
@@ -44,6 +68,23 @@ namespace UnityEngine
 		public static AsyncOperation LoadLevelAsync (string name) { return Engine.RequestLevel (name, false); }
 		public static AsyncOperation LoadLevelAdditiveAsync (string name) { return Engine.RequestLevel (name, true); }
 		public static void LoadLevelAdditive (string name) { Engine.RequestLevel (name, true); }
+
+		/// <summary>A setting of this stand-in (GAME_REACHABILITY=none|carrier|local); the local network by default.</summary>
+		public static NetworkReachability internetReachability {
+			get {
+				if (reachabilitySetting.HasValue) return reachabilitySetting.Value;
+				string s = Environment.GetEnvironmentVariable ("GAME_REACHABILITY");
+				return s == "none" ? NetworkReachability.NotReachable : s == "carrier" ? NetworkReachability.ReachableViaCarrierDataNetwork : NetworkReachability.ReachableViaLocalAreaNetwork;
+			}
+			set { reachabilitySetting = value; }
+		}
+		static NetworkReachability? reachabilitySetting;
+
+		/// <summary>Nothing is rendered: the screenshot is a blank 1x1 PNG in persistentDataPath.</summary>
+		public static void CaptureScreenshot (string filename)
+		{
+			File.WriteAllBytes (Path.Combine (persistentDataPath, filename), Convert.FromBase64String ("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8DwHwAFBQIAX8jx0gAAAABJRU5ErkJggg=="));
+		}
 
 		/// <summary>A device action: logged.</summary>
 		public static void OpenURL (string url) { Debug.Log ("Application.OpenURL: " + url); }

@@ -98,6 +98,8 @@ namespace UnityEngine
 			position = point + q * (position - point);
 			rotation = q * rotation;
 		}
+		/// <summary>Unity 4's form: turns around an axis through the object's own position, by radians.</summary>
+		public void RotateAround (Vector3 axis, float angle) { Rotate (axis, angle * Mathf.Rad2Deg, Space.World); }
 		public void LookAt (Transform target) { LookAt (target.position, Vector3.up); }
 		public void LookAt (Vector3 worldPosition) { LookAt (worldPosition, Vector3.up); }
 		public void LookAt (Vector3 worldPosition, Vector3 worldUp)

@@ -1,0 +1,7 @@
+// Stand-in for the Google Play games plugin's namespace: the platform, which stays inactive here.
+namespace GooglePlayGames
+{
+	public class PlayGamesPlatform
+	{
+	}
+}
