@@ -14,7 +14,14 @@ public static class Scenes
 			LevelList ();
 			Add<SecondSplashScreen> ("SecondSplashScreen").initializer = Add<PrefsInitializer> ("SecondSplashScreen");
 		});
-		Engine.AddScene (SceneManager.backendConnector, () => { });
+		Engine.AddScene (SceneManager.backendConnector, () => {
+			Label ("MainPanel/DownloadStateLabel", "Connecting...");
+			Add<BrainCloudConnect> ("BrainCloudConnect");
+			Add<BrainCloudStats> ("BrainCloudStats");
+		});
+		Engine.AddScene (SceneManager.mainMenu, () => {
+			Label ("MainMenu/Title", "Main menu");
+		});
 	}
 
 	/// <summary>The level list: the street map, then the house and garden levels.</summary>

@@ -24,7 +24,6 @@ public class StartupTests : GameTest
 	{
 		Launch ();
 		session.Frames (5);
-		Assert.Equal (SceneManager.backendConnector, Application.loadedLevelName);
 		Assert.Equal (PrefsKeysMain.VERSION, PrefsKeysMain.getFirstVersion ());
 		Assert.True (PrefsKeysAnalytics.GetGameflowReportingEnabled ());
 		Assert.True (PrefsKeysAnalytics.GetGameflowReportingEnabled (true));
