@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>The scene table: builds, in code, each scene the scripts load by name and each prefab they
@@ -12,6 +14,8 @@ public static class Scenes
 		Engine.AddScene (SceneManager.secondSplashScreen, () => {
 			Label ("Panel/Label", "Loading...");
 			LevelList ();
+			Add<InfoFeedback> ("InfoFeedback");
+			Add<SocialControllerPro> ("SocialController").screenShotController = Add<ScreenShotController> ("SocialController");
 			Add<SecondSplashScreen> ("SecondSplashScreen").initializer = Add<PrefsInitializer> ("SecondSplashScreen");
 		});
 		Engine.AddScene (SceneManager.backendConnector, () => {
@@ -19,9 +23,121 @@ public static class Scenes
 			Add<BrainCloudConnect> ("BrainCloudConnect");
 			Add<BrainCloudStats> ("BrainCloudStats");
 		});
-		Engine.AddScene (SceneManager.mainMenu, () => {
-			Label ("MainMenu/Title", "Main menu");
-		});
+		Engine.AddScene (SceneManager.mainMenu, MainMenu);
+		Engine.AddScene (SceneManager.settings, Settings);
+		Engine.AddPrefab ("FeedbackGUI", FeedbackGUI);
+	}
+
+	static void MainMenu ()
+	{
+		CharacterList ();
+		GameObject menu = Object ("MainMenu");
+		MainMenuController controller = menu.AddComponent<MainMenuController> ();
+		GameObject gc = Add<GCDisplayManager> ("MainMenu/GCDisplayManager").gameObject;
+		GameObject ep = Add<EPHelper> ("MainMenu/EPHelper").gameObject;
+		Label ("MainMenu/Buttons/TapToPlay/Pulse/Label", "Tap to play");
+		Button ("MainMenu/Buttons/TapToPlay", menu, "goToCatCustomization");
+		Button ("MainMenu/Buttons/Settings", menu, "goToSettings");
+		Button ("MainMenu/Buttons/FacebookAnimation/Facebook", menu, "shareFacebook");
+		Button ("MainMenu/Buttons/TwitterAnimation/Twitter", menu, "shareTwitter");
+		Button ("MainMenu/Buttons/LeaderboardsAnimation/Leaderboards", gc, "showLeaderboards");
+		Button ("MainMenu/Buttons/Everyplay", ep, "everyplayLink");
+		controller.freeVersion = Label ("MainMenu/Buttons/FreeVersionAnimation/MoreGames", "");
+		Button ("MainMenu/Buttons/FreeVersionAnimation/MoreGames", menu, "buyFullTouch");
+
+		RewardPopup reward = Add<RewardPopup> ("MainMenu/RewardPopup");
+		reward.panelAnimation = Panel ("MainMenu/RewardPopup");
+		reward.RewardValue = Label ("MainMenu/RewardPopup/Value", "");
+		reward.GoldObject = Sprite ("MainMenu/RewardPopup/Gold", "gold").gameObject;
+		reward.GemsObject = Sprite ("MainMenu/RewardPopup/Gems", "gem").gameObject;
+		Button ("MainMenu/RewardPopup/Share", menu, "shareFacebook");
+		Button ("MainMenu/RewardPopup/Close", reward.gameObject, "closeRewardPanel");
+		controller.rewardPopup = reward;
+
+		SocialPopupController social = Add<SocialPopupController> ("MainMenu/SocialPopup");
+		social.SocialInfoPopupAnimation = Panel ("MainMenu/SocialPopup/Popup");
+		social.PopupText = Label ("MainMenu/SocialPopup/Popup/Text", "");
+		social.PopupTextCongratulations = Label ("MainMenu/SocialPopup/Popup/Congratulations", "Congratulations!");
+		social.PopupTextEarned = Label ("MainMenu/SocialPopup/Popup/Earned", "You earned");
+		social.PopupTextRewardValue = Label ("MainMenu/SocialPopup/Popup/RewardValue", "");
+		social.GoldSprite = Sprite ("MainMenu/SocialPopup/Popup/Gold", "gold");
+		social.GemSprite = Sprite ("MainMenu/SocialPopup/Popup/Gems", "gem");
+		social.YesButtonAnimation = Panel ("MainMenu/SocialPopup/Yes");
+		social.NoButtonAnimation = Panel ("MainMenu/SocialPopup/No");
+		social.OkButtonAnimation = Panel ("MainMenu/SocialPopup/Ok");
+		social.CloseButtonAnimation = Panel ("MainMenu/SocialPopup/Close");
+		foreach (string b in new[] { "Yes", "No", "Ok", "Close" }) Button ("MainMenu/SocialPopup/" + b, social.gameObject, "hidePopup");
+		controller.socialPopup = social;
+
+		MusicPlayer music = Add<MusicPlayer> ("Music");
+		music.gameObject.AddComponent<AudioSource> ();
+		music.clipName = "Menu";
+		DJMusicController dj = Add<DJMusicController> ("DJ");
+		dj.gameObject.AddComponent<AudioSource> ().clip = Resources.Load ("Music/DJ") as AudioClip;
+		dj.musicPlayer = music;
+	}
+
+	/// <summary>The settings screen: sound and music sliders, the quality switch, the replays checkbox.</summary>
+	static void Settings ()
+	{
+		SettingsController settings = Add<SettingsController> ("Settings");
+		settings.GameSensitivityEnabled = false;
+		settings.GameSound = Slider ("Settings/Sound");
+		settings.GameMusic = Slider ("Settings/Music");
+
+		settings.GameQuality = Add<SettingsGUIReceiverParent> ("Settings/Quality");
+		SettingsGUIReceiverTextField quality = Add<SettingsGUIReceiverTextField> ("Settings/Quality/Field");
+		quality.label = Label ("Settings/Quality/Field/Label", "");
+		quality.Data = new[] { "low", "medium", "high" }.Select (key => new SettingsGUIReceiverTextField.TextFieldData { LocalizationKey = key, color = Color.white }).ToArray ();
+		Button ("Settings/Quality/Field", quality.gameObject, "switchTextFieldValue");
+
+		settings.GameEveryplay = Add<SettingsGUIReceiverParent> ("Settings/Replays");
+		UIToggle toggle = Add<UIToggle> ("Settings/Replays/Checkbox");
+		toggle.eventReceiver = Add<SettingsGUIReceiverCheckbox> ("Settings/Replays/Checkbox").gameObject;
+		toggle.functionName = "toggleCheckBox";
+
+		Button ("Settings/Exit", settings.gameObject, "exit");
+	}
+
+	static SettingsGUIReceiverParent Slider (string path)
+	{
+		SettingsGUIReceiverParent parent = Add<SettingsGUIReceiverParent> (path);
+		UISlider slider = Add<UISlider> (path + "/Slider");
+		slider.eventReceiver = Add<SettingsGUIReceiverSlider> (path + "/Slider").gameObject;
+		slider.functionName = "setSliderValueTouch";
+		return parent;
+	}
+
+	/// <summary>The characters: a few plain entries, the first one free.</summary>
+	static void CharacterList ()
+	{
+		if (GameObject.Find ("MainCharactersSingleton") != null) return;
+		MainCharacters characters = Add<MainCharacters> ("MainCharactersSingleton");
+		characters.characters = new List<CharacterData> ();
+		string[] names = { "Piglet", "Spot", "Mini" };
+		for (int i = 0; i < names.Length; i++)
+			characters.characters.Add (new CharacterData {
+				displayName = names[i], gold = i * 500, gems = i * 5, scale = 1f, mass = 1f, cameraDistance = 5f, lookatHeight = 1f,
+				stats = new WalkingStatsSerializable (), attackStats = new AttackPlayerStatsSerial (), boostStats = new BoostStatsSerializable (),
+				prefsParams = new StuffParams (PrefsKeys.StuffType.Character, i, i == 0), materials = new Material[0]
+			});
+	}
+
+	/// <summary>The feedback popup and loading bar that InfoFeedback shows over any scene.</summary>
+	static GameObject FeedbackGUI ()
+	{
+		InfoFeedbackGUI gui = Add<InfoFeedbackGUI> ("FeedbackGUI");
+		gui.loadingPanelAnimation = Panel ("FeedbackGUI/GUI/Loading");
+		gui.popupPanelAnimation = Panel ("FeedbackGUI/GUI/PanelAnimation");
+		gui.mainTitle = Label ("FeedbackGUI/GUI/PanelAnimation/GUI/PopupGUI/Title", "");
+		gui.generalInfo = Label ("FeedbackGUI/GUI/PanelAnimation/GUI/PopupGUI/Info", "");
+		gui.goldContainer = Object ("FeedbackGUI/GUI/PanelAnimation/GUI/PopupGUI/Gold");
+		gui.goldValue = Label ("FeedbackGUI/GUI/PanelAnimation/GUI/PopupGUI/Gold/Value", "");
+		gui.gemsContainer = Object ("FeedbackGUI/GUI/PanelAnimation/GUI/PopupGUI/Gems");
+		gui.gemsValue = Label ("FeedbackGUI/GUI/PanelAnimation/GUI/PopupGUI/Gems/Value", "");
+		Button ("FeedbackGUI/GUI/PanelAnimation/GUI/PopupGUI/Close", gui.gameObject, "hideFeedbackButtonCall");
+		Button ("FeedbackGUI/GUI/PanelAnimation/GUI/PopupGUI/Ok", gui.gameObject, "hideFeedbackButtonCall");
+		return gui.gameObject;
 	}
 
 	/// <summary>The level list: the street map, then the house and garden levels.</summary>
@@ -72,4 +188,21 @@ public static class Scenes
 	}
 	static T Add<T> (string path) where T : Component { return Object (path).AddComponent<T> (); }
 	static UILabel Label (string path, string text) { UILabel l = Add<UILabel> (path); l.text = text; return l; }
+	static UISprite Sprite (string path, string spriteName) { UISprite s = Add<UISprite> (path); s.spriteName = spriteName; return s; }
+	/// <summary>An NGUI button: a click sends method to target.</summary>
+	static UIButtonMessage Button (string path, GameObject target, string method)
+	{
+		UIButtonMessage b = Add<UIButtonMessage> (path);
+		b.target = target;
+		b.functionName = method;
+		b.gameObject.AddComponent<BoxCollider> ();
+		return b;
+	}
+	/// <summary>A panel that PanelAnimationInfo shows and hides; hidden at first.</summary>
+	static PanelAnimationInfo Panel (string path)
+	{
+		PanelAnimationInfo p = Add<PanelAnimationInfo> (path);
+		p.gameObject.SetActive (false);
+		return p;
+	}
 }

@@ -113,6 +113,7 @@ public class Session
 	{
 		string line = new string (' ', depth * 2) + t.name;
 		foreach (Component c in t.gameObject.GetComponents<Component> ()) {
+			if (c is Behaviour b && !b.enabled) continue;
 			if (c is UILabel label) line += " \"" + label.text + "\"";
 			else if (c is UISprite sprite) line += " [sprite " + sprite.spriteName + (sprite.fillAmount < 1f ? " " + sprite.fillAmount.ToString ("0.##", CultureInfo.InvariantCulture) : "") + "]";
 			else if (c is UIToggle toggle) line += " [" + (toggle.value ? "x" : " ") + "]";

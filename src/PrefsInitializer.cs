@@ -9,4 +9,13 @@ public class PrefsInitializer : MonoBehaviour {
 	public void initializeAll () {
 		PrefsKeysMain.updateVersion ();
 	}
+
+	/// <summary>The first character is the player's from the start: it is saved as owned.</summary>
+	public static void initializeCats () {
+		StuffParams firstCharacter = PrefsKeys.getStuffParams (PrefsKeys.StuffType.Character, 0);
+		if (!firstCharacter.unlocked) {
+			firstCharacter.unlocked = true;
+			PrefsKeys.saveStuff (firstCharacter);
+		}
+	}
 }

@@ -44,14 +44,36 @@ public class UIButton : MonoBehaviour
 	public bool isEnabled = true;
 }
 
+/// <summary>A tap flips the value and sends functionName to eventReceiver.</summary>
 public class UIToggle : MonoBehaviour
 {
 	public bool value;
+	public GameObject eventReceiver;
+	public string functionName;
+
+	void OnClick ()
+	{
+		value = !value;
+		if (eventReceiver != null && !string.IsNullOrEmpty (functionName)) eventReceiver.SendMessage (functionName, SendMessageOptions.DontRequireReceiver);
+	}
 }
 
+/// <summary>A drag moves the value (set_value); each change is sent as functionName to eventReceiver.</summary>
 public class UISlider : MonoBehaviour
 {
-	public float value = 1f;
+	float current = 1f;
+	public GameObject eventReceiver;
+	public string functionName;
+
+	public float value {
+		get { return current; }
+		set {
+			float v = Mathf.Clamp01 (value);
+			if (v == current) return;
+			current = v;
+			if (eventReceiver != null && !string.IsNullOrEmpty (functionName)) eventReceiver.SendMessage (functionName, SendMessageOptions.DontRequireReceiver);
+		}
+	}
 }
 
 public static class NGUITools

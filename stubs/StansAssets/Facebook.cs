@@ -22,19 +22,29 @@ public class SPFacebook : SA_Singleton<SPFacebook>
 	public string UserId { get { return IsLoggedIn ? "local-user" : ""; } }
 	public List<FacebookUserInfo> friendsList = new List<FacebookUserInfo> ();
 
-	public void Init () { IsInited = true; dispatchEvent ("facebook_inited"); }
-	public void Login () { IsLoggedIn = true; dispatchEvent ("authentication_succeeded"); }
-	public void LoadFrientdsInfo (int limit) { dispatchEvent ("friends_data_loaded"); }
+	readonly List<KeyValuePair<string, object>> answers = new List<KeyValuePair<string, object>> ();
+	/// <summary>The service answers on a later frame, as over the network.</summary>
+	void Answer (string eventName, object data = null) { answers.Add (new KeyValuePair<string, object> (eventName, data)); }
+	void Update ()
+	{
+		KeyValuePair<string, object>[] due = answers.ToArray ();
+		answers.Clear ();
+		foreach (KeyValuePair<string, object> a in due) dispatchEvent (a.Key, a.Value);
+	}
+
+	public void Init () { IsInited = true; Answer ("facebook_inited"); }
+	public void Login () { IsLoggedIn = true; Answer ("authentication_succeeded"); }
+	public void LoadFrientdsInfo (int limit) { Answer ("friends_data_loaded"); }
 
 	public void PostImage (string caption, Texture2D image)
 	{
 		Debug.Log ("SPFacebook posted an image: " + caption);
-		dispatchEvent ("post_succeeded", new FBResult ("{\"id\":\"post\"}"));
+		Answer ("post_succeeded", new FBResult ("{\"id\":\"post\"}"));
 	}
 
 	public void Post (string toId, string link, string linkName, string linkCaption, string linkDescription, string picture, string actionName, string actionLink, string reference)
 	{
 		Debug.Log ("SPFacebook posted a link: " + link + " (" + linkName + ")");
-		dispatchEvent ("post_succeeded", new FBResult ("{\"id\":\"post\"}"));
+		Answer ("post_succeeded", new FBResult ("{\"id\":\"post\"}"));
 	}
 }

@@ -119,7 +119,9 @@ namespace UnityEngine
 			if (ps.Length == 1) {
 				if (!withValue) return false;
 				object v = value;
-				if (v == null && ps[0].ParameterType.IsValueType) v = Activator.CreateInstance (ps[0].ParameterType);
+				Type want = ps[0].ParameterType;
+				if (v == null && want.IsValueType) v = Activator.CreateInstance (want);
+				else if (v is IConvertible && !want.IsInstanceOfType (v) && typeof (IConvertible).IsAssignableFrom (want)) v = Convert.ChangeType (v, want, System.Globalization.CultureInfo.InvariantCulture);
 				args = new[] { v };
 			}
 			try {

@@ -146,6 +146,10 @@ namespace UnityEngine
 			foreach (Component c in components) if (c is T t && !c.destroyed) l.Add (t);
 			foreach (Transform child in transform) child.gameObject.CollectInChildren (l, includeInactive, false);
 		}
+		public Component[] GetComponentsInChildren (Type type, bool includeInactive = false)
+		{
+			return Array.FindAll (GetComponentsInChildren<Component> (includeInactive), c => type.IsInstanceOfType (c));
+		}
 		public T GetComponentInParent<T> ()
 		{
 			for (Transform t = transform; t != null; t = t.parent) { T c = t.gameObject.GetComponent<T> (); if (c != null) return c; }
@@ -240,6 +244,7 @@ namespace UnityEngine
 		public Component GetComponentInChildren (Type type) { return owner.GetComponentInChildren (type); }
 		public T[] GetComponentsInChildren<T> () { return owner.GetComponentsInChildren<T> (false); }
 		public T[] GetComponentsInChildren<T> (bool includeInactive) { return owner.GetComponentsInChildren<T> (includeInactive); }
+		public Component[] GetComponentsInChildren (Type type, bool includeInactive = false) { return owner.GetComponentsInChildren (type, includeInactive); }
 		public T GetComponentInParent<T> () { return owner.GetComponentInParent<T> (); }
 
 		public void SendMessage (string methodName) { owner.SendMessage (methodName); }
