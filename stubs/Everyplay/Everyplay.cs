@@ -20,7 +20,6 @@ public static class Everyplay
 	static readonly Dictionary<string, object> metadata = new Dictionary<string, object> ();
 
 	public static bool IsRecordingSupported () { return true; }
-	public static bool IsRecording () { return recording; }
 	public static bool IsPaused () { return paused; }
 	public static void SetMaxRecordingMinutesLength (int minutes) { }
 	public static void SetDisableSingleCoreDevices (bool disable) { }

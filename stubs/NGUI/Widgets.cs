@@ -14,8 +14,6 @@ public class UIWidget : UIRect
 	public int depth;
 	public int width = 100, height = 100;
 	public override float alpha { get { return color.a; } set { color.a = value; } }
-	public void MarkAsChanged () { }
-	public virtual void MakePixelPerfect () { }
 }
 
 public class UILabel : UIWidget
@@ -41,7 +39,6 @@ public class UIPanel : UIRect
 
 public class UIButton : MonoBehaviour
 {
-	public bool isEnabled = true;
 }
 
 /// <summary>A tap flips the value and sends functionName to eventReceiver.</summary>
@@ -96,8 +93,6 @@ public abstract class UITweener : MonoBehaviour
 	float direction = 1f;
 	float delayLeft;
 
-	public float tweenFactor { get { return factor; } set { factor = Mathf.Clamp01 (value); Sample (factor); } }
-
 	protected abstract void Sample (float t);
 
 	public void Play (bool forward)
@@ -107,7 +102,6 @@ public abstract class UITweener : MonoBehaviour
 		enabled = true;
 	}
 	public void PlayForward () { Play (true); }
-	public void PlayReverse () { Play (false); }
 	public void ResetToBeginning () { factor = direction > 0f ? 0f : 1f; Sample (factor); }
 
 	void Update ()

@@ -30,7 +30,6 @@ public class SoundManager : MonoBehaviour
 	public static float GetVolumeSFX () { return Instance.volumeSFX; }
 	public static float GetPitchSFX () { return Instance.pitchSFX; }
 	public static float GetPitch () { return Instance.pitchSFX; }
-	public static void SetVolumeSFX (float volume) { Instance.volumeSFX = volume; }
 	public static void MuteSFX (bool mute) { Instance.mutedSFX = mute; }
 	public static bool IsSFXMuted () { return Instance.mutedSFX; }
 

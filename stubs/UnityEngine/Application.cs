@@ -24,7 +24,6 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
-		public bool allowSceneActivation { get; set; } = true;
 	}
 
 	public static class Application
@@ -35,7 +34,6 @@ namespace UnityEngine
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static int targetFrameRate { get; set; }
 
 		/// <summary>This machine's language, from its culture; a setting may name another.</summary>
 		public static SystemLanguage systemLanguage {
@@ -65,9 +63,7 @@ namespace UnityEngine
 
 		public static void LoadLevel (string name) { Engine.RequestLevel (name, false); }
 		public static void LoadLevel (int index) { LoadLevel (Engine.SceneName (index) ?? index.ToString ()); }
-		public static AsyncOperation LoadLevelAsync (string name) { return Engine.RequestLevel (name, false); }
 		public static AsyncOperation LoadLevelAdditiveAsync (string name) { return Engine.RequestLevel (name, true); }
-		public static void LoadLevelAdditive (string name) { Engine.RequestLevel (name, true); }
 
 		/// <summary>A setting of this stand-in (GAME_REACHABILITY=none|carrier|local); the local network by default.</summary>
 		public static NetworkReachability internetReachability {
@@ -97,9 +93,7 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get { return time; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static int frameCount { get { return Engine.FrameCount; } }
 		public static float timeScale { get; set; } = 1f;
 
 		internal static void Advance (float seconds)
@@ -164,7 +158,6 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
 		public static void Log (object message) { Console.WriteLine (message); }
 		public static void Log (object message, Object context) { Log (message); }
 		public static void LogWarning (object message) { Console.WriteLine ("Warning: " + message); }
@@ -185,7 +178,6 @@ namespace UnityEngine
 	{
 		static System.Random generator = new System.Random (0);
 		public static int seed { set { generator = new System.Random (value); } }
-		public static void InitState (int value) { seed = value; }
 		public static float value { get { return (float)generator.NextDouble (); } }
 		/// <summary>Ints exclude the upper bound; floats include both.</summary>
 		public static int Range (int min, int max) { return max <= min ? min : generator.Next (min, max); }
@@ -203,16 +195,10 @@ namespace UnityEngine
 		public static int width { get; set; } = 1280;
 		public static int height { get; set; } = 720;
 		public static float dpi { get; set; } = 320f;
-		public static int sleepTimeout { get; set; }
 	}
-
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
 	public static class SystemInfo
 	{
 		public static string operatingSystem { get { return Environment.OSVersion.ToString (); } }
-		public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
-		public static string deviceModel { get { return "Console host"; } }
-		public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo ().TotalAvailableMemoryBytes / (1024 * 1024)); } }
 	}
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
 		public bool isKinematic;
 		public bool useGravity = true;
 		public float mass = 1f;
@@ -30,7 +29,6 @@ namespace UnityEngine
 			float dt = Time.fixedDeltaTime;
 			velocity += mode == ForceMode.Force ? force * dt / mass : mode == ForceMode.Acceleration ? force * dt : mode == ForceMode.Impulse ? force / mass : force;
 		}
-		public void MovePosition (Vector3 p) { transform.position = p; }
 	}
 
 	public struct Bounds
@@ -41,7 +39,6 @@ namespace UnityEngine
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
 		public bool Contains (Vector3 p) { Vector3 a = min, b = max; return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z; }
-		public bool Intersects (Bounds o) { Vector3 a = min, b = max, c = o.min, d = o.max; return a.x <= d.x && b.x >= c.x && a.y <= d.y && b.y >= c.y && a.z <= d.z && b.z >= c.z; }
 	}
 
 	public class Collider : Component
@@ -107,7 +104,6 @@ namespace UnityEngine
 		public int value;
 		public static implicit operator int (LayerMask m) { return m.value; }
 		public static implicit operator LayerMask (int v) { return new LayerMask { value = v }; }
-		public static int NameToLayer (string name) { return -1; }
 	}
 
 	public static class Physics
@@ -173,9 +169,6 @@ namespace UnityEngine
 		public Texture2D (int width, int height) { this.width = width; this.height = height; name = ""; }
 		public Texture2D (int width, int height, TextureFormat format, bool mipmap) : this (width, height) { }
 		public bool LoadImage (byte[] data) { return data != null && data.Length > 0; }
-		public void ReadPixels (Rect source, int destX, int destY) { }
-		public void Apply () { }
-		public byte[] EncodeToPNG () { return new byte[0]; }
 	}
 	public class Shader : Object { public static Shader Find (string name) { return new Shader { name = name }; } }
 	public class Material : Object
@@ -196,9 +189,7 @@ namespace UnityEngine
 			get { if (materialList.Length == 0) materialList = new[] { new Material ((Shader)null) }; return materialList[0]; }
 			set { if (materialList.Length == 0) materialList = new Material[1]; materialList[0] = value; }
 		}
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return (Material[])materialList.Clone (); } set { materialList = (Material[])value.Clone (); } }
-		public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
 		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 	public class MeshRenderer : Renderer { }
@@ -232,13 +223,11 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState> ();
 		public AnimationClip clip;
-		public bool playAutomatically = true;
 		public WrapMode wrapMode;
 		string playing;
 		float playingUntil;
 		public AnimationState this[string name] { get { AnimationState s; return states.TryGetValue (name, out s) ? s : null; } }
 		public void AddClip (AnimationClip c, string name) { states[name] = new AnimationState { name = name, clip = c, length = c == null ? 1f : c.length }; }
-		public int GetClipCount () { return states.Count; }
 		public bool isPlaying { get { return playing != null && Time.time < playingUntil; } }
 		public bool IsPlaying (string name) { return playing == name && isPlaying; }
 		public bool Play () { return clip != null && Play (clip.name); }

@@ -33,7 +33,6 @@ namespace UnityEngine
 
 		public static void AddScene (string name, Action build) { if (!scenes.ContainsKey (name)) sceneOrder.Add (name); scenes[name] = build; }
 		public static void AddPrefab (string path, Func<GameObject> build) { prefabBuilders[path] = build; prefabs.Remove (path); }
-		public static bool HasScene (string name) { return scenes.ContainsKey (name); }
 
 		internal static GameObject Prefab (string path)
 		{

@@ -17,38 +17,29 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> held = new HashSet<KeyCode> (), down = new HashSet<KeyCode> (), up = new HashSet<KeyCode> ();
+		static readonly HashSet<KeyCode> down = new HashSet<KeyCode> ();
 		static readonly HashSet<string> buttonsDown = new HashSet<string> ();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float> ();
 		static readonly List<Touch> touches = new List<Touch> ();
 
 		/// <summary>The host presses a key for one frame.</summary>
-		public static void PressKey (KeyCode key) { held.Add (key); down.Add (key); pressedKeys.Add (key); }
+		public static void PressKey (KeyCode key) { down.Add (key); }
 		public static void PressButton (string name) { buttonsDown.Add (name); }
 		public static void SetAxis (string name, float value) { axes[name] = value; }
 		public static void SetTouches (IEnumerable<Touch> current) { touches.Clear (); touches.AddRange (current); }
-		static readonly List<KeyCode> pressedKeys = new List<KeyCode> ();
 
 		internal static void EndFrame ()
 		{
-			foreach (KeyCode k in up) held.Remove (k);
-			up.Clear ();
-			foreach (KeyCode k in pressedKeys) up.Add (k);
-			pressedKeys.Clear ();
 			down.Clear ();
 			buttonsDown.Clear ();
 		}
-		internal static void Reset () { held.Clear (); down.Clear (); up.Clear (); buttonsDown.Clear (); axes.Clear (); touches.Clear (); pressedKeys.Clear (); }
+		internal static void Reset () { down.Clear (); buttonsDown.Clear (); axes.Clear (); touches.Clear (); }
 
 		public static bool GetKeyDown (KeyCode key) { return down.Contains (key); }
-		public static bool GetKey (KeyCode key) { return held.Contains (key); }
-		public static bool GetKeyUp (KeyCode key) { return up.Contains (key); }
 		public static bool GetButtonDown (string name) { return buttonsDown.Contains (name); }
 		public static float GetAxis (string name) { float v; return axes.TryGetValue (name, out v) ? v : 0f; }
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch (int index) { return touches[index]; }
-		public static Vector3 mousePosition { get; set; }
-		public static bool multiTouchEnabled { get; set; }
 	}
 
 	/// <summary>Immediate-mode GUI: nothing is drawn; a button is true in the frame the host presses its label.</summary>

@@ -26,10 +26,8 @@ namespace UnityEngine
 		public static int Max (int a, int b) { return a > b ? a : b; }
 		public static float Sign (float f) { return f >= 0f ? 1f : -1f; }
 		public static float Floor (float f) { return (float)Math.Floor (f); }
-		public static float Ceil (float f) { return (float)Math.Ceiling (f); }
 		public static float Round (float f) { return (float)Math.Round (f, MidpointRounding.ToEven); }
 		public static int FloorToInt (float f) { return (int)Math.Floor (f); }
-		public static int CeilToInt (float f) { return (int)Math.Ceiling (f); }
 		public static int RoundToInt (float f) { return (int)Math.Round (f, MidpointRounding.ToEven); }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static int Clamp (int v, int min, int max) { return v < min ? min : v > max ? max : v; }
@@ -41,7 +39,6 @@ namespace UnityEngine
 		}
 		public static float Repeat (float t, float length) { return Clamp (t - Floor (t / length) * length, 0f, length); }
 		public static float PingPong (float t, float length) { t = Repeat (t, length * 2f); return length - Abs (t - length); }
-		public static bool Approximately (float a, float b) { return Abs (b - a) < Max (1E-06f * Max (Abs (a), Abs (b)), Epsilon * 8f); }
 	}
 
 	public struct Vector2
@@ -124,7 +121,6 @@ namespace UnityEngine
 			Vector3 dir = na * (Mathf.Sin ((1 - t) * angle) / s) + nb * (Mathf.Sin (t * angle) / s);
 			return dir * Mathf.Lerp (ma, mb, t);
 		}
-		public static Vector3 Project (Vector3 v, Vector3 n) { float d = Dot (n, n); return d < 1E-15f ? zero : n * (Dot (v, n) / d); }
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator - (Vector3 a) { return new Vector3 (-a.x, -a.y, -a.z); }
@@ -236,12 +232,6 @@ namespace UnityEngine
 			float n = Mathf.Sqrt (Dot (q, q));
 			return new Quaternion (q.x / n, q.y / n, q.z / n, q.w / n);
 		}
-		public static Quaternion RotateTowards (Quaternion from, Quaternion to, float maxDegrees)
-		{
-			float angle = Angle (from, to);
-			return angle == 0f ? to : Slerp (from, to, Mathf.Min (1f, maxDegrees / angle));
-		}
-		public static float Angle (Quaternion a, Quaternion b) { return Mathf.Acos (Mathf.Min (Mathf.Abs (Dot (a, b)), 1f)) * 2f * Mathf.Rad2Deg; }
 		public override string ToString () { return string.Format ("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
 	}
 
@@ -257,7 +247,6 @@ namespace UnityEngine
 		public static Color blue { get { return new Color (0, 0, 1, 1); } }
 		public static Color yellow { get { return new Color (1, 0.92156863f, 0.015686275f, 1); } }
 		public static Color gray { get { return new Color (0.5f, 0.5f, 0.5f, 1); } }
-		public static Color grey { get { return gray; } }
 		public static Color clear { get { return new Color (0, 0, 0, 0); } }
 		public static Color Lerp (Color a, Color b, float t)
 		{
@@ -278,8 +267,6 @@ namespace UnityEngine
 	{
 		public float x, y, width, height;
 		public Rect (float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-		public float xMin { get { return x; } }
-		public float yMin { get { return y; } }
 		public float xMax { get { return x + width; } }
 		public float yMax { get { return y + height; } }
 		public Vector2 center { get { return new Vector2 (x + width / 2f, y + height / 2f); } }

@@ -8,7 +8,6 @@ using System.Reflection;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None = 0, HideAndDontSave = 61 }
 
 	public class Object
 	{
@@ -18,8 +17,6 @@ namespace UnityEngine
 		int id = nextId++;
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public HideFlags hideFlags { get; set; }
-		public int GetInstanceID () { return id; }
 		public override string ToString () { return name + " (" + GetType ().Name + ")"; }
 		public override bool Equals (object o) { return o is Object other ? this == other : o == null && destroyed; }
 		public override int GetHashCode () { return id; }
@@ -202,7 +199,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag (string tag) { return FindGameObjectWithTag (tag); }
 		public static GameObject FindGameObjectWithTag (string tag)
 		{
 			GameObject[] all = FindGameObjectsWithTag (tag);
@@ -278,8 +274,6 @@ namespace UnityEngine
 		internal List<Engine.Routine> routines = new List<Engine.Routine> ();
 		internal List<Engine.Invocation> invocations = new List<Engine.Invocation> ();
 
-		public bool useGUILayout { get; set; }
-
 		public static void print (object message) { Debug.Log (message); }
 
 		public void Invoke (string methodName, float time) { invocations.Add (new Engine.Invocation { method = methodName, due = Time.time + time, rate = -1f }); }
@@ -298,11 +292,9 @@ namespace UnityEngine
 			object result = m.Invoke (this, m.GetParameters ().Length == 1 ? new[] { value } : null);
 			return result is IEnumerator e ? Engine.Start (this, e, methodName) : null;
 		}
-		public Coroutine StartCoroutine_Auto (IEnumerator routine) { return StartCoroutine (routine); }
 		public void StopCoroutine (string methodName) { foreach (Engine.Routine r in routines.ToArray ()) if (r.methodName == methodName) r.Stop (); }
 		public void StopCoroutine (IEnumerator routine) { foreach (Engine.Routine r in routines.ToArray ()) if (r.root == routine) r.Stop (); }
 		public void StopCoroutine (Coroutine routine) { routine?.routine.Stop (); }
-		public void StopAllCoroutines () { foreach (Engine.Routine r in routines.ToArray ()) r.Stop (); }
 	}
 
 	public class YieldInstruction { }

@@ -53,7 +53,6 @@ namespace UnityEngine
 			return o;
 		}
 		public static Object GetBuiltinResource (Type type, string path) { return Placeholder (type, path); }
-		public static void UnloadUnusedAssets () { }
 	}
 
 	/// <summary>Reads a URL on a worker thread; file:// and http on this machine.</summary>
@@ -81,7 +80,6 @@ namespace UnityEngine
 		public byte[] bytes { get { return task.IsCompleted && !task.IsFaulted ? task.Result : new byte[0]; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString (bytes); } }
 		public Texture2D texture { get { Texture2D t = new Texture2D (2, 2); t.LoadImage (bytes); return t; } }
-		public void LoadImageIntoTexture (Texture2D t) { t.LoadImage (bytes); }
 		public void Dispose () { }
 	}
 

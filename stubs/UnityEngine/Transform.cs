@@ -33,9 +33,7 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) { return children[index]; }
 		public IEnumerator GetEnumerator () { return children.ToArray ().GetEnumerator (); }
-		public void DetachChildren () { foreach (Transform c in children.ToArray ()) c.parent = null; }
 		public bool IsChildOf (Transform p) { for (Transform t = this; t != null; t = t.parentValue) if (t == p) return true; return false; }
-		public int GetSiblingIndex () { return parentValue == null ? 0 : parentValue.children.IndexOf (this); }
 
 		/// <summary>A child by name, or by a path of names below this one.</summary>
 		public Transform Find (string path)
@@ -49,7 +47,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild (string path) { return Find (path); }
 
 		public Vector3 position {
 			get { return parentValue == null ? localPosition : parentValue.TransformPoint (localPosition); }
@@ -60,7 +57,6 @@ namespace UnityEngine
 			set { localRotation = parentValue == null ? value : Quaternion.Inverse (parentValue.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler (value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler (value); } }
 		public Vector3 lossyScale { get { return parentValue == null ? localScale : Vector3.Scale (parentValue.lossyScale, localScale); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation (value); } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
@@ -74,7 +70,6 @@ namespace UnityEngine
 			return new Vector3 (s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
 		}
 		public Vector3 TransformDirection (Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection (Vector3 d) { return Quaternion.Inverse (rotation) * d; }
 
 		public void Translate (Vector3 v) { Translate (v, Space.Self); }
 		public void Translate (Vector3 v, Space space) { position += space == Space.Self ? TransformDirection (v) : v; }
