@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>The scene table: builds, in code, each scene the scripts load by name and each prefab they
 /// load, with the objects and inspector values the scripts use.</summary>
-public static class Scenes
+public static partial class Scenes
 {
 	public static void Register ()
 	{
@@ -26,6 +26,7 @@ public static class Scenes
 		Engine.AddScene (SceneManager.mainMenu, MainMenu);
 		Engine.AddScene (SceneManager.settings, Settings);
 		Engine.AddPrefab ("FeedbackGUI", FeedbackGUI);
+		RegisterLevels ();
 	}
 
 	static void MainMenu ()
@@ -118,7 +119,9 @@ public static class Scenes
 		for (int i = 0; i < names.Length; i++)
 			characters.characters.Add (new CharacterData {
 				displayName = names[i], gold = i * 500, gems = i * 5, scale = 1f, mass = 1f, cameraDistance = 5f, lookatHeight = 1f,
-				stats = new WalkingStatsSerializable (), attackStats = new AttackPlayerStatsSerial (), boostStats = new BoostStatsSerializable (),
+				characterPrefab = Resources.Load ("Characters/Player") as GameObject,
+				stats = new WalkingStatsSerializable { canDoubleJump = true, ACCELERATION = 30f }, attackStats = new AttackPlayerStatsSerial { range = 1.5f, force = 300f, attackSphereRadius = 0.5f, timeBetweenAttacks = 0.5f },
+				boostStats = new BoostStatsSerializable { boostParticlesPrefab = Resources.Load ("Effects/BoostParticles") as GameObject, BOOST_DURATION = 5f, soundOnBoost = new AnimationSoundSerialized { useGroup = true, group = "boost" } },
 				prefsParams = new StuffParams (PrefsKeys.StuffType.Character, i, i == 0), materials = new Material[0]
 			});
 	}
@@ -143,7 +146,11 @@ public static class Scenes
 	/// <summary>The level list: the street map, then the house and garden levels.</summary>
 	static void LevelList ()
 	{
-		Levels levels = Add<Levels> ("Levels");
+		Add<Levels> ("Levels").levels.AddRange (LevelTable ());
+	}
+	static List<LevelData> LevelTable ()
+	{
+		List<LevelData> levels = new List<LevelData> ();
 		Level (levels, "Street", PrefsKeys.LevelType.Map, 0, 0, 0);
 		Level (levels, "Warehouse", PrefsKeys.LevelType.House, 0, 0, 0);
 		Level (levels, "Crossroads", PrefsKeys.LevelType.House, 1, 0, 10);
@@ -155,11 +162,12 @@ public static class Scenes
 		Level (levels, "Garden 3", PrefsKeys.LevelType.Garden, 2, 0, 20);
 		Level (levels, "House 4", PrefsKeys.LevelType.House, 3, 0, 30);
 		Level (levels, "House 4 Upstairs", PrefsKeys.LevelType.House, 3, 1, 35);
+		return levels;
 	}
-	static void Level (Levels levels, string name, PrefsKeys.LevelType type, int number, int part, int gems)
+	static void Level (List<LevelData> levels, string name, PrefsKeys.LevelType type, int number, int part, int gems)
 	{
 		LevelParams p = new LevelParams (type, number, part);
-		levels.levels.Add (new LevelData {
+		levels.Add (new LevelData {
 			displayName = name, sceneName = p.makeString (), levelParams = p, gems = gems,
 			pointsOneStar = 1000, pointsTwoStar = 2500, pointsThreeStar = 5000,
 			pointsStartGivingGold = 500, pointsForOneGold = 100, gemsOneStar = 1, gemsTwoStar = 2, gemsThreeStar = 3

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>One run of the game: the scene table, the first scene, and the host's commands.</summary>
@@ -17,11 +18,29 @@ public class Session
 	/// <summary>Fills the scene table and loads the game's first scene, as the engine does at launch.</summary>
 	public void Start ()
 	{
+		ResetStatics ();
 		Engine.Reset ();
 		Localization.Reset ();
 		Scenes.Register ();
 		Engine.LoadNow (SceneManager.preSplashScreen);
 	}
+
+	/// <summary>A launch starts as a new process does: the scripts' static fields go back to the values
+	/// they had before the first launch, so a second session in one process (the tests) starts clean.</summary>
+	static void ResetStatics ()
+	{
+		if (firstValues == null) {
+			firstValues = new List<KeyValuePair<FieldInfo, object>> ();
+			foreach (Type type in typeof (SceneManager).Assembly.GetTypes ()) {
+				if (type.ContainsGenericParameters) continue;
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor (type.TypeHandle);
+				foreach (FieldInfo field in type.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!field.IsLiteral && !field.IsInitOnly) firstValues.Add (new KeyValuePair<FieldInfo, object> (field, field.GetValue (null)));
+			}
+		}
+		foreach (KeyValuePair<FieldInfo, object> kv in firstValues) kv.Key.SetValue (null, kv.Value);
+	}
+	static List<KeyValuePair<FieldInfo, object>> firstValues;
 
 	public void Frames (int count)
 	{
@@ -44,14 +63,26 @@ public class Session
 			float until = Time.realtimeSinceStartup + Number (words[1]);
 			while (Time.realtimeSinceStartup < until && !Ended) Frames (1);
 			break;
-		case "press": Send (words[1], "OnClick", null); break;
+		case "press":
+			GameObject button = GameObject.Find (words[1]);
+			Collider area = button == null ? null : button.GetComponent<Collider> ();
+			if (area != null && !area.enabled) output.WriteLine ("not pressable now: " + words[1]);
+			else Send (words[1], "OnClick", null);
+			break;
 		case "send": Send (words[1], words[2], words.Length > 3 ? Argument (string.Join (" ", words.Skip (3))) : null); break;
 		case "gui": GUI.Press (rest); Frames (1); break;
-		case "key": Input.PressKey ((KeyCode)Enum.Parse (typeof (KeyCode), words[1], true)); Frames (1); break;
+		case "key":
+			KeyCode key;
+			if (Enum.TryParse (words[1], true, out key)) Input.PressKey (key); else Input.PressButton (words[1]);
+			Frames (1);
+			break;
 		case "axis": Input.SetAxis (words[1], Number (words[2])); break;
 		case "touch": Touches (new Vector2 (Number (words[1]), Number (words[2])), new Vector2 (Number (words[1]), Number (words[2])), 1); break;
 		case "swipe": Touches (new Vector2 (Number (words[1]), Number (words[2])), new Vector2 (Number (words[3]), Number (words[4])), 6); break;
-		case "load": Application.LoadLevel (rest); Frames (1); break;
+		case "load":
+			if (Engine.HasScene (rest)) Engine.LoadNow (rest); else Application.LoadLevel (rest);
+			Frames (1);
+			break;
 		case "add":
 			Type type = Engine.FindType (rest);
 			if (type == null || !typeof (Component).IsAssignableFrom (type)) output.WriteLine ("no such script: " + rest);
@@ -66,6 +97,7 @@ public class Session
 		}
 	}
 
+	static string Vector (Vector3 v) { return string.Format (CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", v.x, v.y, v.z); }
 	static float Number (string s) { return float.Parse (s, CultureInfo.InvariantCulture); }
 	static object Argument (string s)
 	{
@@ -118,7 +150,12 @@ public class Session
 			else if (c is UISprite sprite) line += " [sprite " + sprite.spriteName + (sprite.fillAmount < 1f ? " " + sprite.fillAmount.ToString ("0.##", CultureInfo.InvariantCulture) : "") + "]";
 			else if (c is UIToggle toggle) line += " [" + (toggle.value ? "x" : " ") + "]";
 			else if (c is UISlider slider) line += " [slider " + slider.value.ToString ("0.##", CultureInfo.InvariantCulture) + "]";
-			else if (c is UIButtonMessage button) line += " [button]";
+			else if (c is UIButtonMessage || c is ClickAction) line += " [button]";
+			else if (c is Rigidbody body) line += " at " + Vector (body.position);
+			else if (c is Animation animation) foreach (AnimationState state in animation) { if (animation.IsPlaying (state.name)) line += " [anim " + state.name + "]"; }
+			else if (c is ParticleSystem particles && particles.isPlaying) line += " [particles]";
+			else if (c is Camera) line += " at " + Vector (c.transform.position) + " facing " + c.transform.eulerAngles.y.ToString ("0", CultureInfo.InvariantCulture);
+			else if (c is AudioSource source && source.isPlaying) line += " [plays " + source.clip.name + " vol " + source.volume.ToString ("0.##", CultureInfo.InvariantCulture) + (source.mute ? " muted" : "") + "]";
 		}
 		output.WriteLine (line);
 		foreach (Transform child in t) if (child.gameObject.activeSelf) Show (child, depth + 1);

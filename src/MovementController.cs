@@ -61,8 +61,13 @@ public class MovementController : MonoBehaviour {
 		get { return MoveState.Instance.currentMoveState == MoveState.moveState.Climb; }
 	}
 
+	/// <summary>A rider gets off the vacuum cleaner by moving or jumping, once it lets them.</summary>
+	private bool riding {
+		get { return MoveState.Instance.parentSwitcher != null && !MoveState.Instance.parentSwitcher.disableSwitcher (); }
+	}
+
 	public void tryToMove (Vector2 direction) {
-		if (!ready) {
+		if (!ready || riding) {
 			return;
 		}
 		if (climbing) {
@@ -79,7 +84,7 @@ public class MovementController : MonoBehaviour {
 	}
 
 	public void tryToJump () {
-		if (ready && !climbing) {
+		if (ready && !climbing && !riding) {
 			mover.jump ();
 		}
 	}

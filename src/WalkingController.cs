@@ -107,7 +107,7 @@ public class WalkingController : MonoBehaviour, MoveInterface {
 				// Keeps the vertical velocity so gravity and jumps survive; only horizontal speed
 				// is set.
 				resultVelocity.y = playerRigidbody.velocity.y;
-				if (resultVelocity.x != 0 && resultVelocity.z != 0) {
+				if (resultVelocity.x != 0 || resultVelocity.z != 0) {
 					playerRigidbody.velocity = resultVelocity;
 				}
 			} else if (controlWhenMidAir) {
@@ -129,7 +129,7 @@ public class WalkingController : MonoBehaviour, MoveInterface {
 					Vector3 resultVelocity = desiredVelocity;
 					resultVelocity.y = 0f;
 					resultVelocity.y = playerRigidbody.velocity.y;
-					if (resultVelocity.x != 0 && resultVelocity.z != 0) {
+					if (resultVelocity.x != 0 || resultVelocity.z != 0) {
 						playerRigidbody.velocity = resultVelocity;
 					}
 				}

@@ -111,10 +111,74 @@ namespace UnityEngine
 		public const int DefaultRaycastLayers = -5;
 		public static Vector3 gravity = new Vector3 (0, -9.81f, 0);
 
+		static readonly Dictionary<(Collider, Collider), bool> contacts = new Dictionary<(Collider, Collider), bool> ();
+
+		/// <summary>One step: bodies that use gravity fall, each body moves by its velocity axis by axis
+		/// and stops against the solid boxes it runs into, then the boxes that began or stopped touching
+		/// hear OnTriggerEnter/Exit (a trigger among them) or OnCollisionEnter/Exit.</summary>
 		internal static void Step (float dt)
 		{
-			foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody> ())
-				if (!rb.isKinematic && rb.velocity != Vector3.zero) rb.transform.position += rb.velocity * dt;
+			List<Collider> live = new List<Collider> ();
+			foreach (Collider c in Object.FindObjectsOfType<Collider> ()) if (c.enabled) live.Add (c);
+			foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody> ()) {
+				if (rb.isKinematic) continue;
+				if (rb.useGravity) rb.velocity += gravity * dt;
+				List<Collider> own = live.FindAll (c => !c.isTrigger && c.attachedRigidbody == rb);
+				for (int axis = 0; axis < 3; axis++) {
+					float d = rb.velocity[axis] * dt;
+					if (d == 0f) continue;
+					Vector3 p = rb.transform.position;
+					p[axis] += d;
+					rb.transform.position = p;
+					foreach (Collider c in own)
+						foreach (Collider o in live) {
+							if (o.isTrigger || o.attachedRigidbody == rb || !Overlap (c.bounds, o.bounds, 0f)) continue;
+							p = rb.transform.position;
+							p[axis] -= d > 0 ? c.bounds.max[axis] - o.bounds.min[axis] : c.bounds.min[axis] - o.bounds.max[axis];
+							rb.transform.position = p;
+							Vector3 v = rb.velocity;
+							v[axis] = 0f;
+							rb.velocity = v;
+						}
+				}
+			}
+			Dictionary<(Collider, Collider), bool> now = new Dictionary<(Collider, Collider), bool> ();
+			for (int i = 0; i < live.Count; i++)
+				for (int j = i + 1; j < live.Count; j++) {
+					Collider a = live[i], b = live[j];
+					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					if ((ra == null && rb == null) || ra == rb || !Overlap (a.bounds, b.bounds, 0.01f)) continue;
+					bool trigger = a.isTrigger || b.isTrigger;
+					if (!trigger && (ra == null || ra.isKinematic) && (rb == null || rb.isKinematic)) continue;
+					now[(a, b)] = trigger;
+				}
+			foreach (KeyValuePair<(Collider, Collider), bool> kv in now)
+				if (!contacts.ContainsKey (kv.Key)) Tell (kv.Key.Item1, kv.Key.Item2, kv.Value, "Enter");
+			foreach (KeyValuePair<(Collider, Collider), bool> kv in contacts)
+				if (!now.ContainsKey (kv.Key)) Tell (kv.Key.Item1, kv.Key.Item2, kv.Value, "Exit");
+			contacts.Clear ();
+			foreach (KeyValuePair<(Collider, Collider), bool> kv in now) contacts[kv.Key] = kv.Value;
+		}
+
+		static bool Overlap (Bounds a, Bounds b, float margin)
+		{
+			Vector3 amin = a.min, amax = a.max, bmin = b.min, bmax = b.max;
+			for (int i = 0; i < 3; i++) if (amin[i] >= bmax[i] + margin || bmin[i] >= amax[i] + margin) return false;
+			return true;
+		}
+
+		static void Tell (Collider a, Collider b, bool trigger, string phase)
+		{
+			Tell (a, b, trigger, phase, a.attachedRigidbody, b.attachedRigidbody);
+			Tell (b, a, trigger, phase, b.attachedRigidbody, a.attachedRigidbody);
+		}
+		static void Tell (Collider self, Collider other, bool trigger, string phase, Rigidbody own, Rigidbody others)
+		{
+			if (self == null || self.gameObject == null) return;
+			object argument = trigger ? (object)other : new Collision { collider = other, relativeVelocity = (own == null ? Vector3.zero : own.velocity) - (others == null ? Vector3.zero : others.velocity) };
+			string message = (trigger ? "OnTrigger" : "OnCollision") + phase;
+			self.gameObject.SendMessage (message, argument, SendMessageOptions.DontRequireReceiver);
+			if (own != null && own.gameObject != self.gameObject) own.gameObject.SendMessage (message, argument, SendMessageOptions.DontRequireReceiver);
 		}
 
 		/// <summary>The nearest collider box that a ray of the given radius meets.</summary>

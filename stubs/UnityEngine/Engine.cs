@@ -408,7 +408,7 @@ namespace UnityEngine
 			FrameCount++;
 			RunStarts ();
 			Each ("FixedUpdate");
-			Physics.Step (Time.fixedDeltaTime);
+			Physics.Step (Time.deltaTime);
 			Each ("Update");
 			foreach (MonoBehaviour mb in Live ()) if (!mb.destroyed) { RunInvocations (mb); RunRoutines (mb, false); }
 			RunStarts ();
@@ -441,6 +441,7 @@ namespace UnityEngine
 			pendingOperation = new AsyncOperation ();
 			return pendingOperation;
 		}
+		public static bool HasScene (string name) { return scenes.ContainsKey (name); }
 		internal static string SceneName (int index) { return index >= 0 && index < sceneOrder.Count ? sceneOrder[index] : null; }
 
 		/// <summary>Loads a scene from the table at once: what was not kept goes, the scene is built,

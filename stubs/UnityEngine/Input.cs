@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Menu = 319 }
+	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, H = 104, S = 115, W = 119, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Menu = 319 }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
@@ -36,6 +36,7 @@ namespace UnityEngine
 		internal static void Reset () { down.Clear (); buttonsDown.Clear (); axes.Clear (); touches.Clear (); }
 
 		public static bool GetKeyDown (KeyCode key) { return down.Contains (key); }
+		public static bool GetKeyDown (string name) { KeyCode key; return Enum.TryParse (name, true, out key) && down.Contains (key); }
 		public static bool GetButtonDown (string name) { return buttonsDown.Contains (name); }
 		public static float GetAxis (string name) { float v; return axes.TryGetValue (name, out v) ? v : 0f; }
 		public static int touchCount { get { return touches.Count; } }
