@@ -41,7 +41,7 @@ public class LevelTests : GameTest
 		Run ("press GUI/Popups/Unlock/GUI/Buy");
 		Assert.Equal (10, PlayerPrefs.GetInt ("GEMS"));
 		Assert.Equal (1, PrefsKeys.getLevelKeyInt (new LevelParams (PrefsKeys.LevelType.House, 1, 0), PrefsKeys.LevelKey.Unlocked, 0));
-		Run ("press GUI/Door", "wait 6");
+		Run ("press GUI/Popups/Unlock/GUI/Close", "frames 10", "press GUI/Door", "wait 6");
 		Assert.Equal ("House_1_0", Application.loadedLevelName);
 
 		Run ("press GUI/Pause", "press GUI/Popups/Pause/GUI/MainMenu", "frames 2");
