@@ -10,7 +10,8 @@ public static partial class Scenes
 	static void RegisterLevels ()
 	{
 		Engine.AddScene (SceneManager.loading, Loading);
-		Engine.AddScene (SceneManager.catCustomization, CharacterList);
+		Engine.AddScene (SceneManager.catCustomization, Customization);
+		Engine.AddPrefab ("Stuff/Accessory", () => Object ("Accessory"));
 		foreach (LevelParams level in LevelParamsList ()) {
 			LevelParams here = level;
 			Engine.AddScene (here.makeString (), () => LevelScene (here));
@@ -77,6 +78,7 @@ public static partial class Scenes
 		Interaction intro = Add<Interaction> ("Level/Intro");
 		intro.type = InteractionController.InteractionType.start;
 		intro.completedText = "";
+		intro.rewardFirstTime = new RewardData (900, 5);
 		Trigger (intro.gameObject, Vector3.zero, new Vector3 (2, 2, 2));
 
 		GameObject vacuum = Object ("Level/Vacuum");
@@ -233,6 +235,9 @@ public static partial class Scenes
 		foreach (string clip in new[] { "idle", "walk", "jump", "climb", "scratch" })
 			animation.AddClip (new AnimationClip { name = clip, length = 0.5f }, clip);
 		player.AddComponent<AnimationManager> ().walking = walking;
+		InteractionAnimations interactionAnimations = player.AddComponent<InteractionAnimations> ();
+		interactionAnimations.menuIdle = "idle";
+		player.AddComponent<InteractionAnimationManager> ().interaction = interactionAnimations;
 
 		CharacterSounds sounds = player.AddComponent<CharacterSounds> ();
 		sounds.regularSounds = new AnimationSoundSerialized { useGroup = true, group = "oink" };

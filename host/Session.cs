@@ -64,10 +64,10 @@ public class Session
 			while (Time.realtimeSinceStartup < until && !Ended) Frames (1);
 			break;
 		case "press":
-			GameObject button = GameObject.Find (words[1]);
+			GameObject button = GameObject.Find (rest);
 			Collider area = button == null ? null : button.GetComponent<Collider> ();
-			if (area != null && !area.enabled) output.WriteLine ("not pressable now: " + words[1]);
-			else Send (words[1], "OnClick", null);
+			if (area != null && !area.enabled) output.WriteLine ("not pressable now: " + rest);
+			else Send (rest, "OnClick", null);
 			break;
 		case "send": Send (words[1], words[2], words.Length > 3 ? Argument (string.Join (" ", words.Skip (3))) : null); break;
 		case "gui": GUI.Press (rest); Frames (1); break;

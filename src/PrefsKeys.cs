@@ -69,5 +69,7 @@ public static class PrefsKeys {
 	public static bool getTimeToUpgradeShown () { return SimpleCrypt.GetInt (TIME_TO_UPGRADE_SHOWN, 0) == 1; }
 	public static void setTimeToUpgradeShown (bool value) { SimpleCrypt.SetInt (TIME_TO_UPGRADE_SHOWN, value ? 1 : 0); }
 	public static void setForceingCharacterUpgrade (bool value) { SimpleCrypt.SetInt (FORCE_CHARACTER_UPGRADE, value ? 1 : 0); }
+	public static bool getForceingCharacterUpgrade () { return SimpleCrypt.GetInt (FORCE_CHARACTER_UPGRADE, 0) == 1; }
 	public static void setCharacterForceToBuyIndex (int index) { SimpleCrypt.SetInt (CHARACTER_FORCE_TO_BUY, index); }
+	public static int getCharacterForceToBuyIndex () { return SimpleCrypt.GetInt (CHARACTER_FORCE_TO_BUY, 1); }
 }

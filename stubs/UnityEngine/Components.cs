@@ -303,6 +303,7 @@ namespace UnityEngine
 			playingUntil = s.wrapMode == WrapMode.Loop || wrapMode == WrapMode.Loop ? float.MaxValue : Time.time + s.length / Mathf.Max (Mathf.Abs (s.speed), 0.0001f);
 			return true;
 		}
+		public void Rewind () { if (playing != null) Play (playing); }
 		public void CrossFade (string name) { Play (name); }
 		public void CrossFade (string name, float fadeLength) { Play (name); }
 		public void Stop () { playing = null; }

@@ -26,6 +26,7 @@ public class LevelTests : GameTest
 		StartLevel ();
 		Assert.False (GameState.Instance.cinematicAcive);
 		Assert.Equal (1, PrefsKeysInteractions.getCompletedCount ("start", 0));
+		Assert.Equal (900, PrefsKeysMain.getGold ());
 
 		Run ("press GUI/Pause");
 		Assert.True (GameState.Instance.pausedGame);
@@ -39,7 +40,7 @@ public class LevelTests : GameTest
 		Run ("press GUI/Door");
 		Assert.Equal ("10", GameObject.Find ("GUI/Popups/Unlock/GUI/Buy/Cost").GetComponent<UILabel> ().text);
 		Run ("press GUI/Popups/Unlock/GUI/Buy");
-		Assert.Equal (10, PlayerPrefs.GetInt ("GEMS"));
+		Assert.Equal (20 + 5 - 10, PlayerPrefs.GetInt ("GEMS"));
 		Assert.Equal (1, PrefsKeys.getLevelKeyInt (new LevelParams (PrefsKeys.LevelType.House, 1, 0), PrefsKeys.LevelKey.Unlocked, 0));
 		Run ("press GUI/Popups/Unlock/GUI/Close", "frames 10", "press GUI/Door", "wait 6");
 		Assert.Equal ("House_1_0", Application.loadedLevelName);
@@ -51,7 +52,6 @@ public class LevelTests : GameTest
 	[Fact]
 	public void ALockedDoorWithTooFewGemsOpensTheShop ()
 	{
-		PlayerPrefs.SetInt ("GEMS", 5);
 		StartLevel ();
 		WalkToTheNextDoor ();
 		Run ("press GUI/Door", "press GUI/Popups/Unlock/GUI/Buy");
