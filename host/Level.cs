@@ -11,6 +11,7 @@ public static partial class Scenes
 	{
 		Engine.AddScene (SceneManager.loading, Loading);
 		Engine.AddScene (SceneManager.catCustomization, Customization);
+		Engine.AddScene (SceneManager.chooseLevel, ChooseLevel);
 		Engine.AddPrefab ("Stuff/Accessory", () => Object ("Accessory"));
 		foreach (LevelParams level in LevelParamsList ()) {
 			LevelParams here = level;
@@ -78,7 +79,7 @@ public static partial class Scenes
 		Interaction intro = Add<Interaction> ("Level/Intro");
 		intro.type = InteractionController.InteractionType.start;
 		intro.completedText = "";
-		intro.rewardFirstTime = new RewardData (900, 5);
+		intro.rewardFirstTime = new RewardData (900, 10);
 		Trigger (intro.gameObject, Vector3.zero, new Vector3 (2, 2, 2));
 
 		GameObject vacuum = Object ("Level/Vacuum");
@@ -341,21 +342,8 @@ public static partial class Scenes
 			okAnimation = TipButton (tipPanel + "OKAnimation", tip, "tipYesPressed"),
 		};
 
-		UnlockLevelPopup unlock = Add<UnlockLevelPopup> ("GUI/Popups/Unlock");
-		HiddenAtStart ("GUI/Popups/Unlock");
+		UnlockLevelPopup unlock = UnlockPopup ("GUI/Popups/Unlock");
 		popups.unlockLevelPopup = unlock;
-		unlock.levelIconHouse = Sprite ("GUI/Popups/Unlock/GUI/UnlockRequirements/LevelIcon/House", "house");
-		unlock.levelIconGarden = Sprite ("GUI/Popups/Unlock/GUI/UnlockRequirements/LevelIcon/Garden", "garden");
-		unlock.levelIconFloor1 = Sprite ("GUI/Popups/Unlock/GUI/UnlockRequirements/LevelIcon/Floor1", "floor 1");
-		unlock.levelIconFloor2 = Sprite ("GUI/Popups/Unlock/GUI/UnlockRequirements/LevelIcon/Floor2", "floor 2");
-		unlock.levelNumber = Sprite ("GUI/Popups/Unlock/GUI/UnlockRequirements/LevelIcon/Number", "");
-		Label ("GUI/Popups/Unlock/GUI/UnlockRequirements/LevelIcon/In", "in");
-		Label ("GUI/Popups/Unlock/GUI/UnlockRequirements/Or", "or");
-		Label ("GUI/Popups/Unlock/GUI/UnlockRequirements/Stars/Score", "score");
-		unlock.levelToUnlockName = Label ("GUI/Popups/Unlock/GUI/Name", "");
-		unlock.levelToUnlockCost = Label ("GUI/Popups/Unlock/GUI/Buy/Cost", "");
-		Label ("GUI/Popups/Unlock/GUI/Buy/UnlockNow", "Unlock now!");
-		unlock.pictures = new PopupInfo.PopupPictures[0];
 		Action ("GUI/Popups/Unlock/GUI/Buy", () => bindings.unlockLevelPressed (unlock.gemsToUnlock, unlock.levelToUnlcok));
 		Action ("GUI/Popups/Unlock/GUI/UnlockRequirements", () => bindings.getTimeChallengeForThisLevel (unlock.levelRequired));
 		Button ("GUI/Popups/Unlock/GUI/Close", input, "resumePressed");

@@ -148,29 +148,30 @@ public static partial class Scenes
 	{
 		Add<Levels> ("Levels").levels.AddRange (LevelTable ());
 	}
+	/// <summary>Each level with its gem price and what else opens it: stars (and time challenges) on an
+	/// earlier level.</summary>
 	static List<LevelData> LevelTable ()
 	{
 		List<LevelData> levels = new List<LevelData> ();
-		Level (levels, "Street", PrefsKeys.LevelType.Map, 0, 0, 0);
-		Level (levels, "Warehouse", PrefsKeys.LevelType.House, 0, 0, 0);
-		Level (levels, "Crossroads", PrefsKeys.LevelType.House, 1, 0, 10);
-		Level (levels, "Crossroads 2", PrefsKeys.LevelType.House, 1, 1, 15);
-		Level (levels, "Forest", PrefsKeys.LevelType.House, 2, 0, 20);
-		Level (levels, "Forest 2", PrefsKeys.LevelType.House, 2, 1, 25);
-		Level (levels, "Farm 1", PrefsKeys.LevelType.Garden, 0, 0, 10);
-		Level (levels, "Farm 2", PrefsKeys.LevelType.Garden, 1, 0, 15);
-		Level (levels, "Garden 3", PrefsKeys.LevelType.Garden, 2, 0, 20);
-		Level (levels, "House 4", PrefsKeys.LevelType.House, 3, 0, 30);
-		Level (levels, "House 4 Upstairs", PrefsKeys.LevelType.House, 3, 1, 35);
+		Level (levels, "Street", PrefsKeys.LevelType.Map, 0, 0, 0, -1, 0);
+		Level (levels, "Warehouse", PrefsKeys.LevelType.House, 0, 0, 0, 0, 0);
+		Level (levels, "Crossroads", PrefsKeys.LevelType.House, 1, 0, 15, 1, 1);
+		Level (levels, "Crossroads 2", PrefsKeys.LevelType.House, 1, 1, 20, 2, 2);
+		Level (levels, "Forest", PrefsKeys.LevelType.House, 2, 0, 25, 3, 2);
+		Level (levels, "Forest 2", PrefsKeys.LevelType.House, 2, 1, 30, 4, 2);
+		Level (levels, "Farm 1", PrefsKeys.LevelType.Garden, 0, 0, 10, 1, 1);
+		Level (levels, "Farm 2", PrefsKeys.LevelType.Garden, 1, 0, 15, 6, 2);
+		Level (levels, "Garden 3", PrefsKeys.LevelType.Garden, 2, 0, 20, 7, 3);
 		return levels;
 	}
-	static void Level (List<LevelData> levels, string name, PrefsKeys.LevelType type, int number, int part, int gems)
+	static void Level (List<LevelData> levels, string name, PrefsKeys.LevelType type, int number, int part, int gems, int requiredLevel, int requiredStars)
 	{
 		LevelParams p = new LevelParams (type, number, part);
 		levels.Add (new LevelData {
 			displayName = name, sceneName = p.makeString (), levelParams = p, gems = gems,
 			pointsOneStar = 1000, pointsTwoStar = 2500, pointsThreeStar = 5000,
-			pointsStartGivingGold = 500, pointsForOneGold = 100, gemsOneStar = 1, gemsTwoStar = 2, gemsThreeStar = 3
+			pointsStartGivingGold = 500, pointsForOneGold = 100, gemsOneStar = 1, gemsTwoStar = 2, gemsThreeStar = 3,
+			unlockRequirements = requiredLevel < 0 ? null : new LevelUnlockRequirments (levels[requiredLevel].levelParams, requiredStars, requiredStars > 0 ? 1 : 0)
 		});
 	}
 

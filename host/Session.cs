@@ -25,14 +25,14 @@ public class Session
 		Engine.LoadNow (SceneManager.preSplashScreen);
 	}
 
-	/// <summary>A launch starts as a new process does: the scripts' static fields go back to the values
+	/// <summary>A launch starts as a new process does: the scripts' and the stand-ins' static fields go back to the values
 	/// they had before the first launch, so a second session in one process (the tests) starts clean.</summary>
 	static void ResetStatics ()
 	{
 		if (firstValues == null) {
 			firstValues = new List<KeyValuePair<FieldInfo, object>> ();
-			foreach (Type type in typeof (SceneManager).Assembly.GetTypes ()) {
-				if (type.ContainsGenericParameters) continue;
+			foreach (Type type in typeof (SceneManager).Assembly.GetTypes ().Concat (typeof (SoundManager).Assembly.GetTypes ())) {
+				if (type.ContainsGenericParameters || type.Namespace == "UnityEngine") continue;
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor (type.TypeHandle);
 				foreach (FieldInfo field in type.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (!field.IsLiteral && !field.IsInitOnly) firstValues.Add (new KeyValuePair<FieldInfo, object> (field, field.GetValue (null)));

@@ -41,7 +41,7 @@ public class ChooseLevelController : MonoBehaviour {
 		int stars = pref.stars;
 		bool unlocked = pref.unlocked;
 		bool played = pref.played;
-		bool rec = pref.record;
+		int rec = pref.record;
 		
 		// For a locked level, the shop and back buttons stay blocked until closeUnlockLevelPopup
 		// re-enables them.

@@ -51,6 +51,15 @@ public class Levels : MonoBehaviour {
 			prefs.timeChallengesFinished = PrefsKeys.getLevelKeyInt (level, PrefsKeys.LevelKey.TotalTimeChallengeFinished, 0);
 			levels[i].levelPrefs = prefs;
 		}
+		// A level also opens once the stars and time challenges its requirements ask for are earned
+		// on the level they name.
+		foreach (LevelData data in levels) {
+			LevelUnlockRequirments requirements = data.unlockRequirements;
+			if (!data.levelPrefs.unlocked && requirements != null && requirements.level != null) {
+				LevelPrefs required = getLevelPrefs (requirements.level);
+				data.levelPrefs.unlocked = required.unlocked && required.stars >= requirements.stars && required.timeChallengesFinished >= requirements.timeChallenges;
+			}
+		}
 	}
 
 	/// <summary>The index of the level in the list, or -1.</summary>

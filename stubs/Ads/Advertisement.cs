@@ -1,5 +1,6 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements): once initialized an ad is ready, and
-// showing it logs and finishes.
+// showing it logs and finishes. With the setting GAME_UNITY_ADS=nofill no video is ever ready, as
+// when the ad network has none to give.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -21,7 +22,7 @@ namespace UnityEngine.Advertisements
 		public static bool isInitialized { get; private set; }
 
 		public static void Initialize (string appId, bool testMode = false) { isInitialized = true; }
-		public static bool isReady (string zoneId = null) { return isInitialized; }
+		public static bool isReady (string zoneId = null) { return isInitialized && Environment.GetEnvironmentVariable ("GAME_UNITY_ADS") != "nofill"; }
 		public static void Show (string zoneId = null, ShowOptions options = null)
 		{
 			Debug.Log ("Unity Ads: video shown");

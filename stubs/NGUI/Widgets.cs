@@ -19,6 +19,7 @@ public class UIWidget : UIRect
 public class UILabel : UIWidget
 {
 	public string text = "";
+	public Color effectColor = Color.black;
 }
 
 public class UISprite : UIWidget
@@ -39,6 +40,7 @@ public class UIPanel : UIRect
 
 public class UIButton : MonoBehaviour
 {
+	public string normalSprite;
 }
 
 /// <summary>A tap flips the value and sends functionName to eventReceiver.</summary>

@@ -38,9 +38,9 @@ public class LevelTests : GameTest
 
 		WalkToTheNextDoor ();
 		Run ("press GUI/Door");
-		Assert.Equal ("10", GameObject.Find ("GUI/Popups/Unlock/GUI/Buy/Cost").GetComponent<UILabel> ().text);
+		Assert.Equal ("15", GameObject.Find ("GUI/Popups/Unlock/GUI/Buy/Cost").GetComponent<UILabel> ().text);
 		Run ("press GUI/Popups/Unlock/GUI/Buy");
-		Assert.Equal (20 + 5 - 10, PlayerPrefs.GetInt ("GEMS"));
+		Assert.Equal (20 + 10 - 15, PlayerPrefs.GetInt ("GEMS"));
 		Assert.Equal (1, PrefsKeys.getLevelKeyInt (new LevelParams (PrefsKeys.LevelType.House, 1, 0), PrefsKeys.LevelKey.Unlocked, 0));
 		Run ("press GUI/Popups/Unlock/GUI/Close", "frames 10", "press GUI/Door", "wait 6");
 		Assert.Equal ("House_1_0", Application.loadedLevelName);
@@ -56,7 +56,7 @@ public class LevelTests : GameTest
 		WalkToTheNextDoor ();
 		Run ("press GUI/Door", "press GUI/Popups/Unlock/GUI/Buy");
 		Assert.NotNull (GameObject.Find ("GUI/Shop"));
-		Assert.Equal (5, PlayerPrefs.GetInt ("GEMS"));
+		Assert.Equal (10, PlayerPrefs.GetInt ("GEMS"));
 		Assert.False (Levels.Instance.getLevelData (new LevelParams (PrefsKeys.LevelType.House, 1, 0)).levelPrefs.unlocked);
 		Run ("press GUI/Shop/Close", "frames 10");
 		Assert.Null (GameObject.Find ("GUI/Shop"));
