@@ -18,6 +18,7 @@ public static partial class Scenes
 			Engine.AddScene (here.makeString (), () => LevelScene (here));
 		}
 		Engine.AddPrefab ("Characters/Player", PlayerPrefab);
+		Engine.AddPrefab ("Props/Balloon", BalloonPrefab);
 		Engine.AddPrefab ("Effects/BoostParticles", () => {
 			Add<ParticleSystem> ("BoostParticles");
 			return Add<ParticleController> ("BoostParticles").gameObject;
@@ -145,7 +146,7 @@ public static partial class Scenes
 		TouchBindings touch = input.AddComponent<TouchBindings> ();
 		touch.inputController = inputController;
 		input.AddComponent<KeyboardInputReceiver> ().inputController = inputController;
-		GuiBindings bindings = input.AddComponent<GuiBindings> ();
+		GuiBindings bindings = Add<GuiBindings> ("GuiBindings");
 		bindings.inputController = inputController;
 
 		GameGUIController gui = LevelGUI (flow, input, bindings);
@@ -169,6 +170,7 @@ public static partial class Scenes
 		DJMusicController dj = Add<DJMusicController> ("DJ");
 		dj.gameObject.AddComponent<AudioSource> ().clip = Resources.Load ("Music/DJ") as AudioClip;
 		dj.musicPlayer = music;
+		LevelProps (flow);
 	}
 
 	/// <summary>The first door leads to the first level of the list (the map), or from there to the next;
@@ -224,6 +226,9 @@ public static partial class Scenes
 		InteractionStats interactions = player.AddComponent<InteractionStats> ();
 		interactions.interactionsAvailable = new List<InteractionController.InteractionType> ((InteractionController.InteractionType[])Enum.GetValues (typeof (InteractionController.InteractionType)));
 		interactions.interactionHandle = Object ("Player/InteractionHandle").transform;
+		interactions.interaractionScratchHandle = interactions.interactionHandle;
+		interactions.interaractionEatHandle = interactions.interactionHandle;
+		interactions.climbCentralPoint = stats.walkStats.climbCentralPoint;
 
 		Animation animation = player.AddComponent<Animation> ();
 		WalkAnimations walking = player.AddComponent<WalkAnimations> ();
@@ -233,11 +238,14 @@ public static partial class Scenes
 		walking.doubleJump = "jump";
 		walking.climbStart = walking.climbMiddle = walking.climbEnd = "climb";
 		walking.attackAnimations = new List<string> { "scratch" };
-		foreach (string clip in new[] { "idle", "walk", "jump", "climb", "scratch" })
+		foreach (string clip in new[] { "idle", "walk", "jump", "climb", "scratch", "eat", "sleep" })
 			animation.AddClip (new AnimationClip { name = clip, length = 0.5f }, clip);
 		player.AddComponent<AnimationManager> ().walking = walking;
 		InteractionAnimations interactionAnimations = player.AddComponent<InteractionAnimations> ();
 		interactionAnimations.menuIdle = "idle";
+		interactionAnimations.scratchMiddle = "scratch";
+		interactionAnimations.eatMiddle = "eat";
+		interactionAnimations.sleep = "sleep";
 		player.AddComponent<InteractionAnimationManager> ().interaction = interactionAnimations;
 
 		CharacterSounds sounds = player.AddComponent<CharacterSounds> ();
@@ -250,8 +258,9 @@ public static partial class Scenes
 	}
 
 	/// <summary>The level's HUD and popups.</summary>
-	static GameGUIController LevelGUI (GameflowController flow, GameObject input, GuiBindings bindings)
+	static GameGUIController LevelGUI (GameflowController flow, GameObject touchInput, GuiBindings bindings)
 	{
+		GameObject input = bindings.gameObject;
 		GameGUIController gui = Add<GameGUIController> ("GUI");
 		gui.transform.position = new Vector3 (0, 1000, 0);
 		Label ("GUI/Camera/LoadingPanel/GUI/Label", "Loading...");
@@ -259,7 +268,7 @@ public static partial class Scenes
 		e.loadingAnimationTween = Add<TweenAlpha> ("GUI/Camera/LoadingPanel");
 
 		EasyJoystick stick = Add<EasyJoystick> ("GUI/Joystick");
-		stick.receiverGameObject = input;
+		stick.receiverGameObject = touchInput;
 		stick.gameObject.AddComponent<JoyStickScale> ();
 		e.joyStick = stick.gameObject.AddComponent<JoyStickAlphaTween> ();
 

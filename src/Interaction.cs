@@ -162,9 +162,22 @@ public class Interaction: MonoBehaviour {
 		// Without a sequence the interaction completes in the same call, which runs endInteraction
 		// through the controller.
 		if (useSequence) {
+			sequence.PlaybackFinished += sequenceFinished;
 			sequence.Play();
 		}
 		else {
+			InteractionController.Instance.stopActiveInteraction();
+		}
+	}
+	
+	/// <summary>The interaction ends timeToEndSequence seconds after its sequence has played.</summary>
+	private void sequenceFinished(USSequencer finished) {
+		finished.PlaybackFinished -= sequenceFinished;
+		Invoke("endAfterSequence", timeToEndSequence);
+	}
+
+	private void endAfterSequence() {
+		if (InteractionController.Instance.activeInteraction == this) {
 			InteractionController.Instance.stopActiveInteraction();
 		}
 	}

@@ -23,6 +23,7 @@ namespace UnityEngine
 		public CollisionDetectionMode collisionDetectionMode;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public void AddForce (Vector3 force) { AddForce (force, ForceMode.Force); }
+		public void AddForce (float x, float y, float z) { AddForce (new Vector3 (x, y, z), ForceMode.Force); }
 		public void AddForce (Vector3 force, ForceMode mode)
 		{
 			if (isKinematic) return;
@@ -154,8 +155,9 @@ namespace UnityEngine
 				}
 			foreach (KeyValuePair<(Collider, Collider), bool> kv in now)
 				if (!contacts.ContainsKey (kv.Key)) Tell (kv.Key.Item1, kv.Key.Item2, kv.Value, "Enter");
+			// as in the engine, a box switched off, put away or destroyed leaves without a word
 			foreach (KeyValuePair<(Collider, Collider), bool> kv in contacts)
-				if (!now.ContainsKey (kv.Key)) Tell (kv.Key.Item1, kv.Key.Item2, kv.Value, "Exit");
+				if (!now.ContainsKey (kv.Key) && live.Contains (kv.Key.Item1) && live.Contains (kv.Key.Item2)) Tell (kv.Key.Item1, kv.Key.Item2, kv.Value, "Exit");
 			contacts.Clear ();
 			foreach (KeyValuePair<(Collider, Collider), bool> kv in now) contacts[kv.Key] = kv.Value;
 		}
@@ -201,7 +203,8 @@ namespace UnityEngine
 					if (t2 < tmax) tmax = t2;
 					ok = tmin <= tmax;
 				}
-				if (!ok || tmin > best) continue;
+				// as the engine does, a collider the cast starts inside is not hit
+				if (!ok || tmin > best || axis < 0) continue;
 				Vector3 n = Vector3.zero;
 				if (axis >= 0) n[axis] = -Mathf.Sign (d[axis]);
 				best = tmin; found = true;
@@ -291,6 +294,7 @@ namespace UnityEngine
 		string playing;
 		float playingUntil;
 		public AnimationState this[string name] { get { AnimationState s; return states.TryGetValue (name, out s) ? s : null; } }
+		public AnimationClip GetClip (string name) { AnimationState s = this[name]; return s == null ? null : s.clip; }
 		public void AddClip (AnimationClip c, string name) { states[name] = new AnimationState { name = name, clip = c, length = c == null ? 1f : c.length }; }
 		public bool isPlaying { get { return playing != null && Time.time < playingUntil; } }
 		public bool IsPlaying (string name) { return playing == name && isPlaying; }

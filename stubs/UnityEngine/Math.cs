@@ -45,6 +45,7 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
+		public void Set (float newX, float newY) { x = newX; y = newY; }
 		public static Vector2 zero { get { return new Vector2 (0, 0); } }
 		public static Vector2 one { get { return new Vector2 (1, 1); } }
 		public static Vector2 up { get { return new Vector2 (0, 1); } }
@@ -117,6 +118,12 @@ namespace UnityEngine
 			Vector3 na = a / ma, nb = b / mb;
 			float angle = Mathf.Acos (Mathf.Clamp (Dot (na, nb), -1f, 1f));
 			if (angle < 1E-04f) return Lerp (a, b, t);
+			if (Mathf.PI - angle < 1E-03f) {
+				// opposite directions: turn about any axis square to them
+				Vector3 axis = Cross (na, Cross (up, na));
+				if (axis.sqrMagnitude < 1E-06f) axis = Cross (na, right);
+				return Quaternion.AngleAxis (angle * t * Mathf.Rad2Deg, axis) * na * Mathf.Lerp (ma, mb, t);
+			}
 			float s = Mathf.Sin (angle);
 			Vector3 dir = na * (Mathf.Sin ((1 - t) * angle) / s) + nb * (Mathf.Sin (t * angle) / s);
 			return dir * Mathf.Lerp (ma, mb, t);

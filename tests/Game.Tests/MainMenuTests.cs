@@ -78,6 +78,7 @@ public class MainMenuTests : GameTest
 	[Fact]
 	public void ShareRewardRules ()
 	{
+		Launch ();
 		Assert.Null (SocialRewardController.getReward ());
 
 		PrefsKeysMain.addLevelsLoaded (1);
