@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>The level scenes, one builder for every level that Levels lists, and the Loading scene.</summary>
 public static partial class Scenes
 {
-	const int PlayerLayer = 8;
+	const int PlayerLayer = 15;
 
 	static void RegisterLevels ()
 	{
@@ -18,7 +18,7 @@ public static partial class Scenes
 			Engine.AddScene (here.makeString (), () => LevelScene (here));
 		}
 		Engine.AddPrefab ("Characters/Player", PlayerPrefab);
-		Engine.AddPrefab ("Props/Balloon", BalloonPrefab);
+		RegisterProps ();
 		Engine.AddPrefab ("Effects/BoostParticles", () => {
 			Add<ParticleSystem> ("BoostParticles");
 			return Add<ParticleController> ("BoostParticles").gameObject;
@@ -64,6 +64,10 @@ public static partial class Scenes
 		// the place: ground, a ladder ahead up to a platform, a door on each side, a vacuum cleaner behind to ride
 		Box ("Level/Ground", new Vector3 (0, -0.5f, 0), new Vector3 (40, 1, 40));
 		Box ("Level/Platform", new Vector3 (0, 4, 5.5f), new Vector3 (4, 1, 4));
+		Box ("Level/Walls/Left", new Vector3 (-12.5f, 1.5f, 0), new Vector3 (1, 3, 26));
+		Box ("Level/Walls/Right", new Vector3 (12.5f, 1.5f, 0), new Vector3 (1, 3, 26));
+		Box ("Level/Walls/Front", new Vector3 (0, 1.5f, 12.5f), new Vector3 (26, 3, 1));
+		Box ("Level/Walls/Back", new Vector3 (0, 1.5f, -12.5f), new Vector3 (26, 3, 1));
 		GameObject spawn = Object ("Level/SpawnPoint");
 		spawn.transform.position = new Vector3 (0, 1, 0);
 		Ladder ladder = Add<Ladder> ("Level/Ladder");
@@ -104,6 +108,7 @@ public static partial class Scenes
 		flow.initializer = flowObject.AddComponent<ObjectInitializer> ();
 		flow.initializer.spawnPoint = spawn.transform;
 		flow.resourcesController = flowObject.AddComponent<GameplayResources> ();
+		flow.resourcesController.playerLayer = 1 << PlayerLayer;
 		flow.npcController = flowObject.AddComponent<NPCController> ();
 		flow.doorController = flowObject.AddComponent<DoorController> ();
 		flow.doorController.gameflow = flow;
@@ -154,6 +159,7 @@ public static partial class Scenes
 		touchReceiver.touchBindings = touch;
 		touchReceiver.swipeEnabled = true;
 		flow.guiController = gui;
+		Add<PointController> ("PointController").guiController = gui;
 		flow.doorController.guiController = gui;
 		flow.interController.guiController = gui;
 		move.boostController.guiController = gui;
@@ -339,6 +345,52 @@ public static partial class Scenes
 		i.no = PopupButton ("GUI/Popups/Info/No", popups.gameObject, "infoPopupNoPressed");
 		i.close = PopupButton ("GUI/Popups/Info/Close", popups.gameObject, "infoPopupNoPressed");
 		i.pictures = new PopupInfo.PopupPictures[0];
+
+		RecordPopup record = Add<RecordPopup> ("GUI/Popups/Record");
+		HiddenAtStart ("GUI/Popups/Record");
+		popups.recordPopup = record;
+		RecordPopup.GuiElements r = record.elements = new RecordPopup.GuiElements ();
+		string stars = "GUI/Popups/Record/GUI/Stars";
+		r.StarsAnimation = Panel (stars);
+		UISprite[] star = new UISprite[3];
+		for (int s = 0; s < 3; s++) {
+			star[s] = Sprite (stars + "/Star" + (s + 1) + "/Sprite", "star");
+			star[s].alpha = 0f;
+		}
+		r.FirstStarAlpha = star[0].gameObject.AddComponent<TweenAlpha> ();
+		r.FirstStarScale = star[0].gameObject.AddComponent<TweenScale> ();
+		r.SecondStarAlpha = star[1].gameObject.AddComponent<TweenAlpha> ();
+		r.SecondStarScale = star[1].gameObject.AddComponent<TweenScale> ();
+		r.ThirdStarAlpha = star[2].gameObject.AddComponent<TweenAlpha> ();
+		r.ThirdStarScale = star[2].gameObject.AddComponent<TweenScale> ();
+		r.shakeClip = new AnimationClip { name = "shake", length = 0.3f };
+		r.previousRecordStars = new[] { Sprite (stars + "/Best1", "star"), Sprite (stars + "/Best2", "star"), Sprite (stars + "/Best3", "star") };
+		r.BackgroundAnimation = Panel ("GUI/Popups/Record/GUI/Background");
+		r.TitleLabel = Label ("GUI/Popups/Record/GUI/Background/Title", "");
+		r.TotalPoints = Label ("GUI/Popups/Record/GUI/Background/Points", "");
+		r.previousRecord = Label ("GUI/Popups/Record/GUI/Background/Best", "");
+		r.GoldAnimation = Panel ("GUI/Popups/Record/GUI/Gold");
+		r.GoldSprite = Sprite ("GUI/Popups/Record/GUI/Gold/Sprite", "gold");
+		r.goldValue = Label ("GUI/Popups/Record/GUI/Gold/Value", "");
+		r.GemAnimation = Panel ("GUI/Popups/Record/GUI/Gems");
+		r.GemsSprite = Sprite ("GUI/Popups/Record/GUI/Gems/Sprite", "gem");
+		r.gemsValue = Label ("GUI/Popups/Record/GUI/Gems/Values/Value", "");
+		Add<Animation> ("GUI/Popups/Record/GUI/Gems/Values").clip = new AnimationClip { name = "pop" };
+		r.MainMenuAnimation = PopupButton ("GUI/Popups/Record/GUI/MainMenu", input, "mainMenuPressed");
+		r.RestartAnimation = PopupButton ("GUI/Popups/Record/GUI/Restart", input, "restartTimeChallengePressed");
+		r.ReturnAnimation = PopupButton ("GUI/Popups/Record/GUI/Return", input, "resumePressed");
+		r.CloseAnimation = PopupButton ("GUI/Popups/Record/GUI/Close", input, "resumePressed");
+		r.FacebookAnimation = PopupButton ("GUI/Popups/Record/GUI/Facebook", input, "FBPressed");
+		r.TwitterAnimation = PopupButton ("GUI/Popups/Record/GUI/Twitter", input, "TWPressed");
+		r.FacebookPosition = r.FacebookAnimation.transform;
+		r.TwitterPosition = r.TwitterAnimation.transform;
+		r.ShareWithFriends = Object ("GUI/Popups/Record/GUI/ShareWithFriends").transform;
+		RewardPopup recordReward = Add<RewardPopup> ("GUI/Popups/Record/GUI/Reward");
+		recordReward.panelAnimation = Panel ("GUI/Popups/Record/GUI/Reward");
+		recordReward.RewardValue = Label ("GUI/Popups/Record/GUI/Reward/Value", "");
+		recordReward.GoldObject = Sprite ("GUI/Popups/Record/GUI/Reward/Gold", "gold").gameObject;
+		recordReward.GemsObject = Sprite ("GUI/Popups/Record/GUI/Reward/Gems", "gem").gameObject;
+		r.rewardPopup = recordReward;
 
 		TipPopup tip = Add<TipPopup> ("GUI/Popups/Tip");
 		popups.tipPopup = tip;

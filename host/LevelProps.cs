@@ -42,7 +42,7 @@ public static partial class Scenes
 		crash.changeStates = new List<InvokeStateChange> { roams };
 		crash.rigidbodyChangers = new List<ChangeRigidbodyProperties> ();
 		crash.animationChanges = new List<ChangeNPCAnimation> { walks };
-		Add<CustomCargoStateChange> ("Level/Crate");
+		CustomCargoStateChange walkAway = Add<CustomCargoStateChange> ("Level/Crate");
 		Scratchable (crash.gameObject, crash.gameObject, "changeToWalkAway");
 
 		// the TV: its picture changes; scratched, it breaks
@@ -131,6 +131,77 @@ public static partial class Scenes
 		key.collisionMask = 1 << PlayerLayer;
 		key.keyInteraction = chest;
 
+		// knocking things over scores: the crate, the TV and the pot give points when scratched, and
+		// the three in a row make the level's combo; the pot breaks
+		Combo mess = level.AddComponent<Combo> ();
+		mess.comboName = "what a mess!";
+		mess.comboID = "mess";
+		mess.partialName = "mess";
+		mess.requiredItems = 3;
+		mess.maxTimeBetweenHits = 5f;
+		mess.pointsReward = 500;
+		mess.rewardFirstTime = new RewardData (50, 1);
+		mess.additionalReceiverData = new ComboReceiverData[0];
+		foreach (string thing in new[] { "Level/Crate", "Level/TV", "Level/Pot" }) {
+			PointsOnCollision points = Add<PointsOnCollision> (thing);
+			points.PointsForMess = 100;
+			points.instantPointsMask = 1 << PlayerLayer;
+		}
+		Add<customFracture> ("Level/Pot").fracturedPrefab = Resources.Load ("Props/BrokenPot") as GameObject;
+
+		// the left lane, past the bowl: a gem spawner, a feather to pick up, a vase on the cargo pile
+		// that crashes when bumped (and sends the walker away), a lamp that falls when hit
+		GemSpawner gems = Add<GemSpawner> ("Level/GemSpawner");
+		gems.gemObject = Resources.Load ("Props/Gem");
+		gems.spawnProbability = 1f;
+		gems.spawn2Probability = gems.spawn3Probability = 0f;
+		gems.spawnPoints = new List<Transform> { Point ("Level/GemSpawner/Point", new Vector3 (-4.8f, 0.5f, 0)) };
+		Collectibles feather = Add<Collectibles> ("Level/Feather");
+		feather.transform.position = new Vector3 (-8, 0.5f, 0);
+		Trigger (feather.gameObject, Vector3.zero, new Vector3 (0.5f, 0.5f, 0.5f));
+		Body ("Level/Vase", new Vector3 (-9.5f, 0.5f, 0)).isKinematic = true;
+		CargoCollision vase = Add<CargoCollision> ("Level/Vase");
+		vase.instantPointsMask = 1 << PlayerLayer;
+		vase.crashSound = CargoCollision.CrashSounds.CeramicCrash;
+		vase.walkAwayActivate = walkAway;
+		Add<customFracture> ("Level/Vase").fracturedPrefab = Resources.Load ("Props/BrokenPot") as GameObject;
+		Body ("Level/Lamp", new Vector3 (-11, 1.5f, 0)).isKinematic = true;
+		SetRigidbodyOnCollisionExtended lamp = Add<SetRigidbodyOnCollisionExtended> ("Level/Lamp");
+		lamp.instantPointsMask = 1 << PlayerLayer;
+		lamp.useGravityAfterCollision = true;
+		lamp.changeParent = true;
+		lamp.callObjects = new ComboReceiverData[0];
+		Add<Points> ("Level/Lamp").PointsForMess = 50;
+
+		// the right lane: a coin from a spawner, the balloon factory, the time challenge, a shelf
+		// that falls when hit
+		RandomSpawner coins = Add<RandomSpawner> ("Level/CoinSpawner");
+		coins.transform.position = new Vector3 (4.8f, 0.5f, 0);
+		coins.isObjectAPrefab = true;
+		coins.objectToSpawn = Resources.Load ("Props/Coin");
+		coins.saveInPrefs = true;
+		coins.prefsID = "coin";
+		coins.isLevelExclusive = true;
+		TimeChallengeActivator challenge = Add<TimeChallengeActivator> ("Level/TimeChallenge");
+		challenge.transform.position = new Vector3 (9.5f, 1, 0);
+		Trigger (challenge.gameObject, Vector3.zero, new Vector3 (1.5f, 2, 2));
+		challenge.inner = Object ("Level/TimeChallenge/Ring");
+		flow.timeChallengeActivators = new[] { challenge };
+		Body ("Level/Shelf", new Vector3 (11, 1.5f, 0)).isKinematic = true;
+		SetRigidbodyOnCollision shelf = Add<SetRigidbodyOnCollision> ("Level/Shelf");
+		shelf.instantPointsMask = 1 << PlayerLayer;
+		shelf.useGravityAfterCollision = true;
+		Add<Points> ("Level/Shelf").PointsForMess = 50;
+
+		// behind the vacuum cleaner, a fan blows what enters it away
+		RepulseObjects fan = Add<RepulseObjects> ("Level/Fan");
+		fan.transform.position = new Vector3 (0, 1, -8);
+		Trigger (fan.gameObject, Vector3.zero, new Vector3 (3, 2, 3));
+		fan.shouldAddForce = true;
+		fan.force = 20f;
+		fan.affectedLayersMask = 1 << PlayerLayer;
+		fan.activeOnStart = true;
+
 		// the balloon factory: walking into its trigger pumps a balloon
 		BalloonFactory balloons = Add<BalloonFactory> ("Level/BalloonFactory");
 		balloons.transform.position = new Vector3 (6, 0, 0);
@@ -145,6 +216,15 @@ public static partial class Scenes
 		pump.methodName = "spawnBalloon";
 		pump.destroyCollider = false;
 		pump.textWhenEntered = "Catch 'em all";
+	}
+
+	/// <summary>A gem and a gold coin to pick up, and the pieces of a broken pot.</summary>
+	static void RegisterProps ()
+	{
+		Engine.AddPrefab ("Props/Balloon", BalloonPrefab);
+		Engine.AddPrefab ("Props/Gem", () => { GameObject gem = Object ("Gem"); Trigger (gem, Vector3.zero, new Vector3 (0.5f, 0.5f, 0.5f)); gem.AddComponent<GemScript> (); return gem; });
+		Engine.AddPrefab ("Props/Coin", () => { GameObject coin = Object ("Coin"); Trigger (coin, Vector3.zero, new Vector3 (0.5f, 0.5f, 0.5f)); coin.AddComponent<GoldScript> ().value = GoldScript.GoldValue.value20; return coin; });
+		Engine.AddPrefab ("Props/BrokenPot", () => Object ("Broken pieces"));
 	}
 
 	static GameObject BalloonPrefab ()

@@ -169,8 +169,8 @@ public static partial class Scenes
 		LevelParams p = new LevelParams (type, number, part);
 		levels.Add (new LevelData {
 			displayName = name, sceneName = p.makeString (), levelParams = p, gems = gems,
-			pointsOneStar = 1000, pointsTwoStar = 2500, pointsThreeStar = 5000,
-			pointsStartGivingGold = 500, pointsForOneGold = 100, gemsOneStar = 1, gemsTwoStar = 2, gemsThreeStar = 3,
+			pointsOneStar = 40, pointsTwoStar = 100, pointsThreeStar = 250,
+			pointsStartGivingGold = 20, pointsForOneGold = 5, gemsOneStar = 1, gemsTwoStar = 2, gemsThreeStar = 3,
 			unlockRequirements = requiredLevel < 0 ? null : new LevelUnlockRequirments (levels[requiredLevel].levelParams, requiredStars, requiredStars > 0 ? 1 : 0)
 		});
 	}

@@ -147,7 +147,7 @@ public class Session
 		foreach (Component c in t.gameObject.GetComponents<Component> ()) {
 			if (c is Behaviour b && !b.enabled) continue;
 			if (c is UILabel label) line += " \"" + label.text + "\"";
-			else if (c is UISprite sprite) line += " [sprite " + sprite.spriteName + (sprite.fillAmount < 1f ? " " + sprite.fillAmount.ToString ("0.##", CultureInfo.InvariantCulture) : "") + "]";
+			else if (c is UISprite sprite && sprite.alpha > 0f) line += " [sprite " + sprite.spriteName + (sprite.fillAmount < 1f ? " " + sprite.fillAmount.ToString ("0.##", CultureInfo.InvariantCulture) : "") + "]";
 			else if (c is UIToggle toggle) line += " [" + (toggle.value ? "x" : " ") + "]";
 			else if (c is UISlider slider) line += " [slider " + slider.value.ToString ("0.##", CultureInfo.InvariantCulture) + "]";
 			else if (c is UIButtonMessage || c is ClickAction) line += " [button]";

@@ -25,24 +25,46 @@ public class GPGameServices : MonoBehaviour {
 		}
 	}
 
+	/// <summary>Signs in; once connected the leaderboards are loaded.</summary>
 	public void init()
 	{
+		if (!listenersAdded) {
+			GooglePlayConnection.ActionConnectionResultReceived += ActionConnectionResultReceived;
+			GooglePlayManager.ActionLeaderboardsLoaded += OnLeaderBoardsLoaded;
+			listenersAdded = true;
+		}
+		if (!GooglePlayConnection.instance.IsConnected) {
+			GooglePlayConnection.instance.connect();
+		}
 	}
 
+	/// <summary>level is the leaderboard's id, as LeaderboardIDMaker gives it.</summary>
 	public void submitScore(string level, int score)
 	{
+		if (GooglePlayConnection.instance.IsConnected) {
+			GooglePlayManager.instance.SubmitScoreById(level, score);
+		}
 	}
 
 	private void ActionConnectionResultReceived(GooglePlayConnectionResult result)
 	{
+		if (result.IsSuccess) {
+			loadLeaderboards();
+		}
 	}
 
 	private void loadLeaderboards()
 	{
+		GooglePlayManager.instance.LoadLeaderBoards();
 	}
 
+	/// <summary>Shows the leaderboards, signing in first when needed.</summary>
 	public void displayLeaderboards()
 	{
+		if (!GooglePlayConnection.instance.IsConnected) {
+			init();
+		}
+		GooglePlayManager.instance.ShowLeaderBoardsUI();
 	}
 
 	//--------------------------------------
@@ -51,5 +73,6 @@ public class GPGameServices : MonoBehaviour {
 	
 	private void OnLeaderBoardsLoaded(GooglePlayResult result) 
 	{
+		Debug.Log("GPGameServices: leaderboards loaded " + (result.isSuccess ? "" : "with an error: " + result.message));
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The gold and gems of the level being played. It lives in the level scene, so Instance is null
-/// elsewhere; changes are saved unless a caller says otherwise.
+/// elsewhere; every change is saved at once.
 /// </summary>
 public class GameplayResources : MonoBehaviour {
 
@@ -30,27 +30,25 @@ public class GameplayResources : MonoBehaviour {
 		gems = PrefsKeysMain.getGems ();
 	}
 
-	public void addGold (int value, bool saveToPrefs = true) {
+	/// <summary>Adds and saves gold; the HUD shows the amount added unless showAdded is false (the
+	/// results screen shows it itself).</summary>
+	public void addGold (int value, bool showAdded = true) {
 		gold += value;
-		if (saveToPrefs) {
-			PrefsKeysMain.setGold (gold);
-		}
-		refreshGUI ();
+		PrefsKeysMain.setGold (gold);
+		refreshGUI (showAdded ? value : 0, 0);
 	}
 
-	public void addGems (int value, bool saveToPrefs = true) {
+	public void addGems (int value, bool showAdded = true) {
 		gems += value;
-		if (saveToPrefs) {
-			PrefsKeysMain.setGems (gems);
-		}
-		refreshGUI ();
+		PrefsKeysMain.setGems (gems);
+		refreshGUI (0, showAdded ? value : 0);
 	}
 
 	/// <summary>Currency already saved elsewhere (a purchase) joins the level's counts.</summary>
 	public void addResourcesWithoutPrefs (int addedGold, int addedGems) {
 		gold += addedGold;
 		gems += addedGems;
-		refreshGUI ();
+		refreshGUI (0, 0);
 	}
 
 	/// <summary>Pays a Money reward, drawing random amounts between the minimum and the amount.</summary>
@@ -68,9 +66,16 @@ public class GameplayResources : MonoBehaviour {
 		}
 	}
 
-	private void refreshGUI () {
+	private void refreshGUI (int addedGold, int addedGems) {
 		GameGUIController gui = FindObjectOfType<GameGUIController> ();
-		if (gui != null) {
+		if (gui == null) {
+			return;
+		}
+		if (addedGold != 0) {
+			gui.updateGold (gold, addedGold);
+		} else if (addedGems != 0) {
+			gui.updateGems (gems, addedGems);
+		} else {
 			gui.setResources (gold, gems);
 		}
 	}

@@ -108,5 +108,7 @@ public static class PrefsKeysMain {
 	public static int getRaterAskedCount (int defaultValue) { return SimpleCrypt.GetInt (RATER_ASKED_COUNT, defaultValue); }
 	public static void increaseRaterAskedCount (int value) { SimpleCrypt.SetInt (RATER_ASKED_COUNT, getRaterAskedCount (0) + value); }
 	public static void setRaterWasAskedAtSceneCount (int value) { SimpleCrypt.SetInt (RATER_ASKED_AT_SCENE, value); }
+	public static int getRaterWasAskedAtSceneCount (int defaultValue) { return SimpleCrypt.GetInt (RATER_ASKED_AT_SCENE, defaultValue); }
 	public static void setRaterYesWasClicked (bool value) { setBool (RATER_YES_CLICKED, value); }
+	public static bool getRaterYesWasClicked () { return getBool (RATER_YES_CLICKED, false); }
 }

@@ -23,10 +23,23 @@ public class RaterController : MonoBehaviour{
 	public static int starsRequired = 1;
 	
 	/// <summary>
-	/// Always returns false, so the prompt is never requested from here whatever the arguments are.
+	/// Asks at most maxAskCount times and never after a yes: with a record (when recordRequired)
+	/// and at least starsRequired stars, after requiredLevelLoadsFirstTime level loads the first
+	/// time and requiredLevelLoadsNextTime more loads after each later ask.
 	/// </summary>
 	public static bool shouldAskForRater(bool isrecord, int stars){
-		return false;
+		int asked = PrefsKeysMain.getRaterAskedCount(0);
+		if (PrefsKeysMain.getRaterYesWasClicked() || asked >= maxAskCount) {
+			return false;
+		}
+		if ((recordRequired && !isrecord) || stars < starsRequired) {
+			return false;
+		}
+		int loads = PrefsKeysMain.getLevelsLoaded(0);
+		if (asked == 0) {
+			return loads >= requiredLevelLoadsFirstTime;
+		}
+		return loads - PrefsKeysMain.getRaterWasAskedAtSceneCount(0) >= requiredLevelLoadsNextTime;
 	}
 	
 	public static void saveRaterDisplayed(){

@@ -116,7 +116,8 @@ namespace UnityEngine
 
 		/// <summary>One step: bodies that use gravity fall, each body moves by its velocity axis by axis
 		/// and stops against the solid boxes it runs into, then the boxes that began or stopped touching
-		/// hear OnTriggerEnter/Exit (a trigger among them) or OnCollisionEnter/Exit.</summary>
+		/// hear OnTriggerEnter/Exit (a trigger among them, and OnTriggerStay while they overlap) or
+		/// OnCollisionEnter/Exit.</summary>
 		internal static void Step (float dt)
 		{
 			List<Collider> live = new List<Collider> ();
@@ -155,6 +156,7 @@ namespace UnityEngine
 				}
 			foreach (KeyValuePair<(Collider, Collider), bool> kv in now)
 				if (!contacts.ContainsKey (kv.Key)) Tell (kv.Key.Item1, kv.Key.Item2, kv.Value, "Enter");
+				else if (kv.Value) Tell (kv.Key.Item1, kv.Key.Item2, true, "Stay");
 			// as in the engine, a box switched off, put away or destroyed leaves without a word
 			foreach (KeyValuePair<(Collider, Collider), bool> kv in contacts)
 				if (!now.ContainsKey (kv.Key) && live.Contains (kv.Key.Item1) && live.Contains (kv.Key.Item2)) Tell (kv.Key.Item1, kv.Key.Item2, kv.Value, "Exit");

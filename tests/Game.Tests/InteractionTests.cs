@@ -59,7 +59,7 @@ public class InteractionTests : GameTest
 
 		Run ("wait 4");
 		Assert.Equal (1000, PrefsKeysMain.getGold ());
-		Assert.Equal (12, PrefsKeysMain.getGems ());
+		Assert.Equal (10 + 1 + 2, PrefsKeysMain.getGems ());
 		Assert.True (PrefsKeysInteractions.getInteractionFinished ("eat"));
 		Assert.Equal (1, PrefsKeysInteractions.getCompletedCount ("eat", 0));
 		Assert.Null (GameObject.Find ("Player").transform.parent);
