@@ -102,6 +102,8 @@ public static partial class Scenes
 		bell.soundGroup = "bells";
 
 		// the scripts
+		Add<EveryplayInitializer> ("Everyplay");
+		Add<ShareController> ("ShareController");
 		GameObject flowObject = Object ("GameflowController");
 		GameflowController flow = flowObject.AddComponent<GameflowController> ();
 		flow.timeChallengeActivators = new TimeChallengeActivator[0];
@@ -160,6 +162,7 @@ public static partial class Scenes
 		touchReceiver.swipeEnabled = true;
 		flow.guiController = gui;
 		Add<PointController> ("PointController").guiController = gui;
+		Add<TipController> ("TipController").guiController = gui;
 		flow.doorController.guiController = gui;
 		flow.interController.guiController = gui;
 		move.boostController.guiController = gui;
@@ -177,6 +180,7 @@ public static partial class Scenes
 		dj.gameObject.AddComponent<AudioSource> ().clip = Resources.Load ("Music/DJ") as AudioClip;
 		dj.musicPlayer = music;
 		LevelProps (flow);
+		LevelTips (flow, level);
 	}
 
 	/// <summary>The first door leads to the first level of the list (the map), or from there to the next;
@@ -385,6 +389,7 @@ public static partial class Scenes
 		r.FacebookPosition = r.FacebookAnimation.transform;
 		r.TwitterPosition = r.TwitterAnimation.transform;
 		r.ShareWithFriends = Object ("GUI/Popups/Record/GUI/ShareWithFriends").transform;
+		Action ("GUI/Popups/Record/GUI/ShareWithFriends", () => ShareController.Instance.shareScore ());
 		RewardPopup recordReward = Add<RewardPopup> ("GUI/Popups/Record/GUI/Reward");
 		recordReward.panelAnimation = Panel ("GUI/Popups/Record/GUI/Reward");
 		recordReward.RewardValue = Label ("GUI/Popups/Record/GUI/Reward/Value", "");

@@ -218,6 +218,50 @@ public static partial class Scenes
 		pump.textWhenEntered = "Catch 'em all";
 	}
 
+	/// <summary>Tips: near the ladder one shows the first time the player comes by (saved); the first
+	/// level of the list also has the tutorial, which plays on the first launch, and a tip at its start.</summary>
+	static void LevelTips (GameflowController flow, LevelParams level)
+	{
+		TipInvoke ladderTip = Add<TipInvoke> ("Level/Tips/Ladder");
+		ladderTip.invokeOnStart = false;
+		ladderTip.closeTipWithOk = true;
+		ladderTip.textLocalizationKey = "walk into the ladder to climb it";
+		CustomTrigger nearLadder = Add<CustomTrigger> ("Level/Tips/Ladder");
+		nearLadder.transform.position = new Vector3 (0, 1, 1.6f);
+		Trigger (nearLadder.gameObject, Vector3.zero, new Vector3 (1, 2, 0.4f));
+		nearLadder.triggerMask = 1 << PlayerLayer;
+		nearLadder.callObject = ladderTip.gameObject;
+		nearLadder.methodName = "invokeTip";
+		nearLadder.saveInPrefs = nearLadder.isOneTime = true;
+		nearLadder.prefsID = "tip ladder";
+		if (!level.isEqual (LevelTable ()[0].levelParams)) return;
+
+		TipInvoke startTip = Add<TipInvoke> ("Level/Tips/Start");
+		startTip.closeTipWithOk = true;
+		startTip.textLocalizationKey = "Get points by destroying items";
+		startTip.invokeAfterMin = startTip.invokeAfterMax = 8f;
+		TutorialSingleton tutorial = Add<TutorialSingleton> ("TutorialSingleton");
+		tutorial.invokesToDisable = new[] { startTip };
+		tutorial.tutorialInfoBoxAnimation = Panel ("TutorialSingleton/InfoBox");
+		tutorial.TutorialText = Label ("TutorialSingleton/InfoBox/Text", "");
+		tutorial.TutorialTipPosition = tutorial.TutorialText.transform;
+		tutorial.BlackBackground = Sprite ("TutorialSingleton/Black", "black");
+		tutorial.BlackBackground.enabled = false;
+		tutorial.TouchLayer = Button ("TutorialSingleton/TouchLayer", tutorial.gameObject, "nextState").GetComponent<BoxCollider> ();
+		tutorial.TouchLayer.enabled = false;
+		tutorial.clockRenderer = Add<MeshRenderer> ("TutorialSingleton/Clock");
+		tutorial.clockRenderer.enabled = false;
+		Interaction combos = Add<Interaction> ("Level/ComboTutorial");
+		combos.transform.position = new Vector3 (0, -20, 0);
+		Trigger (combos.gameObject, Vector3.zero, Vector3.one);
+		combos.type = InteractionController.InteractionType.start;
+		combos.ignoreCollision = true;
+		combos.startAutomatically = true;
+		combos.completedText = "";
+		combos.saveToPrefs = false;
+		tutorial.comboTutorialinteraction = combos;
+	}
+
 	/// <summary>A gem and a gold coin to pick up, and the pieces of a broken pot.</summary>
 	static void RegisterProps ()
 	{

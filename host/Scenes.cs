@@ -97,6 +97,7 @@ public static partial class Scenes
 		toggle.eventReceiver = Add<SettingsGUIReceiverCheckbox> ("Settings/Replays/Checkbox").gameObject;
 		toggle.functionName = "toggleCheckBox";
 
+		Add<SettingsEveryplayTurnOff> ("Settings/Replays/EveryplayLogo");
 		Button ("Settings/Exit", settings.gameObject, "exit");
 	}
 
@@ -140,6 +141,17 @@ public static partial class Scenes
 		gui.gemsValue = Label ("FeedbackGUI/GUI/PanelAnimation/GUI/PopupGUI/Gems/Value", "");
 		Button ("FeedbackGUI/GUI/PanelAnimation/GUI/PopupGUI/Close", gui.gameObject, "hideFeedbackButtonCall");
 		Button ("FeedbackGUI/GUI/PanelAnimation/GUI/PopupGUI/Ok", gui.gameObject, "hideFeedbackButtonCall");
+
+		InHouseAdGUIController ads = Add<InHouseAdGUIController> ("FeedbackGUI/GUI/InHouseAds");
+		gui.inHouseAds = ads;
+		ads.inHouseAdPanelAnimation_Interstitial = Panel ("FeedbackGUI/GUI/InHouseAds/Interstitial");
+		ads.adGraphicsInterstitial = Add<UITexture> ("FeedbackGUI/GUI/InHouseAds/Interstitial/Picture");
+		Button ("FeedbackGUI/GUI/InHouseAds/Interstitial/Picture", ads.gameObject, "inHouseAdPressed_Interstitial");
+		Button ("FeedbackGUI/GUI/InHouseAds/Interstitial/Close", ads.gameObject, "hideInHouseAdInterstitial");
+		InHouseAdBanner banner = Add<InHouseAdBanner> ("FeedbackGUI/GUI/InHouseAds/Banner");
+		banner.banner = new InHouseAdBanner.BannerElements { bannerAnimation = Panel ("FeedbackGUI/GUI/InHouseAds/Banner/Panel"), bannerTexture = Add<UITexture> ("FeedbackGUI/GUI/InHouseAds/Banner/Panel/Picture") };
+		Button ("FeedbackGUI/GUI/InHouseAds/Banner/Panel/Picture", gui.gameObject, "inHouseAdBannerPressed");
+		Action ("FeedbackGUI/GUI/InHouseAds/Banner/Panel/Close", () => InHouseAdController.Instance.closeBanner ());
 		return gui.gameObject;
 	}
 

@@ -153,6 +153,7 @@ public class Session
 			else if (c is UIButtonMessage || c is ClickAction) line += " [button]";
 			else if (c is Rigidbody body) line += " at " + Vector (body.position);
 			else if (c is Animation animation) foreach (AnimationState state in animation) { if (animation.IsPlaying (state.name)) line += " [anim " + state.name + "]"; }
+			else if (c is UITexture picture && picture.mainTexture != null) line += " [picture]";
 			else if (c is NPC_AI npc && npc.enabled) line += " [" + npc.state + "]";
 			else if (c is ParticleSystem particles && particles.isPlaying) line += " [particles]";
 			else if (c is Camera) line += " at " + Vector (c.transform.position) + " facing " + c.transform.eulerAngles.y.ToString ("0", CultureInfo.InvariantCulture);

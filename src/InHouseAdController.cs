@@ -49,6 +49,7 @@ public class InHouseAdController : MonoBehaviour {
 		public string currentlyShowingbannerTexture = "unknown";
 		
 		public bool isDisplayingBanner;
+		private float nextAdCheckTime;
 
 		public static InHouseAdController Instance {
 			get {
@@ -70,15 +71,72 @@ public class InHouseAdController : MonoBehaviour {
 		
 		public void StartInHouseAds() {
 			Debug.Log("ihad--InHouseAdController--StartInHouseAds");
+			if(inHouseAds == null) {
+				inHouseAds = new List<InHouseAdData>();
+			}
+			timeLastLevelLoaded = Time.realtimeSinceStartup;
+			nextAdCheckTime = Time.realtimeSinceStartup + adCheckPeriod;
 		}
 		
+		/// <summary>
+		/// Shows the first campaign in the queue (highest priority first) that may show in this
+		/// scene, or in the special event that stands for it: an interstitial once its time has
+		/// come, a banner once its own has, both at once only when the one showing allows mixing
+		/// with a lower priority.
+		/// </summary>
 		public void checkIfShouldShowAd() {
 			Debug.Log("ihad--InHouseAdController--checkIfShouldShowAd");
+			string scene = InHouseAdDisplaySettings.Instance.CurrentSpecialEvent;
+			if(scene == string.Empty) {
+				scene = Application.loadedLevelName;
+			}
+			float now = Time.realtimeSinceStartup;
+			if(!isDisplayingInterstitial && now >= nextInterstitialDisplayPossibleTime) {
+				InHouseAdData ad = findAdToShow(true, scene);
+				if(ad != null) {
+					showInHouseAdInterstital(ad, false);
+				}
+			}
+			if(!isDisplayingBanner && now >= nextBannerDisplayPossibleTime) {
+				InHouseAdData ad = findAdToShow(false, scene);
+				if(ad != null) {
+					showInHouseAdBanner(ad, false);
+				}
+			}
+		}
+		
+		private InHouseAdData findAdToShow(bool isInterstitial, string scene) {
+			List<string> cue = isInterstitial ? activeInHouseAdsInterstitials : activeInHouseAdsBanners;
+			int shownIndex = isInterstitial ? currentlyShowingBanner : currentlyShowingInterstitial;
+			InHouseAdData shown = shownIndex >= 0 && shownIndex < inHouseAds.Count ? inHouseAds[shownIndex] : null;
+			foreach(string id in cue) {
+				InHouseAdData ad = getAdDataFromId(id);
+				List<string> scenes = isInterstitial ? ad.serverData.scenesInterstitialAvailable : ad.serverData.scenesBannerAvailable;
+				if(scenes.Count > 0 && !scenes.Contains(scene)) {
+					continue;
+				}
+				if(shown != null && shown != ad) {
+					bool mixing = isInterstitial ? shown.serverData.allowMixingBannerWithLowerPriority : shown.serverData.allowMixingInterstitialWithLowerPriority;
+					if(!mixing || ad.serverData.priority < shown.serverData.priority) {
+						continue;
+					}
+				}
+				return ad;
+			}
+			return null;
 		}
 		
 		//BANNER VERSION
 		private void showInHouseAdBanner(InHouseAdData adData,bool clickedFromBanner) {
 			Debug.Log("ihad--InHouseAdController--showInHouseAdBanner");
+			List<string> paths = adData.processedData.textureBannerActivePaths;
+			int shownIndex = (adData.processedData.lastDisplayedBannerIndex + 1) % paths.Count;
+			string path = getTexturePath(paths, shownIndex);
+			currentlyShowingBanner = getAdDataIndexFromId(adData.serverData.ID);
+			currentlyShowingbannerTexture = getTextureNameFromPath(path);
+			isDisplayingBanner = true;
+			actualShowBanner(LoadImage(path));
+			saveAdShown(false, adData, shownIndex, currentlyShowingbannerTexture);
 		}
 		private string getTextureNameFromPath(string path) {
 			// Strips the data folder prefix plus its slash, so "<data>/pic2.png" becomes
@@ -88,28 +146,122 @@ public class InHouseAdController : MonoBehaviour {
 		}
 		private void showInHouseAdInterstital(InHouseAdData adData,bool clickedFromBanner) {
 			Debug.Log("ihad--InHouseAdController--showInHouseAdInterstital");
+			List<string> paths = adData.processedData.textureInterstitialActivePaths;
+			int shownIndex = (adData.processedData.lastDisplayedInterstitialIndex + 1) % paths.Count;
+			string path = getTexturePath(paths, shownIndex);
+			currentlyShowingInterstitial = getAdDataIndexFromId(adData.serverData.ID);
+			currentlyShowingInterstitialTexture = getTextureNameFromPath(path);
+			isDisplayingInterstitial = true;
+			isDisplayingInterstitialFromBanner = clickedFromBanner;
+			actualShowInterstitial(LoadImage(path));
+			saveAdShown(true, adData, shownIndex, currentlyShowingInterstitialTexture, clickedFromBanner);
 		}
 		
+		/// <summary>A click counts, marks the target game as clicked at this priority and opens its store page.</summary>
 		public void interstitialClicked() {Debug.Log("ihad--InHouseAdController--interstitialClicked");
+			if(currentlyShowingInterstitial < 0) {
+				return;
+			}
+			InHouseAdData ad = inHouseAds[currentlyShowingInterstitial];
+			ad.processedData.clickedCountInterstitial++;
+			PrefsKeysInHouseAds.addAdClickedCnt(ad.serverData.ID, true);
+			PrefsKeysInHouseAds.setHighestPriorityClickedIfPossible(ad.serverData.targetGameName, ad.serverData.priority);
+			AnalyticsController.reportInHouseAdInterstitial(ad.serverData.ID, ad.serverData.targetGameName, true, currentlyShowingInterstitialTexture, InHouseAdDisplaySettings.Instance.CurrentSpecialEvent);
+			Application.OpenURL(ad.serverData.targetUrlAndroid);
 		}
 		
+		/// <summary>Reads every campaign's rules again, at most once every timeBetweenDataChecks seconds.</summary>
 		public void recheckAllData() {
+			if(Time.realtimeSinceStartup - lastRecheckTime < timeBetweenDataChecks) {
+				return;
+			}
+			lastRecheckTime = Time.realtimeSinceStartup;
+			for(int i = 0; i < inHouseAds.Count; i++) {
+				processAdData(i);
+			}
 		}
 		
 		public void interstitialClosed() {
+			isDisplayingInterstitial = false;
+			isDisplayingInterstitialFromBanner = false;
+			currentlyShowingInterstitial = -1;
+			recheckTimingConditions();
 		}
 		
 		void Update () {
-				
+			if(Time.realtimeSinceStartup >= nextAdCheckTime) {
+				nextAdCheckTime = Time.realtimeSinceStartup + adCheckPeriod;
+				checkIfShouldShowAd();
+			}
 		}
 
+		/// <summary>
+		/// A click on the banner opens the campaign's interstitial, until the banner has been
+		/// clicked maxClickedCountBanner times (0: no limit); after that, or without interstitial
+		/// pictures, it opens the store page.
+		/// </summary>
 		public void bannerClicked() { Debug.Log("ihad--InHouseAdController--bannerclicked");
+			if(currentlyShowingBanner < 0) {
+				return;
+			}
+			InHouseAdData ad = inHouseAds[currentlyShowingBanner];
+			ad.processedData.clickedCountBanner++;
+			PrefsKeysInHouseAds.addAdClickedCnt(ad.serverData.ID, false);
+			AnalyticsController.reportInHouseAdBanner(ad.serverData.ID, ad.serverData.targetGameName, true, false, currentlyShowingbannerTexture, currentlyShowingInterstitialTexture, InHouseAdDisplaySettings.Instance.CurrentSpecialEvent);
+			isDisplayingBanner = false;
+			currentlyShowingBanner = -1;
+			bool underLimit = ad.serverData.maxClickedCountBanner == 0 || ad.processedData.clickedCountBanner <= ad.serverData.maxClickedCountBanner;
+			if(underLimit && !isDisplayingInterstitial && ad.processedData.textureInterstitialActivePaths.Count > 0) {
+				showInHouseAdInterstital(ad, true);
+			} else {
+				PrefsKeysInHouseAds.setHighestPriorityClickedIfPossible(ad.serverData.targetGameName, ad.serverData.priority);
+				Application.OpenURL(ad.serverData.targetUrlAndroid);
+			}
 		}
 		
 		public void closeBanner() {
+			if(isDisplayingBanner) {
+				InfoFeedback.Instance.hideInHouseAd_Banner();
+			}
+			isDisplayingBanner = false;
+			currentlyShowingBanner = -1;
+			recheckTimingConditions();
 		}
 		
+		/// <summary>
+		/// Counts the display (for this launch and saved), remembers which picture was shown, and
+		/// sets the time the next one may come; a campaign that reached its display count leaves
+		/// the queue.
+		/// </summary>
 		private void saveAdShown(bool isInterstitial, InHouseAdData adData, int shownIndex, string texname,bool isInterstitialFromBanner=false) { Debug.Log("ihad--InHouseAdController--saveAdShown");
+			string id = adData.serverData.ID;
+			float now = Time.realtimeSinceStartup;
+			adData.processedData.lastDisplayTime = now;
+			PrefsKeysInHouseAds.setLastShownIndex(id, shownIndex, isInterstitial);
+			PrefsKeysInHouseAds.addAdDisplayedCnt(id, isInterstitial);
+			if(isInterstitial) {
+				adData.processedData.lastDisplayedInterstitialIndex = shownIndex;
+				adData.processedData.displayCountInterstitial++;
+				interstitialShownCountThisLaunch++;
+				timeLastAdShownInterstitial = now;
+				AnalyticsController.reportInHouseAdInterstitial(id, adData.serverData.targetGameName, false, texname, InHouseAdDisplaySettings.Instance.CurrentSpecialEvent);
+				if(adData.serverData.maxDisplayCountInterstitial > 0 && adData.processedData.displayCountInterstitial >= adData.serverData.maxDisplayCountInterstitial) {
+					removeAdFromCue(id, true, false);
+				}
+			} else {
+				adData.processedData.lastDisplayedBannerIndex = shownIndex;
+				adData.processedData.displayCountBanner++;
+				bannerShownCountThisLaunch++;
+				timeLastAdShownBanner = now;
+				if(adData.serverData.saveTimeAsInterstitial) {
+					timeLastAdShownInterstitial = now;
+				}
+				AnalyticsController.reportInHouseAdBanner(id, adData.serverData.targetGameName, false, false, texname, "unknown", InHouseAdDisplaySettings.Instance.CurrentSpecialEvent);
+				if(adData.serverData.maxDisplayCountBanner > 0 && adData.processedData.displayCountBanner >= adData.serverData.maxDisplayCountBanner) {
+					removeAdFromCue(id, false, true);
+				}
+			}
+			recheckTimingConditions();
 		}
 		
 		private void actualShowInterstitial(UnityEngine.Texture2D textureToShow) {
@@ -117,6 +269,10 @@ public class InHouseAdController : MonoBehaviour {
 		}
 		
 		private void actualShowBanner(UnityEngine.Texture2D textureToShow) {
+			if(InHouseAdBanner.instance != null) {
+				InHouseAdBanner.instance.anchor = InHouseAdDisplaySettings.Instance.getBannerAnchorForSceneOrOverrideWithEvent(Application.loadedLevelName);
+			}
+			InfoFeedback.Instance.showInHouseAd_Banner(textureToShow);
 		}
 		
 		//LIST BELOW CONTAINS LIST OF PATHS for files text1.png,text2.png... and we will return that text2 path only, 
@@ -129,6 +285,10 @@ public class InHouseAdController : MonoBehaviour {
 		}
 		
 		public void loadAdData(List<string> adDataUrls) { Debug.Log("ihad--InHouseAdController--loadAdData");
+			foreach(string url in adDataUrls) {
+				AnalyticsController.reportInHouseAdLoadAdDataAttempt(url);
+				StartCoroutine(downloadAdInfo(url));
+			}
 		}
 		
 		IEnumerator downloadAdInfo(string url) {
@@ -336,25 +496,139 @@ public class InHouseAdController : MonoBehaviour {
 		 	processAdData(getAdDataIndexFromId(dataToSave.serverData.ID) );
 	}
 		
+		/// <summary>
+		/// A campaign stays out when this player is not one it is for (free or paid), when its
+		/// target game was already clicked at this priority or higher, or when the play time and
+		/// the time since the last purchase are out of its conditions (a bound of 0 is none);
+		/// otherwise its pictures are found or fetched.
+		/// </summary>
 		private void processAdData(int dataIndex) { Debug.Log("ihad--InHouseAdController--processAdData 1: ");
+			if(dataIndex < 0) {
+				return;
+			}
+			InHouseAdData ad = inHouseAds[dataIndex];
+			InHouseAdData.InHouseAdServerData rules = ad.serverData;
+			bool paid = !PrefsKeysMain.getAdsEnabled();
+			float played = PrefsKeysMain.getTotalTimePlayed();
+			float sinceInapp = played - PrefsKeysMain.getLastInappGameplayTime();
+			InHouseAdData.InHouseAdCondition c = rules.conditions;
+			bool allowed = (paid ? rules.showPaidUsers : rules.showFreeUsers)
+				&& PrefsKeysInHouseAds.getHighestPriorityClicked(rules.targetGameName) > rules.priority
+				&& played >= c.minTimeGameplay && (c.maxTimeGameplay <= 0 || played < c.maxTimeGameplay)
+				&& (PrefsKeysMain.getInapsBought() == 0 || (sinceInapp >= c.minTimeSinceLastInapp && (c.maxTimeSinceLastInapp <= 0 || sinceInapp < c.maxTimeSinceLastInapp)));
+			if(!allowed) {
+				desactivateAd(rules.ID);
+				return;
+			}
+			ad.processedData.displayCountInterstitial = PrefsKeysInHouseAds.getAdDisplayedCnt(rules.ID, true);
+			ad.processedData.displayCountBanner = PrefsKeysInHouseAds.getAdDisplayedCnt(rules.ID, false);
+			ad.processedData.lastDisplayedInterstitialIndex = PrefsKeysInHouseAds.getLastShownIndex(rules.ID, true);
+			ad.processedData.lastDisplayedBannerIndex = PrefsKeysInHouseAds.getLastShownIndex(rules.ID, false);
+			locateOrDownloadGraphics(dataIndex);
 		}
 		
 		private void locateOrDownloadGraphics(int dataIndex) { Debug.Log("ihad--InHouseAdController--locateOrDownloadGraphics");
+			InHouseAdData ad = inHouseAds[dataIndex];
+			ad.processedData.allGraphicsLoadedInterstitial = false;
+			ad.processedData.allGraphicsLoadedBanner = false;
+			ad.processedData.textureInterstitialActivePaths.Clear();
+			ad.processedData.textureBannerActivePaths.Clear();
+			ad.processedData.textureInterstitialNamesToDownload = new List<string>(ad.serverData.textureInterstitialNames);
+			ad.processedData.texturesBannerNamesToDownload = new List<string>(ad.serverData.textureBannerNames);
+			foreach(string name in ad.serverData.textureInterstitialNames) {
+				fetchPicture(dataIndex, true, name);
+			}
+			foreach(string name in ad.serverData.textureBannerNames) {
+				fetchPicture(dataIndex, false, name);
+			}
+			checkIfAllGraphicsReady(dataIndex);
+		}
+		
+		private void fetchPicture(int dataIndex, bool isInterstitial, string name) {
+			if(checkIfPictureExists(name)) {
+				saveTextureAsReady(dataIndex, isInterstitial, name);
+			} else {
+				AnalyticsController.reportInHouseAdLoadGraphicsAttempt(inHouseAds[dataIndex].serverData.ID, name);
+				StartCoroutine(downloadImg(inHouseAds[dataIndex].serverData.texturesBaseUrl, name, dataIndex, isInterstitial));
+			}
 		}
 		
 		private void saveTextureAsReady(int dataIndex, bool isInterstitial, string pictureName) { Debug.Log("ihad--InHouseAdController--saveTextureAsReady");
+			InHouseAdData.InHouseAdProcessedData done = inHouseAds[dataIndex].processedData;
+			(isInterstitial ? done.textureInterstitialNamesToDownload : done.texturesBannerNamesToDownload).Remove(pictureName);
+			(isInterstitial ? done.textureInterstitialActivePaths : done.textureBannerActivePaths).Add(Application.persistentDataPath + "/" + pictureName);
+			checkIfAllGraphicsReady(dataIndex);
 		}
 		
+		/// <summary>A picture that could not be had is left out; the campaign shows with the others.</summary>
 		private void saveTextureAsError(int dataIndex, bool isInterstitial, string pictureName) {Debug.Log("ihad--InHouseAdController--saveTextureAsError");
+			InHouseAdData.InHouseAdProcessedData done = inHouseAds[dataIndex].processedData;
+			(isInterstitial ? done.textureInterstitialNamesToDownload : done.texturesBannerNamesToDownload).Remove(pictureName);
+			checkIfAllGraphicsReady(dataIndex);
 		}
 		
+		/// <summary>Once no picture of a kind is still awaited, the kind with pictures joins its queue.</summary>
 		private void checkIfAllGraphicsReady(int dataIndex) { Debug.Log("ihad--InHouseAdController--checkIfAllGraphicsReady");
+			InHouseAdData ad = inHouseAds[dataIndex];
+			InHouseAdData.InHouseAdProcessedData done = ad.processedData;
+			if(!done.allGraphicsLoadedInterstitial && done.textureInterstitialNamesToDownload.Count == 0) {
+				done.allGraphicsLoadedInterstitial = true;
+				done.isInterstitialActive = done.textureInterstitialActivePaths.Count > 0
+					&& (ad.serverData.maxDisplayCountInterstitial == 0 || done.displayCountInterstitial < ad.serverData.maxDisplayCountInterstitial);
+				if(done.isInterstitialActive) {
+					addActiveCampaign(true, ad.serverData.ID);
+				}
+			}
+			if(!done.allGraphicsLoadedBanner && done.texturesBannerNamesToDownload.Count == 0) {
+				done.allGraphicsLoadedBanner = true;
+				done.isBannerActive = done.textureBannerActivePaths.Count > 0
+					&& (ad.serverData.maxDisplayCountBanner == 0 || done.displayCountBanner < ad.serverData.maxDisplayCountBanner);
+				if(done.isBannerActive) {
+					addActiveCampaign(false, ad.serverData.ID);
+				}
+			}
+			done.isActive = done.isInterstitialActive || done.isBannerActive;
+			recheckTimingConditions();
 		}
 		
+		/// <summary>Queues a campaign behind those of higher or equal priority (a smaller number), or at the end.</summary>
 		private void addActiveCampaign(bool isInterstitial, string id, bool placeOnEnd=false) {
+			removeAdFromCue(id, isInterstitial, !isInterstitial);
+			int at = placeOnEnd ? int.MaxValue : getLastAdIndexWithHigherPriority(getAdDataFromId(id).serverData.priority, isInterstitial) + 1;
+			if(isInterstitial) {
+				activeInHouseAdsInterstitials = AddObjectAtIndex(activeInHouseAdsInterstitials, id, at);
+			} else {
+				activeInHouseAdsBanners = AddObjectAtIndex(activeInHouseAdsBanners, id, at);
+			}
 		}
 		
+		/// <summary>
+		/// The first campaign of each queue sets when the next ad of its kind may come: its time
+		/// from the launch, and its time between displays after the last one; an interstitial also
+		/// waits timeFromInterstitial after a banner that did not count as one.
+		/// </summary>
 		private void recheckTimingConditions() {
+			nextInterstitialDisplayPossibleTime = 9999999f;
+			nextBannerDisplayPossibleTime = 9999999f;
+			if(activeInHouseAdsInterstitials.Count > 0) {
+				InHouseAdData.InHouseAdServerData first = getAdDataFromId(activeInHouseAdsInterstitials[0]).serverData;
+				float next = first.timeFromAppLaunch;
+				if(interstitialShownCountThisLaunch > 0 || timeLastAdShownInterstitial > 0) {
+					next = Mathf.Max(next, timeLastAdShownInterstitial + first.timeBetweenDisplays);
+				}
+				if(bannerShownCountThisLaunch > 0 && !first.saveTimeAsInterstitial) {
+					next = Mathf.Max(next, timeLastAdShownBanner + first.timeFromInterstitial);
+				}
+				nextInterstitialDisplayPossibleTime = next;
+			}
+			if(activeInHouseAdsBanners.Count > 0) {
+				InHouseAdData.InHouseAdServerData first = getAdDataFromId(activeInHouseAdsBanners[0]).serverData;
+				float next = first.timeFromAppLaunchBanner;
+				if(bannerShownCountThisLaunch > 0) {
+					next = Mathf.Max(next, timeLastAdShownBanner + first.timeBetweenDisplaysBanner);
+				}
+				nextBannerDisplayPossibleTime = next;
+			}
 		}
 		
 		private int getLastAdIndexWithHigherPriority(int priority, bool isInterstitial) {
@@ -610,13 +884,36 @@ public class InHouseAdController : MonoBehaviour {
 			return outlist;
 		}
 		
+		/// <summary>Ads shown in the scene before close; some scenes read the campaigns again, and a check follows shortly.</summary>
 		private void OnLevelWasLoaded() {
+			timeLastLevelLoaded = Time.realtimeSinceStartup;
+			if(isDisplayingInterstitial) {
+				InfoFeedback.Instance.hideInHouseAd_Interstitial();
+			}
+			closeBanner();
+			if(levelNamesWhenRecheckAdData.Contains(Application.loadedLevelName)) {
+				recheckAllData();
+			}
+			if(checkAdOnLevelLoaded) {
+				nextAdCheckTime = Time.realtimeSinceStartup + showBannerOnLeveloadedDelay;
+			}
 		}
 		
 		private void OnApplicationPause( bool pause) {
+			if(!pause) {
+				recheckAllData();
+			}
 		}
 		
+		/// <summary>After a purchase no campaign shows, and what shows closes.</summary>
 		public void disableAllAds() {
+			foreach(InHouseAdData ad in inHouseAds) {
+				desactivateAd(ad.serverData.ID);
+			}
+			if(isDisplayingInterstitial) {
+				InfoFeedback.Instance.hideInHouseAd_Interstitial();
+			}
+			closeBanner();
 		}
 		
 	}//end of class

@@ -110,22 +110,27 @@ public class InfoFeedbackGUI : MonoBehaviour
 	public void showInHouseAd_Interstitial (Texture adTexture)
 	{
 		Debug.Log ("showInHouseAd_Interstitial");
+		inHouseAds.showInHouseAdPanelInterstitial (adTexture);
 	}
 	
 	public void showInHouseAd_Banner (Texture banner)
 	{        
+		inHouseAds.showInHouseAdPanelBanner (banner);
 	}
 	
 	public void hideInHouseAd_Interstitial ()
 	{        
+		inHouseAds.hideInHouseAdInterstitial ();
 	}
 	
 	public void hideInHouseAd_Banner ()
 	{
+		inHouseAds.hideInHouseAdBanner ();
 	}
 	
 	public void inHouseAdBannerPressed ()
 	{        
+		inHouseAds.inHouseAdPressed_Banner ();
 	}
 
 	//只是针对本界面进行的修改

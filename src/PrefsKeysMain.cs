@@ -97,6 +97,7 @@ public static class PrefsKeysMain {
 	public static float getLastInappValue (float defaultValue = 0f) { return SimpleCrypt.GetFloat (LAST_INAPP_VALUE, defaultValue); }
 	public static void setLastInappValue (float value) { SimpleCrypt.SetFloat (LAST_INAPP_VALUE, value); }
 	public static void setLastInappGameplayTime (float value) { SimpleCrypt.SetFloat (LAST_INAPP_GAMEPLAY_TIME, value); }
+	public static float getLastInappGameplayTime (float defaultValue = 0f) { return SimpleCrypt.GetFloat (LAST_INAPP_GAMEPLAY_TIME, defaultValue); }
 	public static bool getPurchaseMadeSinceLastInapp (bool defaultValue) { return getBool (PURCHASE_SINCE_LAST_INAPP, defaultValue); }
 	public static void setPurchaseMadeSinceLastInapp (bool value) { setBool (PURCHASE_SINCE_LAST_INAPP, value); }
 

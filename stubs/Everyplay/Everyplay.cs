@@ -11,7 +11,8 @@ public static class Everyplay
 	public delegate void RecordingStoppedDelegate ();
 	public delegate void ThumbnailReadyAtFilePathDelegate (string filePath);
 
-	public static event ReadyForRecordingDelegate ReadyForRecording;
+	/// <summary>The service is ready as soon as someone listens: it says so to each new listener.</summary>
+	public static event ReadyForRecordingDelegate ReadyForRecording { add { value (true); } remove { } }
 	public static event RecordingStartedDelegate RecordingStarted;
 	public static event RecordingStoppedDelegate RecordingStopped;
 	public static event ThumbnailReadyAtFilePathDelegate ThumbnailReadyAtFilePath;
@@ -24,7 +25,7 @@ public static class Everyplay
 	public static void SetMaxRecordingMinutesLength (int minutes) { }
 	public static void SetDisableSingleCoreDevices (bool disable) { }
 	public static void SetMetadata (string key, object value) { metadata[key] = value; }
-	public static void StartRecording () { recording = true; paused = false; if (RecordingStarted != null) RecordingStarted (); }
+	public static void StartRecording () { recording = true; paused = false; Debug.Log ("Everyplay: recording"); if (RecordingStarted != null) RecordingStarted (); }
 	public static void StopRecording () { recording = paused = false; if (RecordingStopped != null) RecordingStopped (); }
 	public static void PauseRecording () { paused = recording; }
 	public static void ResumeRecording () { paused = false; }
@@ -32,6 +33,4 @@ public static class Everyplay
 	public static void ShowWithPath (string path) { Debug.Log ("Everyplay: showing " + path); }
 	public static void TakeThumbnail () { if (ThumbnailReadyAtFilePath != null) ThumbnailReadyAtFilePath ("thumbnail.png"); }
 	public static void LoadThumbnailFromFilePath (string path, Action<Texture2D> success, Action<string> error) { success (new Texture2D (1, 1) { name = path }); }
-	/// <summary>The service says it is ready, as it does once at start.</summary>
-	public static void Ready (bool enabled) { if (ReadyForRecording != null) ReadyForRecording (enabled); }
 }

@@ -64,9 +64,13 @@ namespace UnityEngine
 		public WWW (string url)
 		{
 			this.url = url;
+			Uri uri = new Uri (url);
+			// a file is read at once, so runs repeat exactly; this machine's server answers in its time
+			if (uri.IsFile) {
+				try { task = Task.FromResult (File.ReadAllBytes (uri.LocalPath)); } catch (Exception e) { task = Task.FromException<byte[]> (e); }
+				return;
+			}
 			task = Task.Run (async () => {
-				Uri uri = new Uri (url);
-				if (uri.IsFile) return File.ReadAllBytes (uri.LocalPath);
 				using (HttpResponseMessage r = await client.GetAsync (uri)) {
 					r.EnsureSuccessStatusCode ();
 					return await r.Content.ReadAsByteArrayAsync ();

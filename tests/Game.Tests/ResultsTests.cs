@@ -58,6 +58,10 @@ public class ResultsTests : GameTest
 		Assert.Equal (10 + 1, PrefsKeysMain.getGems ());
 		Assert.Contains ("Google Play games: score 50 submitted to " + LeaderboardIDMaker.getLeaderboardIdForLevel (warehouse), Log);
 
+		Run ("press GUI/Popups/Record/GUI/ShareWithFriends", "wait 3");
+		Assert.True (System.IO.File.Exists (System.IO.Path.Combine (dataPath, ScreenShotController.screenshot_name)));
+		Assert.Contains ("IOSSocialManager: shared \"" + GlobalURLs.getGameLinkWithPlatform () + "\" with a picture", Log);
+
 		Run ("press GUI/Popups/Record/GUI/Close", "frames 10");
 		Assert.False (GameState.Instance.pausedGame);
 		Run ("press GUI/Pause", "press GUI/Popups/Pause/GUI/MainMenu", "frames 3", "press GUI/Back", "frames 3", "send MainMenu/GCDisplayManager showLeaderboards");
