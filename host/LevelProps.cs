@@ -40,7 +40,19 @@ public static partial class Scenes
 		ActivateNpcsAndRigidbodies crash = Add<ActivateNpcsAndRigidbodies> ("Level/Crate");
 		crash.activateNpcs = new List<ActivateNPC> { wakes };
 		crash.changeStates = new List<InvokeStateChange> { roams };
-		crash.rigidbodyChangers = new List<ChangeRigidbodyProperties> ();
+		// the crate's fall also sets two balls behind it rolling
+		ChangeRigidbodyProperties rolls = Add<ChangeRigidbodyProperties> ("Level/Balls");
+		rolls.rigidbodies = new List<Rigidbody> { Body ("Level/Balls/Red", new Vector3 (-8, 0.5f, 8)) };
+		rolls.rigidbodies[0].isKinematic = true;
+		rolls.setVelocity = true;
+		rolls.velocityVector = new Vector3 (0, 0, -2);
+		ChangeRigidbodyPropertiesExtended spins = Add<ChangeRigidbodyPropertiesExtended> ("Level/Balls");
+		spins.rigidbodies = new List<Rigidbody> { Body ("Level/Balls/Blue", new Vector3 (-9.5f, 0.5f, 8)) };
+		spins.rigidbodies[0].isKinematic = true;
+		spins.constraints = RigidbodyConstraints.FreezePositionY;
+		spins.addForce = true;
+		spins.forceVector = new Vector3 (0, 0, -100);
+		crash.rigidbodyChangers = new List<ChangeRigidbodyProperties> { rolls, spins };
 		crash.animationChanges = new List<ChangeNPCAnimation> { walks };
 		CustomCargoStateChange walkAway = Add<CustomCargoStateChange> ("Level/Crate");
 		Scratchable (crash.gameObject, crash.gameObject, "changeToWalkAway");
@@ -48,7 +60,13 @@ public static partial class Scenes
 		// the TV: its picture changes; scratched, it breaks
 		TVScreen tv = Add<TVScreen> ("Level/TV");
 		Body ("Level/TV", new Vector3 (1.1f, 0.5f, -1.1f));
-		tv.gameObject.AddComponent<MeshRenderer> ();
+		tv.gameObject.AddComponent<MeshRenderer> ().material = new Material ((Shader)null) { name = "TV screen" };
+		// from quality 2 the screen glows
+		SwapShader glow = Add<SwapShader> ("Level/TV");
+		glow.minQualityToSwap = 2;
+		glow.rendererMappings = new List<SwapShader.RendererMapping> { new SwapShader.RendererMapping { targetRenderer = tv.renderer, newMaterial = new Material (Shader.Find ("Glow")) { name = "TV glow" } } };
+		Add<SwapShaderController> ("Level/TV").swapShaders = new List<SwapShader> { glow };
+		tv.GetComponent<SwapShaderController> ().autoSwap = true;
 		tv.changeScreenRepeatRate = 2f;
 		tv.tvSound = new AnimationSoundSerialized { useGroup = true, group = "tv noise" };
 		Scratchable (tv.gameObject, tv.gameObject, "destroyTV");
@@ -130,6 +148,11 @@ public static partial class Scenes
 		Trigger (key.gameObject, Vector3.zero, new Vector3 (0.5f, 0.5f, 0.5f));
 		key.collisionMask = 1 << PlayerLayer;
 		key.keyInteraction = chest;
+		ChangeRendererProperties light = Add<ChangeRendererProperties> ("Level/Gate/Light");
+		light.renderersToChange = new List<Renderer> { Add<MeshRenderer> ("Level/Gate/Light") };
+		light.renderersToChange[0].enabled = false;
+		light.changeMaterial = false;
+		key.otherObjectsToCall = new List<EventReceiverData> { new EventReceiverData { receiver = light.gameObject, method = "changeRenderers" } };
 
 		// knocking things over scores: the crate, the TV and the pot give points when scratched, and
 		// the three in a row make the level's combo; the pot breaks
@@ -201,6 +224,21 @@ public static partial class Scenes
 		fan.force = 20f;
 		fan.affectedLayersMask = 1 << PlayerLayer;
 		fan.activeOnStart = true;
+		// its blades turn from quality 1
+		Add<SimpleRotate> ("Level/Fan/Blades");
+		Add<QualityRotationEnabler> ("Level/Fan/Blades").requiredLevelToRotate = 1;
+
+		// slow motion, the dog's head that follows the camera, the piglet's eyes that the camera
+		// closes and opens, and a ladder too small for the smallest character
+		Add<TimeController> ("TimeController");
+		Add<simpleLookat> ("Level/Dog/Head").target = GameObject.Find ("Cameras/Third/Camera").transform;
+		Animation eyes = Add<Animation> ("Level/Piglet/Eyes");
+		foreach (string clip in new[] { "open", "close" }) eyes.AddClip (new AnimationClip { name = clip, length = 0.2f, wrapMode = WrapMode.ClampForever }, clip);
+		EyeWink wink = Add<EyeWink> ("Level/Piglet/Eyes");
+		wink.open = "open";
+		wink.close = "close";
+		Add<CameraEyes> ("Cameras/Third").eyes = new List<EyeWink> { wink };
+		Add<BlockLadderForCharacters> ("Level/Ladder").charactersToDisableLadder = new List<int> { 2 };
 
 		// the balloon factory: walking into its trigger pumps a balloon
 		BalloonFactory balloons = Add<BalloonFactory> ("Level/BalloonFactory");

@@ -27,6 +27,7 @@ public static partial class Scenes
 		Engine.AddScene (SceneManager.settings, Settings);
 		Engine.AddPrefab ("FeedbackGUI", FeedbackGUI);
 		RegisterLevels ();
+		RegisterDeveloper ();
 	}
 
 	static void MainMenu ()
@@ -36,7 +37,7 @@ public static partial class Scenes
 		MainMenuController controller = menu.AddComponent<MainMenuController> ();
 		GameObject gc = Add<GCDisplayManager> ("MainMenu/GCDisplayManager").gameObject;
 		GameObject ep = Add<EPHelper> ("MainMenu/EPHelper").gameObject;
-		Label ("MainMenu/Buttons/TapToPlay/Pulse/Label", "Tap to play");
+		Label ("MainMenu/Buttons/TapToPlay/Pulse/Label", "Tap to play").gameObject.AddComponent<LocalizationFontChange> ();
 		Button ("MainMenu/Buttons/TapToPlay", menu, "goToCatCustomization");
 		Button ("MainMenu/Buttons/Settings", menu, "goToSettings");
 		Button ("MainMenu/Buttons/FacebookAnimation/Facebook", menu, "shareFacebook");

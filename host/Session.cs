@@ -83,11 +83,7 @@ public class Session
 			if (Engine.HasScene (rest)) Engine.LoadNow (rest); else Application.LoadLevel (rest);
 			Frames (1);
 			break;
-		case "add":
-			Type type = Engine.FindType (rest);
-			if (type == null || !typeof (Component).IsAssignableFrom (type)) output.WriteLine ("no such script: " + rest);
-			else { new GameObject (rest).AddComponent (type); Frames (1); }
-			break;
+		case "add": Add (words[1], words.Length > 2 ? string.Join (" ", words.Skip (2)) : null); break;
 		case "show": Show (rest); break;
 		case "prefs":
 			foreach (KeyValuePair<string, string> kv in PlayerPrefs.All ().OrderBy (kv => kv.Key, StringComparer.Ordinal)) output.WriteLine (kv.Key + " = " + kv.Value);
@@ -105,6 +101,22 @@ public class Session
 		if (int.TryParse (s, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) return i;
 		if (float.TryParse (s, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
 		return s;
+	}
+
+	/// <summary>Drops a script into the scene: onto the object at path, or with the set-up the scene table
+	/// has for it (Developer/TYPE), or on a new object of its name.</summary>
+	void Add (string name, string path)
+	{
+		Type type = Engine.FindType (name);
+		if (type == null || !typeof (Component).IsAssignableFrom (type)) { output.WriteLine ("no such script: " + name); return; }
+		GameObject setUp = Resources.Load ("Developer/" + type.Name) as GameObject;
+		if (path != null) {
+			GameObject target = GameObject.Find (path);
+			if (target == null) { output.WriteLine ("nothing active at " + path); return; }
+			target.AddComponent (type);
+		} else if (setUp != null) ((GameObject)UnityEngine.Object.Instantiate (setUp)).name = setUp.name;
+		else new GameObject (type.Name).AddComponent (type);
+		Frames (1);
 	}
 
 	void Send (string path, string method, object argument)
@@ -153,6 +165,8 @@ public class Session
 			else if (c is UIButtonMessage || c is ClickAction) line += " [button]";
 			else if (c is Rigidbody body) line += " at " + Vector (body.position);
 			else if (c is Animation animation) foreach (AnimationState state in animation) { if (animation.IsPlaying (state.name)) line += " [anim " + state.name + "]"; }
+			else if (c is Renderer shape) { Material[] m = shape.materials; line += !shape.enabled ? " [hidden]" : m.Length > 0 && m[0] != null && m[0].name != "" ? " [material " + m[0].name + "]" : ""; }
+			else if (c is SimpleRotate turning && turning.enabled) line += " [turning, at " + t.eulerAngles.y.ToString ("0", CultureInfo.InvariantCulture) + "]";
 			else if (c is UITexture picture && picture.mainTexture != null) line += " [picture]";
 			else if (c is NPC_AI npc && npc.enabled) line += " [" + npc.state + "]";
 			else if (c is ParticleSystem particles && particles.isPlaying) line += " [particles]";

@@ -20,6 +20,7 @@ public class UILabel : UIWidget
 {
 	public string text = "";
 	public Color effectColor = Color.black;
+	public Font trueTypeFont;
 }
 
 public class UISprite : UIWidget

@@ -70,6 +70,10 @@ namespace UnityEngine
 				try { task = Task.FromResult (File.ReadAllBytes (uri.LocalPath)); } catch (Exception e) { task = Task.FromException<byte[]> (e); }
 				return;
 			}
+			if (!uri.IsLoopback) {
+				task = Task.FromException<byte[]> (new HttpRequestException ("no route to " + uri.Host + ": only this machine is reachable"));
+				return;
+			}
 			task = Task.Run (async () => {
 				using (HttpResponseMessage r = await client.GetAsync (uri)) {
 					r.EnsureSuccessStatusCode ();
