@@ -73,27 +73,8 @@ public static partial class Scenes
 		Button ("GUI/BuyCharacter/Yes", g, "BuyCatYesPressed");
 		Button ("GUI/BuyCharacter/No", g, "BuyCatNoPressed");
 
-		RewardPopup reward = Add<RewardPopup> ("GUI/RewardPopup");
-		reward.panelAnimation = Panel ("GUI/RewardPopup");
-		reward.RewardValue = Label ("GUI/RewardPopup/Value", "");
-		reward.GoldObject = Sprite ("GUI/RewardPopup/Gold", "gold").gameObject;
-		reward.GemsObject = Sprite ("GUI/RewardPopup/Gems", "gem").gameObject;
-		Button ("GUI/RewardPopup/Close", reward.gameObject, "closeRewardPanel");
-		gui.rewardPopup = reward;
-
-		SocialPopupController social = Add<SocialPopupController> ("GUI/SocialPopup");
-		social.SocialInfoPopupAnimation = Panel ("GUI/SocialPopup/Popup");
-		social.PopupText = Label ("GUI/SocialPopup/Popup/Text", "");
-		social.PopupTextCongratulations = Label ("GUI/SocialPopup/Popup/Congratulations", "Congratulations!");
-		social.PopupTextEarned = Label ("GUI/SocialPopup/Popup/Earned", "You earned");
-		social.PopupTextRewardValue = Label ("GUI/SocialPopup/Popup/RewardValue", "");
-		social.GoldSprite = Sprite ("GUI/SocialPopup/Popup/Gold", "gold");
-		social.GemSprite = Sprite ("GUI/SocialPopup/Popup/Gems", "gem");
-		social.YesButtonAnimation = PopupButton ("GUI/SocialPopup/Yes", g, "closeSocialPopup");
-		social.NoButtonAnimation = PopupButton ("GUI/SocialPopup/No", g, "closeSocialPopup");
-		social.OkButtonAnimation = PopupButton ("GUI/SocialPopup/Ok", g, "closeSocialPopup");
-		social.CloseButtonAnimation = PopupButton ("GUI/SocialPopup/Close", g, "closeSocialPopup");
-		gui.socialPopup = social;
+		gui.rewardPopup = RewardPanel ("GUI/RewardPopup");
+		gui.socialPopup = SocialPopup ("GUI/SocialPopup", g, "closeSocialPopup");
 
 		e.inAppsGUI = ShopPanel ("InApps", g, "closeShop", Label ("GUI/Resources/Gold", ""), Label ("GUI/Resources/Gems", ""));
 	}

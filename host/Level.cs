@@ -390,11 +390,7 @@ public static partial class Scenes
 		r.TwitterPosition = r.TwitterAnimation.transform;
 		r.ShareWithFriends = Object ("GUI/Popups/Record/GUI/ShareWithFriends").transform;
 		Action ("GUI/Popups/Record/GUI/ShareWithFriends", () => ShareController.Instance.shareScore ());
-		RewardPopup recordReward = Add<RewardPopup> ("GUI/Popups/Record/GUI/Reward");
-		recordReward.panelAnimation = Panel ("GUI/Popups/Record/GUI/Reward");
-		recordReward.RewardValue = Label ("GUI/Popups/Record/GUI/Reward/Value", "");
-		recordReward.GoldObject = Sprite ("GUI/Popups/Record/GUI/Reward/Gold", "gold").gameObject;
-		recordReward.GemsObject = Sprite ("GUI/Popups/Record/GUI/Reward/Gems", "gem").gameObject;
+		RewardPopup recordReward = RewardPanel ("GUI/Popups/Record/GUI/Reward");
 		r.rewardPopup = recordReward;
 
 		TipPopup tip = Add<TipPopup> ("GUI/Popups/Tip");
@@ -421,18 +417,7 @@ public static partial class Scenes
 		Button ("GUI/Popups/Upgrade/GUI/Close", input, "resumePressed");
 		popups.timeToUpgrade = upgrade;
 
-		SocialPopupController social = Add<SocialPopupController> ("GUI/Popups/Social");
-		social.SocialInfoPopupAnimation = Panel ("GUI/Popups/Social/Popup");
-		social.PopupText = Label ("GUI/Popups/Social/Popup/Text", "");
-		social.PopupTextCongratulations = Label ("GUI/Popups/Social/Popup/Congratulations", "Congratulations!");
-		social.PopupTextEarned = Label ("GUI/Popups/Social/Popup/Earned", "You earned");
-		social.PopupTextRewardValue = Label ("GUI/Popups/Social/Popup/RewardValue", "");
-		social.GoldSprite = Sprite ("GUI/Popups/Social/Popup/Gold", "gold");
-		social.GemSprite = Sprite ("GUI/Popups/Social/Popup/Gems", "gem");
-		social.YesButtonAnimation = PopupButton ("GUI/Popups/Social/Yes", input, "resumePressed");
-		social.NoButtonAnimation = PopupButton ("GUI/Popups/Social/No", input, "resumePressed");
-		social.OkButtonAnimation = PopupButton ("GUI/Popups/Social/Ok", input, "resumePressed");
-		social.CloseButtonAnimation = PopupButton ("GUI/Popups/Social/Close", input, "resumePressed");
+		SocialPopupController social = SocialPopup ("GUI/Popups/Social", input, "resumePressed");
 		popups.socialPopup = social;
 
 		EveryplayReplayer replayer = Add<EveryplayReplayer> ("GUI/Replayer");

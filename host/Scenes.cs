@@ -47,28 +47,10 @@ public static partial class Scenes
 		controller.freeVersion = Label ("MainMenu/Buttons/FreeVersionAnimation/MoreGames", "");
 		Button ("MainMenu/Buttons/FreeVersionAnimation/MoreGames", menu, "buyFullTouch");
 
-		RewardPopup reward = Add<RewardPopup> ("MainMenu/RewardPopup");
-		reward.panelAnimation = Panel ("MainMenu/RewardPopup");
-		reward.RewardValue = Label ("MainMenu/RewardPopup/Value", "");
-		reward.GoldObject = Sprite ("MainMenu/RewardPopup/Gold", "gold").gameObject;
-		reward.GemsObject = Sprite ("MainMenu/RewardPopup/Gems", "gem").gameObject;
+		RewardPopup reward = RewardPanel ("MainMenu/RewardPopup");
 		Button ("MainMenu/RewardPopup/Share", menu, "shareFacebook");
-		Button ("MainMenu/RewardPopup/Close", reward.gameObject, "closeRewardPanel");
 		controller.rewardPopup = reward;
-
-		SocialPopupController social = Add<SocialPopupController> ("MainMenu/SocialPopup");
-		social.SocialInfoPopupAnimation = Panel ("MainMenu/SocialPopup/Popup");
-		social.PopupText = Label ("MainMenu/SocialPopup/Popup/Text", "");
-		social.PopupTextCongratulations = Label ("MainMenu/SocialPopup/Popup/Congratulations", "Congratulations!");
-		social.PopupTextEarned = Label ("MainMenu/SocialPopup/Popup/Earned", "You earned");
-		social.PopupTextRewardValue = Label ("MainMenu/SocialPopup/Popup/RewardValue", "");
-		social.GoldSprite = Sprite ("MainMenu/SocialPopup/Popup/Gold", "gold");
-		social.GemSprite = Sprite ("MainMenu/SocialPopup/Popup/Gems", "gem");
-		social.YesButtonAnimation = Panel ("MainMenu/SocialPopup/Yes");
-		social.NoButtonAnimation = Panel ("MainMenu/SocialPopup/No");
-		social.OkButtonAnimation = Panel ("MainMenu/SocialPopup/Ok");
-		social.CloseButtonAnimation = Panel ("MainMenu/SocialPopup/Close");
-		foreach (string b in new[] { "Yes", "No", "Ok", "Close" }) Button ("MainMenu/SocialPopup/" + b, social.gameObject, "hidePopup");
+		SocialPopupController social = SocialPopup ("MainMenu/SocialPopup", null, "hidePopup");
 		controller.socialPopup = social;
 
 		MusicPlayer music = Add<MusicPlayer> ("Music");
@@ -100,6 +82,38 @@ public static partial class Scenes
 
 		Add<SettingsEveryplayTurnOff> ("Settings/Replays/EveryplayLogo");
 		Button ("Settings/Exit", settings.gameObject, "exit");
+	}
+
+	/// <summary>The popup that tells a share's outcome, with its reward; each button sends method to
+	/// target (the popup itself when target is null).</summary>
+	static SocialPopupController SocialPopup (string path, GameObject target, string method)
+	{
+		SocialPopupController social = Add<SocialPopupController> (path);
+		social.SocialInfoPopupAnimation = Panel (path + "/Popup");
+		social.PopupText = Label (path + "/Popup/Text", "");
+		social.PopupTextCongratulations = Label (path + "/Popup/Congratulations", "Congratulations!");
+		social.PopupTextEarned = Label (path + "/Popup/Earned", "You earned");
+		social.PopupTextRewardValue = Label (path + "/Popup/RewardValue", "");
+		social.GoldSprite = Sprite (path + "/Popup/Gold", "gold");
+		social.GemSprite = Sprite (path + "/Popup/Gems", "gem");
+		target = target ?? social.gameObject;
+		social.YesButtonAnimation = PopupButton (path + "/Yes", target, method);
+		social.NoButtonAnimation = PopupButton (path + "/No", target, method);
+		social.OkButtonAnimation = PopupButton (path + "/Ok", target, method);
+		social.CloseButtonAnimation = PopupButton (path + "/Close", target, method);
+		return social;
+	}
+
+	/// <summary>A reward's popup: the amount, gold or gems, and a close button.</summary>
+	static RewardPopup RewardPanel (string path)
+	{
+		RewardPopup reward = Add<RewardPopup> (path);
+		reward.panelAnimation = Panel (path);
+		reward.RewardValue = Label (path + "/Value", "");
+		reward.GoldObject = Sprite (path + "/Gold", "gold").gameObject;
+		reward.GemsObject = Sprite (path + "/Gems", "gem").gameObject;
+		Button (path + "/Close", reward.gameObject, "closeRewardPanel");
+		return reward;
 	}
 
 	static SettingsGUIReceiverParent Slider (string path)
