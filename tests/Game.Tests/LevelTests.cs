@@ -50,6 +50,15 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void SharingOnFacebookFromALevelPostsAScreenshot ()
+	{
+		StartLevel ();
+		Run ("send GuiBindings FBPressed", "wait 4");
+		Assert.Contains ("SPFacebook posted an image", Log);
+		Assert.True (System.IO.File.Exists (System.IO.Path.Combine (dataPath, ScreenShotController.screenshot_name)));
+	}
+
+	[Fact]
 	public void ALockedDoorWithTooFewGemsOpensTheShop ()
 	{
 		StartLevel ();
