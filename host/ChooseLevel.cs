@@ -25,11 +25,11 @@ public static partial class Scenes
 			LevelParams level = table[i].levelParams;
 			ChooseLevelData data = Add<ChooseLevelData> (path + "/" + level.makeString ());
 			data.level = level;
-			data.buttonSprite = Sprite (path + "/" + level.makeString (), "cat_sim_levels_circle");
+			data.buttonSprite = Sprite (path + "/" + level.makeString (), "level circle");
 			data.buttonSprite.gameObject.AddComponent<UIButton> ();
 			data.pulseAnimation = new AnimationClip { name = "pulse", wrapMode = WrapMode.Loop };
 			data.houseNumber = Label (path + "/" + level.makeString () + "/Name", table[i].displayName);
-			data.levelIcon = Sprite (path + "/" + level.makeString () + "/Icon", "cat_sim_levels_" + level.type.ToString ().ToLower ());
+			data.levelIcon = Sprite (path + "/" + level.makeString () + "/Icon", "level " + level.type.ToString ().ToLower ());
 			data.stars = Object (path + "/" + level.makeString () + "/Stars").transform;
 			ChooseLevelInfo info = Add<ChooseLevelInfo> (path + "/" + level.makeString ());
 			info.level = level;

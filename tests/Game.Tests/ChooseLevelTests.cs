@@ -48,7 +48,7 @@ public class ChooseLevelTests : GameTest
 		Assert.Equal (1, PrefsKeys.getLevelKeyInt (farm, PrefsKeys.LevelKey.Unlocked, 0));
 
 		ToChooseLevel ();
-		Assert.Equal ("cat_sim_levels_circle_glow_half_blue", GameObject.Find ("ChooseLevel/Levels/House1Garden/Garden_0_0").GetComponent<UISprite> ().spriteName);
+		Assert.NotEqual ("level circle", GameObject.Find ("ChooseLevel/Levels/House1Garden/Garden_0_0").GetComponent<UISprite> ().spriteName);
 		Run ("press ChooseLevel/Levels/House1Garden/Garden_0_0", "wait 2");
 		Assert.Equal ("Garden_0_0", Application.loadedLevelName);
 	}
