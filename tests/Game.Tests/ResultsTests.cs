@@ -84,6 +84,19 @@ public class ResultsTests : GameTest
 	}
 
 	[Fact]
+	public void AfterEnoughLevelLoadsANewRecordAsksForARatingAndYesOpensTheStore ()
+	{
+		PrefsKeysMain.addLevelsLoaded (12);
+		StartLevel ();
+		PlayATimeChallenge ();
+		Run ("wait 5", "press GUI/Popups/Record/GUI/Close", "wait 2");
+		Assert.NotNull (GameObject.Find ("GUI/Popups/Info/Yes"));
+		Run ("press GUI/Popups/Info/Yes", "wait 2");
+		Assert.Contains ("Application.OpenURL: market://details?id=", Log);
+		Assert.Equal (1, PrefsKeysMain.getRaterAskedCount (0));
+	}
+
+	[Fact]
 	public void TheRaterAsksAfterEnoughLevelLoadsARecordAndAStarAtMostTwiceAndNeverAfterYes ()
 	{
 		Launch ();
