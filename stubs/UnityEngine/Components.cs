@@ -121,11 +121,12 @@ namespace UnityEngine
 		internal static void Step (float dt)
 		{
 			List<Collider> live = new List<Collider> ();
-			foreach (Collider c in Object.FindObjectsOfType<Collider> ()) if (c.enabled) live.Add (c);
+			Dictionary<Collider, Rigidbody> body = new Dictionary<Collider, Rigidbody> ();
+			foreach (Collider c in Object.FindObjectsOfType<Collider> ()) if (c.enabled) { live.Add (c); body[c] = c.attachedRigidbody; }
 			foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody> ()) {
 				if (rb.isKinematic) continue;
 				if (rb.useGravity) rb.velocity += gravity * dt;
-				List<Collider> own = live.FindAll (c => !c.isTrigger && c.attachedRigidbody == rb);
+				List<Collider> own = live.FindAll (c => !c.isTrigger && body[c] == rb);
 				for (int axis = 0; axis < 3; axis++) {
 					float d = rb.velocity[axis] * dt;
 					if (d == 0f) continue;
@@ -134,7 +135,7 @@ namespace UnityEngine
 					rb.transform.position = p;
 					foreach (Collider c in own)
 						foreach (Collider o in live) {
-							if (o.isTrigger || o.attachedRigidbody == rb || !Overlap (c.bounds, o.bounds, 0f)) continue;
+							if (o.isTrigger || body[o] == rb || !Overlap (c.bounds, o.bounds, 0f)) continue;
 							p = rb.transform.position;
 							p[axis] -= d > 0 ? c.bounds.max[axis] - o.bounds.min[axis] : c.bounds.min[axis] - o.bounds.max[axis];
 							rb.transform.position = p;
@@ -148,7 +149,7 @@ namespace UnityEngine
 			for (int i = 0; i < live.Count; i++)
 				for (int j = i + 1; j < live.Count; j++) {
 					Collider a = live[i], b = live[j];
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					Rigidbody ra = body[a], rb = body[b];
 					if ((ra == null && rb == null) || ra == rb || !Overlap (a.bounds, b.bounds, 0.01f)) continue;
 					bool trigger = a.isTrigger || b.isTrigger;
 					if (!trigger && (ra == null || ra.isKinematic) && (rb == null || rb.isKinematic)) continue;
@@ -159,7 +160,7 @@ namespace UnityEngine
 				else if (kv.Value) Tell (kv.Key.Item1, kv.Key.Item2, true, "Stay");
 			// as in the engine, a box switched off, put away or destroyed leaves without a word
 			foreach (KeyValuePair<(Collider, Collider), bool> kv in contacts)
-				if (!now.ContainsKey (kv.Key) && live.Contains (kv.Key.Item1) && live.Contains (kv.Key.Item2)) Tell (kv.Key.Item1, kv.Key.Item2, kv.Value, "Exit");
+				if (!now.ContainsKey (kv.Key) && body.ContainsKey (kv.Key.Item1) && body.ContainsKey (kv.Key.Item2)) Tell (kv.Key.Item1, kv.Key.Item2, kv.Value, "Exit");
 			contacts.Clear ();
 			foreach (KeyValuePair<(Collider, Collider), bool> kv in now) contacts[kv.Key] = kv.Value;
 		}
