@@ -159,7 +159,6 @@ public static partial class Scenes
 		GameGUIController gui = LevelGUI (flow, input, bindings);
 		TouchInputReceiver touchReceiver = input.AddComponent<TouchInputReceiver> ();
 		touchReceiver.touchBindings = touch;
-		touchReceiver.swipeEnabled = true;
 		flow.guiController = gui;
 		Add<PointController> ("PointController").guiController = gui;
 		Add<TipController> ("TipController").guiController = gui;
@@ -250,6 +249,8 @@ public static partial class Scenes
 		walking.attackAnimations = new List<string> { "scratch" };
 		foreach (string clip in new[] { "idle", "walk", "jump", "climb", "scratch", "eat", "sleep" })
 			animation.AddClip (new AnimationClip { name = clip, length = 0.5f }, clip);
+		animation["walk"].wrapMode = WrapMode.Loop;
+		animation.GetClip ("walk").events = new[] { new AnimationEvent { time = 0.25f, functionName = "playFootstepSound" } };
 		player.AddComponent<AnimationManager> ().walking = walking;
 		InteractionAnimations interactionAnimations = player.AddComponent<InteractionAnimations> ();
 		interactionAnimations.menuIdle = "idle";
@@ -415,6 +416,9 @@ public static partial class Scenes
 		Label ("GUI/Popups/Upgrade/GUI/Title", "");
 		Button ("GUI/Popups/Upgrade/GUI/Upgrade", input, "mainMenuPressedWithForceCharacterUpgrade");
 		Button ("GUI/Popups/Upgrade/GUI/Close", input, "resumePressed");
+		UIButtonMessage hide = Add<UIButtonMessage> ("GUI/Popups/Upgrade/GUI/Close");
+		hide.target = popups.gameObject;
+		hide.functionName = "hideCharacterPopup";
 		popups.timeToUpgrade = upgrade;
 
 		SocialPopupController social = SocialPopup ("GUI/Popups/Social", input, "resumePressed");

@@ -445,6 +445,7 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 		TimeToUpgradeController.checkConditions(GameplayResources.Instance.Gold);
 		// The upgrade popup pauses again right after the resume, so it has to run last.
 		if (TimeToUpgradeController.shouldAppear()) {
+			PrefsKeys.setTimeToUpgradeShown(true);
 			pauseTime();
 			hideHud();
 			guiController.showUpgradeCharacterPopup();

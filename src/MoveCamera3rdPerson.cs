@@ -25,14 +25,15 @@ public class MoveCamera3rdPerson : MonoBehaviour {
 		}
 	}
 
-	/// <summary>A swipe turns the camera around the player, horizontally.</summary>
+	/// <summary>A swipe turns the camera around the player, horizontally: each move of the finger by
+	/// its share of the screen's width, so a swipe across the screen turns it rotationSpeed degrees.</summary>
 	public void rotate (Vector2 moveValue) {
 		deltaPosition = moveValue;
-		yaw += moveValue.x * rotationSpeed * Time.deltaTime;
+		yaw += moveValue.x / Screen.width * rotationSpeed;
 	}
 
 	public void endRotation (Vector2 moveValue) {
-		yaw += moveValue.x * rotationSpeed * Time.deltaTime;
+		yaw += moveValue.x / Screen.width * rotationSpeed;
 	}
 
 	public void clearDeltaPositions () {

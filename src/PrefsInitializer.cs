@@ -5,9 +5,12 @@ using UnityEngine;
 /// </summary>
 public class PrefsInitializer : MonoBehaviour {
 
-	/// <summary>Saves this build's version, keeping the one before as the last version.</summary>
+	/// <summary>Saves this build's version, keeping the one before as the last version, and the
+	/// settings' volumes, so that a first launch saves their defaults.</summary>
 	public void initializeAll () {
 		PrefsKeysMain.updateVersion ();
+		PrefsKeysMain.setMusicVolume (PrefsKeysMain.getMusicVolume ());
+		PrefsKeysMain.setSoundVolume (PrefsKeysMain.getSoundVolume ());
 	}
 
 	/// <summary>The first character is the player's from the start: it is saved as owned.</summary>

@@ -46,7 +46,7 @@ public class SoundManager : MonoBehaviour
 		if (source == null) {
 			GameObject go = new GameObject ("SFX " + clip.name);
 			source = go.AddComponent<AudioSource> ();
-			Destroy (go, clip.length);
+			Destroy (go, clip.length > 0f ? clip.length : 1f);
 		}
 		source.clip = clip;
 		source.loop = loop;

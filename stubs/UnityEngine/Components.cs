@@ -285,20 +285,23 @@ namespace UnityEngine
 	}
 
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-	public class AnimationClip : Object { public float length = 1f; public WrapMode wrapMode; }
+	public class AnimationClip : Object { public float length = 1f; public WrapMode wrapMode; public AnimationEvent[] events = new AnimationEvent[0]; }
+	/// <summary>A clip's event: at that time of the clip, the function is sent to the animated object.</summary>
+	public class AnimationEvent { public float time; public string functionName; }
 	public class AnimationState { public string name; public float speed = 1f, time, length = 1f; public WrapMode wrapMode; public AnimationClip clip; }
 
-	/// <summary>Keeps which clip plays; nothing moves.</summary>
+	/// <summary>Keeps which clip plays, and sends the clip's events as it plays past them (each loop);
+	/// nothing moves.</summary>
 	public class Animation : Behaviour, IEnumerable
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState> ();
 		public AnimationClip clip;
 		public WrapMode wrapMode;
 		string playing;
-		float playingUntil;
+		float playingUntil, clipTime;
 		public AnimationState this[string name] { get { AnimationState s; return states.TryGetValue (name, out s) ? s : null; } }
 		public AnimationClip GetClip (string name) { AnimationState s = this[name]; return s == null ? null : s.clip; }
-		public void AddClip (AnimationClip c, string name) { states[name] = new AnimationState { name = name, clip = c, length = c == null ? 1f : c.length }; }
+		public void AddClip (AnimationClip c, string name) { states[name] = new AnimationState { name = name, clip = c, length = c == null ? 1f : c.length, wrapMode = c == null ? WrapMode.Default : c.wrapMode }; }
 		public bool isPlaying { get { return playing != null && Time.time < playingUntil; } }
 		public bool IsPlaying (string name) { return playing == name && isPlaying; }
 		public bool Play () { return clip != null && Play (clip.name); }
@@ -306,11 +309,29 @@ namespace UnityEngine
 		{
 			AnimationState s = this[name];
 			if (s == null) return false;
+			if (playing != name || !isPlaying) clipTime = 0f;
 			playing = name;
-			playingUntil = s.wrapMode == WrapMode.Loop || wrapMode == WrapMode.Loop ? float.MaxValue : Time.time + s.length / Mathf.Max (Mathf.Abs (s.speed), 0.0001f);
+			playingUntil = Loops (s) ? float.MaxValue : Time.time + s.length / Mathf.Max (Mathf.Abs (s.speed), 0.0001f);
 			return true;
 		}
-		public void Rewind () { if (playing != null) Play (playing); }
+		bool Loops (AnimationState s) { return s.wrapMode == WrapMode.Loop || wrapMode == WrapMode.Loop; }
+		public void Rewind () { if (playing != null) { clipTime = 0f; Play (playing); } }
+		internal void Step (float deltaTime)
+		{
+			if (!isPlaying) return;
+			AnimationState s = this[playing];
+			float from = clipTime;
+			clipTime += deltaTime * Mathf.Abs (s.speed);
+			if (s.clip == null) return;
+			foreach (AnimationEvent e in s.clip.events) {
+				float t = e.time;
+				if (t <= from && Loops (s) && s.length > 0f) t += (Mathf.Floor ((from - t) / s.length) + 1f) * s.length;
+				for (; t > from && t <= clipTime; t += s.length) {
+					SendMessage (e.functionName, SendMessageOptions.DontRequireReceiver);
+					if (!Loops (s) || s.length <= 0f) break;
+				}
+			}
+		}
 		public void CrossFade (string name) { Play (name); }
 		public void CrossFade (string name, float fadeLength) { Play (name); }
 		public void Stop () { playing = null; }

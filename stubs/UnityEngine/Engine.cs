@@ -400,7 +400,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in Live ()) if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) Call (mb, message, null, false);
 		}
 
-		/// <summary>Runs one frame: Start, FixedUpdate, Update, Invoke and coroutines, LateUpdate, OnGUI,
+		/// <summary>Runs one frame: Start, FixedUpdate, physics, Update, animations, Invoke and coroutines, LateUpdate, OnGUI,
 		/// end of frame, destruction and a requested level load.</summary>
 		public static void Frame ()
 		{
@@ -410,6 +410,7 @@ namespace UnityEngine
 			Each ("FixedUpdate");
 			Physics.Step (Time.deltaTime);
 			Each ("Update");
+			foreach (Animation a in Object.FindObjectsOfType<Animation> ()) if (a.enabled) a.Step (Time.deltaTime);
 			foreach (MonoBehaviour mb in Live ()) if (!mb.destroyed) { RunInvocations (mb); RunRoutines (mb, false); }
 			RunStarts ();
 			Each ("LateUpdate");

@@ -134,8 +134,40 @@ public class LevelTests : GameTest
 		StartLevel ();
 		Transform camera = GameObject.Find ("Cameras/Third/Camera").transform;
 		Assert.Equal (0f, camera.eulerAngles.y, 1);
-		Run ("swipe 800 400 1000 400");
-		Assert.NotEqual (0f, camera.eulerAngles.y, 1);
+		Run ("swipe 800 400 860 400");
+		Assert.InRange (camera.eulerAngles.y, 1f, 10f);
+	}
+
+	[Fact]
+	public void TheUpgradePopupShowsOnceAndItsCloseResumes ()
+	{
+		PrefsKeysMain.setGold (100);
+		StartLevel ();
+		Run ("press GUI/Pause", "press GUI/Popups/Pause/GUI/Return", "frames 10");
+		Assert.NotNull (GameObject.Find ("GUI/Popups/Upgrade"));
+		Run ("press GUI/Popups/Upgrade/GUI/Close", "frames 10");
+		Assert.Null (GameObject.Find ("GUI/Popups/Upgrade"));
+		Assert.False (GameState.Instance.pausedGame);
+		Assert.NotNull (GameObject.Find ("GUI/Pause"));
+		Run ("press GUI/Pause", "press GUI/Popups/Pause/GUI/Return", "frames 10");
+		Assert.Null (GameObject.Find ("GUI/Popups/Upgrade"));
+		Assert.False (GameState.Instance.pausedGame);
+	}
+
+	[Fact]
+	public void WalkingSoundsFootsteps ()
+	{
+		StartLevel ();
+		Run ("axis VerticalMain -1", "frames 40");
+		Assert.NotNull (GameObject.Find ("SFX FootstepsFloor"));
+	}
+
+	[Fact]
+	public void AFirstLaunchPlaysTheLevelsMusic ()
+	{
+		Launch ();
+		Run ("frames 10", "load House_0_0", "wait 5");
+		Assert.True (GameObject.Find ("Music").GetComponent<AudioSource> ().isPlaying);
 	}
 
 	[Fact]
