@@ -57,7 +57,6 @@ public static partial class Scenes
 			Add<SocialControllerPro> ("SocialController").screenShotController = Add<ScreenShotController> ("SocialController");
 
 		testLevelData test = Add<testLevelData> ("TestLevelData");
-		test.useTestData = true;
 		test.useTestLevelLoading = true;
 		test.thisLevelParams = level;
 

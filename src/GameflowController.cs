@@ -242,6 +242,7 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 		resourcesController.addGold(data.goldReceivedForStars);
 		
 		PrefsKeys.setLevelKeyInt(Levels.Instance.getActiveLevel(), PrefsKeys.LevelKey.TotalTimeChallengeFinished, Levels.Instance.getActiveLevelData().levelPrefs.timeChallengesFinished);
+		Levels.Instance.openLevelsByRequirements();
 		LevelStatsManager.Instance.stopCountingTimeAndSave();
 		
 		GameState.Instance.timeChallenge = false;

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Opens a level that was bought with gems: the level is saved as unlocked and the buy reported.
+/// Opens a level that was bought with gems: the level is saved as unlocked, the buy reported, and
+/// the level loads, from a level as through an open door, otherwise through the Loading scene.
 /// The gems are taken by the caller.
 /// </summary>
 public static class LevelUnlockController {
@@ -14,5 +15,11 @@ public static class LevelUnlockController {
 		}
 		AnalyticsController.reportBuy ("level", level.makeString ());
 		Debug.Log ("LevelUnlockController: " + level.makeString () + " unlocked for " + gemCost + " gems");
+		GameflowController flow = Object.FindObjectOfType<GameflowController> ();
+		if (flow != null) {
+			flow.openLevel (level);
+		} else {
+			Levels.Instance.loadLevel (level, true, false);
+		}
 	}
 }

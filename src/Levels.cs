@@ -51,8 +51,12 @@ public class Levels : MonoBehaviour {
 			prefs.timeChallengesFinished = PrefsKeys.getLevelKeyInt (level, PrefsKeys.LevelKey.TotalTimeChallengeFinished, 0);
 			levels[i].levelPrefs = prefs;
 		}
-		// A level also opens once the stars and time challenges its requirements ask for are earned
-		// on the level they name.
+		openLevelsByRequirements ();
+	}
+
+	/// <summary>A level also opens once the stars and time challenges its requirements ask for are
+	/// earned on the level they name.</summary>
+	public void openLevelsByRequirements () {
 		foreach (LevelData data in levels) {
 			LevelUnlockRequirments requirements = data.unlockRequirements;
 			if (!data.levelPrefs.unlocked && requirements != null && requirements.level != null) {

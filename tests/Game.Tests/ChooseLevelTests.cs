@@ -43,9 +43,12 @@ public class ChooseLevelTests : GameTest
 		Run ("press ChooseLevel/Levels/House1Garden/Garden_0_0", "frames 10");
 		Assert.Equal (SceneManager.chooseLevel, Application.loadedLevelName);
 		Assert.Equal ("10", GameObject.Find ("ChooseLevel/Unlock/GUI/Buy/Cost").GetComponent<UILabel> ().text);
-		Run ("press ChooseLevel/Unlock/GUI/Buy", "frames 10");
+		Run ("press ChooseLevel/Unlock/GUI/Buy", "frames 1");
 		Assert.Equal (2, PrefsKeysMain.getGems ());
 		Assert.Equal (1, PrefsKeys.getLevelKeyInt (farm, PrefsKeys.LevelKey.Unlocked, 0));
+		Assert.Equal (SceneManager.loading, Application.loadedLevelName);
+		Run ("wait 2");
+		Assert.Equal ("Garden_0_0", Application.loadedLevelName);
 
 		ToChooseLevel ();
 		Assert.NotEqual ("level circle", GameObject.Find ("ChooseLevel/Levels/House1Garden/Garden_0_0").GetComponent<UISprite> ().spriteName);
@@ -64,9 +67,10 @@ public class ChooseLevelTests : GameTest
 		Assert.False (Levels.Instance.getLevelPrefs (crossroads).unlocked);
 
 		PurchaseHelper.Complete (InAppValues.InApp_2_Key);
-		Run ("press InApps/GUI/Close", "frames 10");
+		Run ("press InApps/GUI/Close", "wait 2");
 		Assert.True (Levels.Instance.getLevelPrefs (crossroads).unlocked);
 		Assert.Equal (InAppValues.InApp_2_Gems - 15, PrefsKeysMain.getGems ());
+		Assert.Equal ("House_1_0", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -101,7 +105,11 @@ public class ChooseLevelTests : GameTest
 		Run ("press ChooseLevel/Levels/House1/House_0_0", "wait 2");
 		Assert.DoesNotContain ("Unity Ads: video shown", Log);
 
-		Run ("wait 50");
+		Run ("wait 25");
+		BackToChooseLevel ();
+		Run ("press ChooseLevel/Levels/House1/House_0_0", "wait 2");
+		Assert.DoesNotContain ("Unity Ads: video shown", Log);
+		Run ("wait 25");
 		BackToChooseLevel ();
 		Run ("press ChooseLevel/Levels/House1/House_0_0", "wait 2");
 		Assert.Contains ("Unity Ads: video shown", Log);

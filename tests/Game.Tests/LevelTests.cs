@@ -39,10 +39,9 @@ public class LevelTests : GameTest
 		WalkToTheNextDoor ();
 		Run ("press GUI/Door");
 		Assert.Equal ("15", GameObject.Find ("GUI/Popups/Unlock/GUI/Buy/Cost").GetComponent<UILabel> ().text);
-		Run ("press GUI/Popups/Unlock/GUI/Buy");
+		Run ("press GUI/Popups/Unlock/GUI/Buy", "wait 6");
 		Assert.Equal (20 + 10 - 15, PlayerPrefs.GetInt ("GEMS"));
 		Assert.Equal (1, PrefsKeys.getLevelKeyInt (new LevelParams (PrefsKeys.LevelType.House, 1, 0), PrefsKeys.LevelKey.Unlocked, 0));
-		Run ("press GUI/Popups/Unlock/GUI/Close", "frames 10", "press GUI/Door", "wait 6");
 		Assert.Equal ("House_1_0", Application.loadedLevelName);
 
 		Run ("press GUI/Pause", "press GUI/Popups/Pause/GUI/MainMenu", "frames 2");

@@ -56,6 +56,7 @@ public class ResultsTests : GameTest
 		Assert.Equal (50, PrefsKeys.getLevelKeyInt (warehouse, PrefsKeys.LevelKey.Record, 0));
 		Assert.Equal (1, PrefsKeys.getLevelKeyInt (warehouse, PrefsKeys.LevelKey.Stars, 0));
 		Assert.Equal (10 + 1, PrefsKeysMain.getGems ());
+		Assert.True (Levels.Instance.getLevelPrefs (new LevelParams (PrefsKeys.LevelType.House, 1, 0)).unlocked);
 		Assert.Contains ("Google Play games: score 50 submitted to " + LeaderboardIDMaker.getLeaderboardIdForLevel (warehouse), Log);
 
 		Run ("press GUI/Popups/Record/GUI/ShareWithFriends", "wait 3");
