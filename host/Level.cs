@@ -136,7 +136,7 @@ public static partial class Scenes
 		first.camTransform = Add<Camera> ("Cameras/First/Camera").transform;
 		first.camTransform.gameObject.SetActive (false);
 		MoveCameraCinematic cinematic = Add<MoveCameraCinematic> ("Cameras/Cinematic");
-		cinematic.camTransform = Add<Camera> ("Cameras/Cinematic/Camera").transform;
+		Add<Camera> ("Cameras/Cinematic/Camera");
 		cinematic.gameObject.SetActive (false);
 		cameras.camera3Person = third;
 		cameras.camera1Person = first;

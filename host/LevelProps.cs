@@ -31,6 +31,9 @@ public static partial class Scenes
 		// the walker, switched off until the crate falls
 		NPC_AI walker = Npc ("Level/Walker", new Vector3 (-8, 0.5f, 6), NPC_AI.AiState.Idle);
 		walker.enabled = false;
+		walker.freeroamStats.speed = 2f;
+		walker.freeroamStats.turnSpeed = 5f;
+		walker.raycastData.minimumQualityToRaycast = 1;
 		ActivateNPC wakes = walker.gameObject.AddComponent<ActivateNPC> ();
 		InvokeStateChange roams = walker.gameObject.AddComponent<InvokeStateChange> ();
 		roams.newState = NPC_AI.AiState.FreeRoam;
@@ -91,7 +94,7 @@ public static partial class Scenes
 
 		// the bowl: an eat interaction with its sequence and a reward
 		Interaction bowl = Add<Interaction> ("Level/Bowl");
-		bowl.transform.position = new Vector3 (-6, 1, 0);
+		bowl.transform.position = new Vector3 (-7, 1, 0);
 		Trigger (bowl.gameObject, Vector3.zero, new Vector3 (2, 2, 2));
 		bowl.type = InteractionController.InteractionType.eat;
 		bowl.completedText = "belly full!";
@@ -102,7 +105,7 @@ public static partial class Scenes
 		bowl.cameraHandle = Object ("Level/Bowl/CameraHandle").transform;
 		bowl.playerHandle = Object ("Level/Bowl/PlayerHandle").transform;
 		InteractionHub hub = Add<InteractionHub> ("Level/Bowl");
-		hub.interactionPositions = new List<Transform> { Point ("Level/Bowl/Spot", new Vector3 (-6, 0.5f, 0.5f)), Point ("Level/Bowl/EatSpot", new Vector3 (-6, 0.5f, 0.5f)) };
+		hub.interactionPositions = new List<Transform> { Point ("Level/Bowl/Spot", new Vector3 (-7, 0.5f, 0.5f)), Point ("Level/Bowl/EatSpot", new Vector3 (-7, 0.5f, 0.5f)) };
 		USSequencer sequence = Add<USSequencer> ("Level/Bowl/Sequence");
 		sequence.Duration = 3f;
 		WellFired.CorrectCatInteractionPoint correct = Add<WellFired.CorrectCatInteractionPoint> ("Level/Bowl/Sequence/Correct");
@@ -331,7 +334,7 @@ public static partial class Scenes
 		NPC_AI npc = go.AddComponent<NPC_AI> ();
 		npc.state = state;
 		npc.speed = 2f;
-		npc.raycastData = new RaycastDataSerializable ();
+		npc.raycastData = new RaycastDataSerializable { navigationMask = 1 };
 		npc.normalStats = NpcState<NormalStatsSerializable> ("idle");
 		npc.idleStats = NpcState<IdleStatsSerializable> ("idle");
 		npc.idleStats.statesWhereCheck = new List<NPC_AI.AiState> ();

@@ -168,7 +168,7 @@ public class Session
 			else if (c is Renderer shape) { Material[] m = shape.materials; line += !shape.enabled ? " [hidden]" : m.Length > 0 && m[0] != null && m[0].name != "" ? " [material " + m[0].name + "]" : ""; }
 			else if (c is SimpleRotate turning && turning.enabled) line += " [turning, at " + t.eulerAngles.y.ToString ("0", CultureInfo.InvariantCulture) + "]";
 			else if (c is UITexture picture && picture.mainTexture != null) line += " [picture]";
-			else if (c is NPC_AI npc && npc.enabled) line += " [" + npc.state + "]";
+			else if (c is NPC_AI npc && npc.enabled) line += " [" + npc.state + (npc.raycastData.RaycastsEnabled ? ", looks ahead" : "") + "]";
 			else if (c is ParticleSystem particles && particles.isPlaying) line += " [particles]";
 			else if (c is Camera) line += " at " + Vector (c.transform.position) + " facing " + c.transform.eulerAngles.y.ToString ("0", CultureInfo.InvariantCulture);
 			else if (c is AudioSource source && source.isPlaying) line += " [plays " + source.clip.name + " vol " + source.volume.ToString ("0.##", CultureInfo.InvariantCulture) + (source.mute ? " muted" : "") + "]";

@@ -2,11 +2,10 @@ using UnityEngine;
 
 /// <summary>
 /// The cinematic camera: it starts where the player's camera was and glides after a target until
-/// it is switched off.
+/// it is switched off. It moves its own transform, which the interactions read.
 /// </summary>
 public class MoveCameraCinematic : MonoBehaviour {
 
-	public Transform camTransform;
 	public float followSpeed = 2f;
 
 	private Transform target;
@@ -16,9 +15,8 @@ public class MoveCameraCinematic : MonoBehaviour {
 	}
 
 	public void positionCinematicCamera (Vector3 position, Quaternion rotation) {
-		Transform t = camTransform != null ? camTransform : transform;
-		t.position = position;
-		t.rotation = rotation;
+		transform.position = position;
+		transform.rotation = rotation;
 	}
 
 	public void startFollow (Transform newTarget) {
@@ -34,8 +32,7 @@ public class MoveCameraCinematic : MonoBehaviour {
 		if (target == null) {
 			return;
 		}
-		Transform t = camTransform != null ? camTransform : transform;
-		t.position = Vector3.Lerp (t.position, target.position, followSpeed * Time.deltaTime);
-		t.rotation = Quaternion.Slerp (t.rotation, target.rotation, followSpeed * Time.deltaTime);
+		transform.position = Vector3.Lerp (transform.position, target.position, followSpeed * Time.deltaTime);
+		transform.rotation = Quaternion.Slerp (transform.rotation, target.rotation, followSpeed * Time.deltaTime);
 	}
 }

@@ -43,6 +43,9 @@ public class InteractionTests : GameTest
 		Run ("wait 2");
 		Assert.True (Npc ("Level/Walker").enabled);
 		Assert.Equal (NPC_AI.AiState.FreeRoam, Npc ("Level/Walker").state);
+		Vector3 woken = Npc ("Level/Walker").transform.position;
+		Run ("wait 2");
+		Assert.True (Vector3.Distance (woken, Npc ("Level/Walker").transform.position) > 1f);
 	}
 
 	[Fact]
@@ -71,7 +74,9 @@ public class InteractionTests : GameTest
 	{
 		PrefsKeysInteractions.setInteractionFinished ("eat", true);
 		PrefsKeysInteractions.setCompletedCount ("eat", 1);
+		PrefsKeysMain.setFirstLaunch (false);
 		StartLevel ();
+		Assert.True (GameObject.Find ("Level/DoorOut").GetComponent<Collider> ().enabled);
 		WalkToTheBowl ();
 		Run ("press GUI/Interaction", "wait 5");
 		Assert.Equal (900 + 20, PrefsKeysMain.getGold ());
