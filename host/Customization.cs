@@ -79,8 +79,9 @@ public static partial class Scenes
 		e.inAppsGUI = ShopPanel ("InApps", g, "closeShop", Label ("GUI/Resources/Gold", ""), Label ("GUI/Resources/Gems", ""));
 	}
 
-	/// <summary>The shop: a panel with a product a row (each asks the billing for itself), a title and a
-	/// close button; its controller keeps the screen's gold and gems labels up to date.</summary>
+	/// <summary>The shop: a panel with a product a row (each shows its title, price and amounts, and asks
+	/// the billing for itself), a title and a close button; its controller keeps the screen's gold and
+	/// gems labels up to date.</summary>
 	static InAppGUIController ShopPanel (string path, GameObject closeTarget, string closeMethod, UILabel gold, UILabel gems)
 	{
 		InAppController inApps = Add<InAppController> (path);
@@ -91,7 +92,13 @@ public static partial class Scenes
 		Label (path + "/GUI/Title/TitleLabel", "Shop");
 		for (int i = 1; i <= 7; i++) {
 			string product = path + "/GUI/Scroll View/UIGrid/InApp_" + i;
-			Label (product + "/Name", InAppValues.getName ((InAppValues.InAppType)(i - 1)));
+			InAppData data = Add<InAppData> (product);
+			data.Type = (InAppValues.InAppType)(i - 1);
+			data.InAppGUI = new InAppGUISerialized {
+				Title = Label (product + "/Title", ""), Cost = Label (product + "/Cost", ""),
+				GemContainer = Label (product + "/Gems/Value", "").transform.parent,
+				GoldContainer = Label (product + "/Gold/Value", "").transform.parent
+			};
 			Object (product + "/NoAdsFrame");
 			Button (product, inApps.gameObject, "InApp_" + i);
 		}

@@ -67,9 +67,9 @@ public class Session
 			GameObject button = GameObject.Find (rest);
 			Collider area = button == null ? null : button.GetComponent<Collider> ();
 			if (area != null && !area.enabled) output.WriteLine ("not pressable now: " + rest);
-			else Send (rest, "OnClick", null);
+			else Send (rest, "OnClick", null, false);
 			break;
-		case "send": Send (words[1], words[2], words.Length > 3 ? Argument (string.Join (" ", words.Skip (3))) : null); break;
+		case "send": Send (words[1], words[2], words.Length > 3 ? Argument (string.Join (" ", words.Skip (3))) : null, true); break;
 		case "gui": GUI.Press (rest); Frames (1); break;
 		case "key":
 			KeyCode key;
@@ -119,10 +119,15 @@ public class Session
 		Frames (1);
 	}
 
-	void Send (string path, string method, object argument)
+	/// <summary>Sends a message to the object at path; a player's input (publicOnly) reaches public methods only.</summary>
+	void Send (string path, string method, object argument, bool publicOnly)
 	{
 		GameObject go = GameObject.Find (path);
 		if (go == null) { output.WriteLine ("nothing active at " + path); return; }
+		if (publicOnly && !go.GetComponents<Component> ().Any (c => c.GetType ().GetMethods (BindingFlags.Public | BindingFlags.Instance).Any (m => m.Name == method))) {
+			output.WriteLine ("no public method " + method + " at " + path);
+			return;
+		}
 		go.SendMessage (method, argument, SendMessageOptions.DontRequireReceiver);
 		Frames (1);
 	}

@@ -21,6 +21,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface {
 	private PrefsKeys.StuffType category = PrefsKeys.StuffType.Character;
 	private int index;
 	private bool photoMode = false;
+	private SocialRewardController.socialRewardData pendingReward;
 	private Dictionary<PrefsKeys.StuffType, GameObject> worn = new Dictionary<PrefsKeys.StuffType, GameObject> ();
 
 	void Start () {
@@ -148,9 +149,14 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface {
 		refresh ();
 	}
 
-	/// <summary>An item tried on but not bought comes off again when its category is left.</summary>
+	/// <summary>An item or character tried on but not bought makes way again for the worn one when its
+	/// category is left.</summary>
 	private void leaveUnownedItem () {
-		if (category == PrefsKeys.StuffType.Character || currentParams.unlocked) {
+		if (currentParams.unlocked) {
+			return;
+		}
+		if (category == PrefsKeys.StuffType.Character) {
+			showCharacter (Mathf.Max (0, PrefsKeys.getSelectedStuff (category, 0)));
 			return;
 		}
 		GameObject shown;
@@ -243,7 +249,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface {
 
 	public void facebookShare () {
 		AnalyticsController.reportFacebookShareClicked (Application.loadedLevelName);
-		SocialRewardController.getReward ();
+		pendingReward = SocialRewardController.getReward ();
 		SocialControllerPro.Instance.setReceiver (this);
 		SocialControllerPro.Instance.postFBScreenShot (GlobalURLs.getGameLinkWithPlatform (), Localization.Get ("facebook title"), Localization.Get ("facebook description"), GlobalURLs.PROMO_SCREEN_LINK, true);
 	}
@@ -274,12 +280,13 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface {
 		gui.authorizationFailed ();
 	}
 
-	/// <summary>A post that earns the pending share reward shows what it gave.</summary>
+	/// <summary>A post made while a share reward was pending grants it and shows what it gave.</summary>
 	public void postSuccess () {
 		AnalyticsController.reportFacebookShareSuccess (Application.loadedLevelName);
-		SocialRewardController.socialRewardData reward = SocialRewardController.grantCurrentReward ();
 		gui.postSuccess ();
-		if (reward != null) {
+		if (pendingReward != null) {
+			SocialRewardController.socialRewardData reward = SocialRewardController.grantCurrentReward ();
+			pendingReward = null;
 			gui.showRewardPopup (reward.RewardInGold, reward.RewardValue);
 		}
 	}

@@ -91,4 +91,28 @@ public class CustomizationTests : GameTest
 		Assert.Equal (-1, PrefsKeys.getSelectedStuff (PrefsKeys.StuffType.Collar, 0));
 		Assert.Equal (0, GameObject.Find ("Stage/Collar").transform.childCount);
 	}
+
+	[Fact]
+	public void AnUnownedCharacterMakesWayForTheWornOneWhenItsCategoryIsLeft ()
+	{
+		ToCustomization ();
+		Run ("press GUI/ArrowsNName/Next", "frames 2");
+		Assert.Same (MainCharacters.Instance.characters[1].stats, GameObject.Find ("Stage/character").GetComponent<CharacterStats> ().walkStats.data);
+		Run ("press GUI/Categories/Hat", "frames 2");
+		Assert.Same (MainCharacters.Instance.characters[0].stats, GameObject.Find ("Stage/character").GetComponent<CharacterStats> ().walkStats.data);
+	}
+
+	[Fact]
+	public void APhotoShareGrantsAPendingRewardOnlyOnce ()
+	{
+		PrefsKeysMain.addLevelsLoaded (1);
+		ToCustomization ();
+		Run ("press GUI/Photo", "frames 5", "press GUI/Share/TakePhoto", "wait 1", "press GUI/Share/Facebook", "wait 4");
+		Assert.NotNull (GameObject.Find ("/GUI/RewardPopup"));
+		int gems = PrefsKeysMain.getGems ();
+		Assert.True (gems > 0);
+		Run ("press GUI/Share/Facebook", "wait 4");
+		Assert.Equal (gems, PrefsKeysMain.getGems ());
+		Assert.DoesNotContain ("currentReward == null", Log);
+	}
 }
