@@ -8,6 +8,9 @@ public static partial class Scenes
 	static void RegisterDeveloper ()
 	{
 		Engine.AddScene (InHouseAdController.TEST_SCENE_NAME, () => {
+			// GAME_FILES_BASE_URL points the backend's file folder at this machine (file:// or a local server)
+			string filesBaseUrl = System.Environment.GetEnvironmentVariable ("GAME_FILES_BASE_URL");
+			if (!string.IsNullOrEmpty (filesBaseUrl)) BrainCloudStats.filesBaseUrl = filesBaseUrl;
 			TestDownloader downloader = Add<TestDownloader> ("TestDownloader");
 			downloader.textureToChange = Add<UITexture> ("TestDownloader/Ad");
 		});
@@ -27,6 +30,10 @@ public static partial class Scenes
 			example.label6 = Label ("ExampleScene/InApp6", "");
 			example.label7 = Label ("ExampleScene/InApp7", "");
 			return example.gameObject;
+		});
+		Engine.AddPrefab ("Developer/TestTurnLoadinOff", () => {
+			Add<TestTurnLoadinOff> ("TestTurnLoadinOff").gameObject.AddComponent<LoadingWaitsForSignal> ();
+			return Object ("TestTurnLoadinOff");
 		});
 		foreach (string example in new[] { "EquipItems", "EquipRandomItem", "UIEquipmentSlot" })
 			Engine.AddPrefab ("Developer/" + example, InventoryExample);
@@ -56,4 +63,11 @@ public static partial class Scenes
 		}
 		return db.transform.parent.gameObject;
 	}
+}
+
+/// <summary>Puts the Loading scene in the mode that waits for a signal to close (waitForDestroySignal),
+/// so that TestTurnLoadinOff is what closes it.</summary>
+public class LoadingWaitsForSignal : MonoBehaviour
+{
+	void Awake () { if (LoadingController.Instance != null) LoadingController.Instance.waitForDestroySignal = true; }
 }

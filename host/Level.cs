@@ -348,7 +348,9 @@ public static partial class Scenes
 		i.ok = PopupButton ("GUI/Popups/Info/Ok", popups.gameObject, "infoPopupYesPressed");
 		i.no = PopupButton ("GUI/Popups/Info/No", popups.gameObject, "infoPopupNoPressed");
 		i.close = PopupButton ("GUI/Popups/Info/Close", popups.gameObject, "infoPopupNoPressed");
-		i.pictures = new PopupInfo.PopupPictures[0];
+		// blank pictures, named after the kinds the game asks the info popup for
+		i.pictures = Array.ConvertAll (new[] { PopupInfo.infoPopupPictureType.AbortTimeChallenge, PopupInfo.infoPopupPictureType.FirstTimeChallenge, PopupInfo.infoPopupPictureType.RateOurGame },
+			kind => new PopupInfo.PopupPictures { pictureType = kind, Picture = Object ("GUI/Popups/Info/Pictures/" + kind) });
 
 		RecordPopup record = Add<RecordPopup> ("GUI/Popups/Record");
 		HiddenAtStart ("GUI/Popups/Record");
@@ -367,6 +369,8 @@ public static partial class Scenes
 		r.SecondStarScale = star[1].gameObject.AddComponent<TweenScale> ();
 		r.ThirdStarAlpha = star[2].gameObject.AddComponent<TweenAlpha> ();
 		r.ThirdStarScale = star[2].gameObject.AddComponent<TweenScale> ();
+		// the stars' tweens wait to be played, so a star stays hidden until the popup shows it
+		foreach (UITweener tween in new UITweener[] { r.FirstStarAlpha, r.FirstStarScale, r.SecondStarAlpha, r.SecondStarScale, r.ThirdStarAlpha, r.ThirdStarScale }) tween.enabled = false;
 		r.shakeClip = new AnimationClip { name = "shake", length = 0.3f };
 		r.previousRecordStars = new[] { Sprite (stars + "/Best1", "star"), Sprite (stars + "/Best2", "star"), Sprite (stars + "/Best3", "star") };
 		r.BackgroundAnimation = Panel ("GUI/Popups/Record/GUI/Background");

@@ -41,7 +41,7 @@ public class GPGameServices : MonoBehaviour {
 	/// <summary>level is the leaderboard's id, as LeaderboardIDMaker gives it.</summary>
 	public void submitScore(string level, int score)
 	{
-		if (GooglePlayConnection.instance.IsConnected) {
+		if (GooglePlayConnection.instance.IsConnected && !string.IsNullOrEmpty(level)) {
 			GooglePlayManager.instance.SubmitScoreById(level, score);
 		}
 	}

@@ -119,16 +119,16 @@ public class RecordPopup : MonoBehaviour {
             }
             elements.TotalPoints.text = ((int)currentPoints).ToString();
             elements.goldValue.text = "+ " + (int)currentGold;
-			// Stars are revealed as the running total passes each threshold; the Shown flags keep
+			// Stars are revealed as the running total reaches each threshold; the Shown flags keep
 			// each star from replaying every frame. Skipped in fast mode because finalizeAnimation
 			// sets the stars directly.
-			if ( currentPoints > oneStarThreshold && !forceFastshow ) {
+			if ( currentPoints >= oneStarThreshold && !forceFastshow ) {
 				showFirstStar();
 			}
-			if ( currentPoints > twoStarThreshol && !forceFastshow ) {
+			if ( currentPoints >= twoStarThreshol && !forceFastshow ) {
 				showSecondStar();
 			}
-			if ( currentPoints > threeStarThreshold && !forceFastshow ) {
+			if ( currentPoints >= threeStarThreshold && !forceFastshow ) {
 				showThirdStar();
 			}
 
@@ -284,7 +284,7 @@ public class RecordPopup : MonoBehaviour {
 			epReplayer.startStopCoroutine();
 			epReplayer.startShowFrameCoroutine();
 		}
-		if ( points > oneStarThreshold ) {
+		if ( points >= oneStarThreshold ) {
             Debug.Log("tomo--RecordPopup--finalizeAnimation2");
             elements.FirstStarAlpha.ResetToBeginning();
 			elements.FirstStarAlpha.from = 1f;
@@ -298,7 +298,7 @@ public class RecordPopup : MonoBehaviour {
 			elements.FirstStarScale.duration = 0.1f;
 			elements.FirstStarScale.transform.localScale = Vector3.one;
 		}
-		if ( points > twoStarThreshol ) {
+		if ( points >= twoStarThreshol ) {
             Debug.Log("tomo--RecordPopup--finalizeAnimation2");
             elements.SecondStarAlpha.ResetToBeginning();
 			elements.SecondStarAlpha.from = 1f;
@@ -312,7 +312,7 @@ public class RecordPopup : MonoBehaviour {
 			elements.SecondStarScale.duration = 0.1f;
 			elements.SecondStarScale.transform.localScale = Vector3.one;
 		}
-		if ( points > threeStarThreshold ) {
+		if ( points >= threeStarThreshold ) {
             Debug.Log("tomo--RecordPopup--finalizeAnimation3");
             elements.ThirdStarAlpha.ResetToBeginning();
 			elements.ThirdStarAlpha.from = 1f;

@@ -48,8 +48,11 @@ public class ResultsTests : GameTest
 	public void ATimeChallengeEndsWithItsStarsRecordRewardsAndLeaderboardScore ()
 	{
 		StartLevel ();
+		Levels.Instance.getActiveLevelData ().pointsOneStar = 50;
 		PlayATimeChallenge ();
 		Run ("wait 5");
+		Assert.Equal (1f, GameObject.Find ("GUI/Popups/Record/GUI/Stars/Star1/Sprite").GetComponent<UISprite> ().alpha);
+		Assert.Equal (0f, GameObject.Find ("GUI/Popups/Record/GUI/Stars/Star2/Sprite").GetComponent<UISprite> ().alpha);
 		Assert.Equal ("new record", Label ("GUI/Popups/Record/GUI/Background/Title"));
 		Assert.Equal ("50", Label ("GUI/Popups/Record/GUI/Background/Points"));
 		Assert.Equal ("+ 1", Label ("GUI/Popups/Record/GUI/Gems/Values/Value"));
