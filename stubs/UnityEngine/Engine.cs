@@ -400,8 +400,8 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in Live ()) if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) Call (mb, message, null, false);
 		}
 
-		/// <summary>Runs one frame: Start, FixedUpdate, physics, Update, animations, Invoke and coroutines, LateUpdate, OnGUI,
-		/// end of frame, destruction and a requested level load.</summary>
+		/// <summary>Runs one frame: Start, FixedUpdate, physics, Update, animations, Invoke and coroutines,
+		/// LateUpdate, OnGUI, end of frame, destruction and a requested level load.</summary>
 		public static void Frame ()
 		{
 			Time.Advance (FrameTime);
