@@ -91,6 +91,12 @@ public static partial class Scenes
 		dog.runningStats.runningAwayEnabled = dog.runningStats.runningAwayCheckEnabled = true;
 		dog.runningStats.statesWhereCheck.Add (NPC_AI.AiState.FakeTween);
 		dog.runningStats.checkFrequency = 0.5f;
+		// and calms down once it is 10 units clear of the player
+		dog.idleStats.stopCheckEnabled = true;
+		dog.idleStats.maxDistance = 10f;
+		dog.idleStats.checkFrequency = 0.5f;
+		dog.idleStats.statesWhereCheck.Add (NPC_AI.AiState.Run);
+		dog.idleStats.isKinematicDefault = true;
 
 		// the bowl: an eat interaction with its sequence and a reward
 		Interaction bowl = Add<Interaction> ("Level/Bowl");

@@ -152,6 +152,7 @@ public class AnimationManager : MonoBehaviour
 	{
 		if(walking.isJumpDivided)
 		{
+			CancelInvoke("playJumpFlyingAnimation");
 			if(isAnimationKeyOk(walking.jumpLand))
 			{
 				animation.Play(walking.jumpLand);

@@ -65,8 +65,8 @@ public class CameraController : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Exactly one of the first-person and third-person flags ends up true, even if that camera is
-	/// unassigned.
+	/// At most one of the first-person and third-person flags ends up true, and only if that camera
+	/// is assigned.
 	/// </summary>
 	public void toggleActiveCamera(bool is3personActive)
 	{
@@ -84,8 +84,8 @@ public class CameraController : MonoBehaviour
 					camera1Person.toggleActive(false);
 					camera1Person.enabled=false;
 				}
+				camera3pActive=true;
 			}
-			camera3pActive=true;
 		}
 		else
 		{
@@ -98,8 +98,8 @@ public class CameraController : MonoBehaviour
 					camera3Person.toggleActive(false);
 					camera3Person.enabled=false;
 				}
+				camera1pActive=true;
 			}
-			camera1pActive=true;
 		}
 		
 	}//END OF BUTTONTOCAMERA
@@ -161,6 +161,7 @@ public class CameraController : MonoBehaviour
 			{
 				cameraCinematic.desactivateAndEndFollow();
 			}
+			cameraCinematicActive=false;
 		}
 		
 	}//END OF TOGGLE CINEMATIC CAMERA

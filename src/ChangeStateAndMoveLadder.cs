@@ -48,7 +48,10 @@ public class ChangeStateAndMoveLadder : MonoBehaviour
 
 	public void scream()
 	{
-		CharacterSounds.playCustomSound(this.soundNPC, this.aiToChange.transform.position);
+		if (this.aiToChange != null)
+		{
+			CharacterSounds.playCustomSound(this.soundNPC, this.aiToChange.transform.position);
+		}
 		PointController.Instance.addComboFinishedPoints(this.pts, this.finishString, this.labelColor);
 	}
 }

@@ -84,10 +84,11 @@ public class CustomTrigger : MonoBehaviour {
     {
         if (textWhenEntered != null && textWhenEntered != string.Empty)
         {
-            // isFirstTime is not updated here, only in Awake, so showTextOnce depends on saved
-            // prefs.
+            // isFirstTime is read from saved prefs in Awake and cleared once the text shows, so
+            // showTextOnce shows it once.
             if (!showTextOnce || isFirstTime)
             {
+                isFirstTime = false;
                 if (tipInsteadOfText)
                 {
                     InteractionController.Instance.guiController.showTip(false, true, textWhenEntered, tipDuration);

@@ -16,12 +16,8 @@ public class GuiBindings : MonoBehaviour
 
 	public void jumpPressed()
 	{
-		if (!this.doubleJumpEnabled)
-		{
-			return;
-		}
 		float single = Time.time;
-		if (single - this.lastJumpTime < this.doubleJumpTime)
+		if (this.doubleJumpEnabled && single - this.lastJumpTime < this.doubleJumpTime)
 		{
 			this.inputController.doubleJump();
 			this.lastJumpTime = -50f;

@@ -215,7 +215,8 @@ public class Interaction: MonoBehaviour {
 		}
 		if (objectToDisappear != null) {
 			if (reappearAfterTime > 0) {
-				Destroy(objectToDisappear);
+				objectToDisappear.SetActive(false);
+				Invoke("reappear", reappearAfterTime);
 			}
 			else {
 				Destroy(objectToDisappear);
@@ -235,6 +236,10 @@ public class Interaction: MonoBehaviour {
 		a.z = 0;
 		InteractionController.Instance.PlayerTransform.rotation = Quaternion.Euler(a);
 		InteractionController.Instance.moveController.tryToMove(Vector2.zero);
+	}
+	
+	private void reappear() {
+		objectToDisappear.SetActive(true);
 	}
 	
 	/// <summary>

@@ -47,9 +47,11 @@ public class InteractionAnimationManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Uses RUN_SPEED from the walk stats as the maximum speed, or 1 when there are no stats.
+	/// Uses RUN_SPEED from the walk stats as the maximum speed, or 1 when there are no stats. Like
+	/// the two-argument overload, it cancels a queued backToIdle first.
 	/// </summary>
 	public void playMoveAnimation(float speed) {
+		endAllInvokes();
 		float maxSpeed = 1.0f;
 		CharacterStats stats = this.gameObject.GetComponent<CharacterStats>();
 		if (stats && stats.walkStats) {

@@ -35,6 +35,7 @@ public class JoyStickAlphaTween : MonoBehaviour
 	{
 		if (this.fadeAnimation)
 		{
+			this.currentTime += Time.unscaledDeltaTime / this.fadeDuration;
 			this.fadeValue = Mathf.Lerp(this.fromValue, this.toValue, this.currentTime);
 			Color color = this.joystick.areaColor;
 			float single = this.fadeValue;
@@ -44,7 +45,6 @@ public class JoyStickAlphaTween : MonoBehaviour
 			float single1 = this.fadeValue;
 			Color color2 = new Color(color.r, color.g, color.b, single1);
 			this.joystick.touchColor = color2;
-			this.currentTime += Time.unscaledDeltaTime / this.fadeDuration;
 			if (this.currentTime >= 1f)
 			{
 				this.fadeAnimation = false;

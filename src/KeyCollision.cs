@@ -30,8 +30,9 @@ public class KeyCollision : MonoBehaviour {
 		int obstacleLayer = col.gameObject.layer;
 		Transform parent = this.transform.parent;
 
-		// Bit test of the other object's layer against the mask; layers outside it are ignored.
-		if ( ( 1 << obstacleLayer & collisionMask.value ) != 0  ) {
+		// Bit test of the other object's layer against the mask; layers outside it, and other tags
+		// when a tag is required, are ignored.
+		if ( ( 1 << obstacleLayer & collisionMask.value ) != 0 && ( !tagRequired || col.gameObject.tag == tagIfRequired ) ) {
 
 			// Falls back to a spawner on the parent, so a pickup spawned under one counts as used.
 			if ( spawner == null && parent != null) {	

@@ -69,10 +69,10 @@ public class KeyboardInputReceiver : MonoBehaviour
 				this.wasMovingPreviousFrame = false;
 			}
 		}
-		if (this.jumpEnabled && Input.GetButtonDown("Jump") && this.doubleJumpEnabled)
+		if (this.jumpEnabled && Input.GetButtonDown("Jump"))
 		{
 			float single = Time.time;
-			if (single - this.lastJumpTime < this.doubleJumpTime)
+			if (this.doubleJumpEnabled && single - this.lastJumpTime < this.doubleJumpTime)
 			{
 				this.inputController.doubleJump();
 				this.lastJumpTime = -50f;

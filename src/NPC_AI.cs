@@ -188,7 +188,9 @@ public class NPC_AI : MonoBehaviour
 		isJumpActive = false;
 
 
-		audioSource = audio;
+		if (audioSource == null) {
+			audioSource = audio;
+		}
 
 		// Removes every pending Invoke on this component, including endJump, audio repeats, attack
 		// repeats and the random-direction timers, so each state starts with only the timers it
@@ -1024,10 +1026,8 @@ public class NPC_AI : MonoBehaviour
 			if( followStats.randomFollow)
 			{
 				Vector2 rand = UnityEngine.Random.insideUnitCircle;
-				// Walkers get a point on a circle of followRandomRadius around the target; the
-				// Vector3 has startPosition.y as its y, so the point also shifts vertically before
-				// normalizing.
-				goToPosition = followStats.followObject.position + new Vector3(rand.x, startPosition.y, rand.y).normalized*followStats.followRandomRadius;
+				// Walkers get a point on a flat circle of followRandomRadius around the target.
+				goToPosition = followStats.followObject.position + new Vector3(rand.x, 0, rand.y).normalized*followStats.followRandomRadius;
 			}else
 			{
 				goToPosition = followStats.followObject.position;
@@ -1168,9 +1168,9 @@ public class NPC_AI : MonoBehaviour
 				changeRandomDirection();
 			}else
 			{
-				// Pending invokes are cancelled before the run-away timer starts, so only one
-				// changeRandomRunAwayDirection loop runs.
-				CancelInvoke();
+				// A pending run-away timer is cancelled before a new one starts, so only one
+				// changeRandomRunAwayDirection loop runs; the state checks changeState scheduled stay.
+				CancelInvoke("changeRandomRunAwayDirection");
 				if(runningStats.isRunRandom)
 				{
 					changeRandomRunAwayDirection();
@@ -1250,7 +1250,7 @@ public class NPC_AI : MonoBehaviour
 			Vector2 rand = UnityEngine.Random.insideUnitCircle;
 			// The run-away point is runRandomRadius directly away from the player plus a random
 			// offset of the same length.
-			goToPosition = myTransform.position + (myTransform.position - player.position).normalized*runningStats.runRandomRadius + new Vector3(rand.x, myTransform.position.y, rand.y).normalized*runningStats.runRandomRadius;
+			goToPosition = myTransform.position + (myTransform.position - player.position).normalized*runningStats.runRandomRadius + new Vector3(rand.x, 0, rand.y).normalized*runningStats.runRandomRadius;
 		}else if ( movementType==MovementType.Flying) {
 			Vector3 rand = UnityEngine.Random.insideUnitSphere;
 			goToPosition = myTransform.position + (myTransform.position - player.position).normalized*runningStats.runRandomRadius + rand*runningStats.runRandomRadius;

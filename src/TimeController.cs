@@ -14,10 +14,12 @@ public class TimeController : MonoBehaviour {
 	float startTime;
 
 	public void slowMoFreezeTime () {
+		StopAllCoroutines ();
 		StartCoroutine ( slowMo ( true ) );
 	}
 
 	public void slowMoUnFreezeTime () {
+		StopAllCoroutines ();
 		StartCoroutine ( slowMo ( false ) );
 	}
 
@@ -29,7 +31,7 @@ public class TimeController : MonoBehaviour {
 			duration = SLOW_MO_DURATION_UNFREEZE;
 		}
 		
-		// Shared field: a second coroutine started meanwhile resets it, and both then write the
+		// Shared field: a new request stops the ramp before it, so only the latest writes the
 		// time scale.
 		startTime = Time.realtimeSinceStartup;
 		while( Time.realtimeSinceStartup < startTime + duration )

@@ -174,8 +174,8 @@ public class WalkingController : MonoBehaviour, MoveInterface {
 			if (Mathf.Abs(moveValueZ) > Mathf.Abs(prevMove) && prevMove * moveValueZ > 0) {
 				// Accelerate
 				float targetMove = moveValueZ;
-				moveValueZ = prevMove + acceleration * Time.deltaTime;
-				if (moveValueZ > targetMove) {
+				moveValueZ = prevMove + Mathf.Sign(targetMove) * acceleration * Time.deltaTime;
+				if (Mathf.Abs(moveValueZ) > Mathf.Abs(targetMove)) {
 					moveValueZ = targetMove;	// don't overshoot target direction
 				}
 			}
@@ -402,6 +402,7 @@ public class WalkingController : MonoBehaviour, MoveInterface {
 			climbStartCorrected = ladder.startPoint.position + (playerTransform.position - stats.climbCentralPoint.position);
 			
 			climbEndCorrected = ladder.endPoint.position + (playerTransform.position - stats.climbCentralPoint.position);
+			climbStartCorrectedPlayersBase = climbStartCorrected;
 			
 			if (playerTransform.position.y > climbStartCorrectedPlayersBase.y) {
 				climbStartCorrectedPlayersBase += (climbEndCorrected - climbStartCorrected) * (playerTransform.position.y - climbStartCorrected.y) / (climbEndCorrected.y - climbStartCorrected.y); 

@@ -295,6 +295,7 @@ namespace UnityEngine
 		public void StopCoroutine (string methodName) { foreach (Engine.Routine r in routines.ToArray ()) if (r.methodName == methodName) r.Stop (); }
 		public void StopCoroutine (IEnumerator routine) { foreach (Engine.Routine r in routines.ToArray ()) if (r.root == routine) r.Stop (); }
 		public void StopCoroutine (Coroutine routine) { routine?.routine.Stop (); }
+		public void StopAllCoroutines () { foreach (Engine.Routine r in routines.ToArray ()) r.Stop (); }
 	}
 
 	public class YieldInstruction { }

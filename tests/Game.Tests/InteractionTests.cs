@@ -17,13 +17,16 @@ public class InteractionTests : GameTest
 	NPC_AI Npc (string path) { return GameObject.Find (path).GetComponent<NPC_AI> (); }
 
 	[Fact]
-	public void TheDogRunsFromAPlayerWhoComesNearAndAScratchedPigletDropsItsApple ()
+	public void TheDogRunsFromAPlayerWhoComesNearUntilItIsClearAndAScratchedPigletDropsItsApple ()
 	{
 		StartLevel ();
 		Assert.Equal (NPC_AI.AiState.FakeTween, Npc ("Level/Dog").state);
 		WalkToTheBowl ();
-		Run ("wait 2");
+		Run ("wait 1");
 		Assert.Equal (NPC_AI.AiState.Run, Npc ("Level/Dog").state);
+		Run ("wait 2");
+		Assert.Equal (NPC_AI.AiState.Idle, Npc ("Level/Dog").state);
+		Assert.True (Vector3.Distance (GameObject.Find ("Player").transform.position, Npc ("Level/Dog").transform.position) > 10f);
 
 		StartLevel ();
 		Run ("axis HorizontalMain 1", "frames 8", "axis HorizontalMain 0", "key H", "frames 5");

@@ -21,6 +21,16 @@ public class QualityAndDeveloperTests : GameTest
 	}
 
 	[Fact]
+	public void SlowMotionReleasedDuringItsRampEndsAtFullSpeed ()
+	{
+		Launch ();
+		Run ("load House_0_0", "wait 5", "send TimeController slowMoFreezeTime", "frames 3");
+		Assert.True (Time.timeScale < 1f);
+		Run ("send TimeController slowMoUnFreezeTime", "wait 2");
+		Assert.Equal (1f, Time.timeScale);
+	}
+
+	[Fact]
 	public void TheDeveloperScriptsStartALevelEquipTheInventoryAndDeleteTheSavedData ()
 	{
 		Launch ();
