@@ -86,7 +86,9 @@ public class ChooseLevelController : MonoBehaviour {
 	public void closeLevelInfo() {
 		backgroundAnimation.Animate(false, false);
 		animateLevelButtons(true);
-		currentLevelTexture.enabled = false;
+		if (currentLevelTexture != null) {
+			currentLevelTexture.enabled = false;
+		}
 		shopButtonAnimation.enableCollider(true);
 		backButtonAnimation.enableCollider(true);
 	}

@@ -57,8 +57,8 @@ public class InAppData : MonoBehaviour
             NGUITools.SetActive(InAppGUI.GemContainer.gameObject, false);
             InAppGUI.Gems.text = string.Empty;
             InAppGUI.GoldContainer.transform.localPosition = new Vector3(OneResourcePositionX,
-                                                                        InAppGUI.GemContainer.transform.localPosition.y,
-                                                                        InAppGUI.GemContainer.transform.localPosition.z);
+                                                                        InAppGUI.GoldContainer.transform.localPosition.y,
+                                                                        InAppGUI.GoldContainer.transform.localPosition.z);
         }
         
     }

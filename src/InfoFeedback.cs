@@ -182,17 +182,19 @@ public class InfoFeedback : MonoBehaviour
 
 	public void hideFeedback ()
 	{
+		feedbackGUI.hideFeedbackPopup ();
+
 		//调用receiver的方法（）
 		if (receiver != null && method != null && method != string.Empty) {
-			// Sent before clearing, so the callback fires once per registration; the popup hides
-			// even without a receiver.
-			receiver.SendCustomMessage (method, gameObject);
+			// Cleared before sending, so the callback fires once per registration and may register
+			// and show a follow-up popup; the popup hides even without a receiver.
+			GameObject closeReceiver = receiver;
+			string closeMethod = method;
 			//relase receiver and method
 			receiver = null;
 			method = string.Empty;
+			closeReceiver.SendCustomMessage (closeMethod, gameObject);
 		}
-
-		feedbackGUI.hideFeedbackPopup ();
 	}
 	
 	//***** IN HOUSE ADS ***************************************************************

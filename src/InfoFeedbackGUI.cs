@@ -50,6 +50,8 @@ public class InfoFeedbackGUI : MonoBehaviour
 			NGUITools.SetActive (gemsContainer, false);
 			generalInfo.text = title;
 			mainTitle.text = string.Empty;
+			// A reward notice may have hidden the close button; a text-only notice shows it again.
+			transform.Find ("GUI/PanelAnimation/GUI/PopupGUI/Close").transform.localScale = Vector3.one;
 			
 			popupPanelAnimation.Animate (true, false);
 		} else {

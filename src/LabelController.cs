@@ -199,8 +199,8 @@ public class LabelController : MonoBehaviour
 		elements.bigLabelAlpha.to = 0;
 		elements.bigLabelAlpha.duration = BIG_LABEL_ALPHA_DURATION;
 		elements.bigLabelAlpha.delay = BIG_LABEL_DELAY_DURATION;
-		elements.bigLabelAlpha.eventReceiver = null;
-		elements.bigLabelAlpha.callWhenFinished = string.Empty;
+		elements.bigLabelScale.eventReceiver = null;
+		elements.bigLabelScale.callWhenFinished = string.Empty;
 		elements.bigLabelAlpha.PlayForward ();
 		// This forces the label fully visible while the tween waits out its delay. Otherwise it
 		// would show whatever alpha the reset left.
@@ -210,8 +210,10 @@ public class LabelController : MonoBehaviour
 		{
 			StartCoroutine("takeNextLabel");
 		}
-
-		StartCoroutine("changeBigLabelVisible");
+		else
+		{
+			StartCoroutine("changeBigLabelVisible");
+		}
 	}
 
 	/// <summary>

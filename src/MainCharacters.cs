@@ -32,9 +32,9 @@ public class MainCharacters : MonoBehaviour {
 			if (instance == null) 
 			{
 				GameObject MainCharactersSingleton = GameObject.Find("MainCharactersSingleton");
-				DontDestroyOnLoad(MainCharactersSingleton);
 				if (MainCharactersSingleton != null) 
 				{
+					DontDestroyOnLoad(MainCharactersSingleton);
 					instance = MainCharactersSingleton.GetComponent<MainCharacters> ();
 					if (instance == null)
 					{

@@ -217,6 +217,9 @@ public class RecordPopup : MonoBehaviour {
 			}
 		}
         
+		if ( breakCounting ) {
+			yield break;
+		}
 		elements.BackgroundAnimation.Animate(true);
 		showButtons(true);
 		if ( !forceFastshow ) {
@@ -542,9 +545,8 @@ public class RecordPopup : MonoBehaviour {
 	public void showPopup(bool show, EveryplayReplayer replayer) {
         Debug.Log("tomo--RecordPopup--showPopup2:" + show);
 		forceFastshow = false;
-		// Opens the popup panel even when show is false, unlike forceShowPopup, which passes show
-		// through.
-		recordPopup.Animate(true);
+		// Opens or closes the popup panel with show, as forceShowPopup does.
+		recordPopup.Animate(show);
 		
 		if ( show ) {
 			epReplayer = replayer;
@@ -572,10 +574,10 @@ public class RecordPopup : MonoBehaviour {
 			everyPlayOn = everyPlayOn;
 			StartCoroutine(countPoints(1));
 		} else {
-			resetAnimations();
 			if(epReplayer != null&&everyPlayOn) {
 				epReplayer.hideReplayer();
 			}
+			resetAnimations();
 		}
 		
 	}
@@ -586,18 +588,21 @@ public class RecordPopup : MonoBehaviour {
 	/// </summary>
 	public void forceFastShow() {
 		if ( !finalized&&!forceFastshow ) {
+			pointCounter = false;
 			finalizeAnimation();
 			forceFastshow = true;
 		}		
 	}
 
 	/// <summary>
-	/// Returns the popup to its empty, hidden state. breakCounting stops a running countPoints.
-	/// timeForPointCounter is set to 0, so setRecordData must run before the next showing.
+	/// Returns the popup to its empty, hidden state. breakCounting stops a running countPoints, and
+	/// pointCounter the count in Update. timeForPointCounter is set to 0, so setRecordData must run
+	/// before the next showing.
 	/// </summary>
 	private void resetAnimations() {
         Debug.Log("tomo--RecordPopup--resetAnimations");
         finalized = false;
+        pointCounter = false;
 		everyplayFinished = false;
 		forceFastshow = false;
 		everyPlayOn = false;

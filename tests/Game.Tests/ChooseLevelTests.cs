@@ -86,6 +86,17 @@ public class ChooseLevelTests : GameTest
 	}
 
 	[Fact]
+	public void ClosingTheLevelInfoGivesTheShopAndBackButtonsBack ()
+	{
+		ToChooseLevel ();
+		Run ("press ChooseLevel/Levels/House1Garden/Garden_0_0", "frames 10");
+		Assert.False (GameObject.Find ("ChooseLevel/Back").GetComponent<Collider> ().enabled);
+		Run ("send ChooseLevel closeLevelInfo", "frames 10");
+		Assert.True (GameObject.Find ("ChooseLevel/Back").GetComponent<Collider> ().enabled);
+		Assert.True (GameObject.Find ("ChooseLevel/Shop").GetComponent<Collider> ().enabled);
+	}
+
+	[Fact]
 	public void ALevelOpensOnceItsRequiredStarsAndTimeChallengeAreEarned ()
 	{
 		PrefsKeys.setLevelKeyInt (warehouse, PrefsKeys.LevelKey.Stars, 1);

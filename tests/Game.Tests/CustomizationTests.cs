@@ -49,6 +49,13 @@ public class CustomizationTests : GameTest
 		Assert.Equal (1, PrefsKeysMain.getInapsBought ());
 		Assert.Equal (InAppValues.InApp_2_Gems.ToString (), Label ("GUI/Resources/Gems"));
 		Assert.NotNull (GameObject.Find ("FeedbackGUI(Clone)/GUI/PanelAnimation"));
+		const string close = "FeedbackGUI(Clone)/GUI/PanelAnimation/GUI/PopupGUI/Close";
+		Assert.Equal (Vector3.zero, GameObject.Find (close).transform.localScale);
+
+		// a text-only notice after the reward's shows its close button again
+		Run ("press FeedbackGUI(Clone)/GUI/PanelAnimation/GUI/PopupGUI/Ok", "frames 30", "press GUI/Shop", "frames 10", "press InApps/GUI/Scroll View/UIGrid/InApp_1", "frames 30");
+		Assert.Equal ("no money was taken from your account", Label ("FeedbackGUI(Clone)/GUI/PanelAnimation/GUI/PopupGUI/Info"));
+		Assert.Equal (Vector3.one, GameObject.Find (close).transform.localScale);
 	}
 
 	[Fact]

@@ -73,6 +73,20 @@ public class ResultsTests : GameTest
 	}
 
 	[Fact]
+	public void ResultsClosedWhileThePointsCountUpStopCounting ()
+	{
+		StartLevel ();
+		Run ("axis HorizontalMain 1", "frames 16", "axis HorizontalMain 0", "axis VerticalMain 1", "frames 45", "axis VerticalMain 0", "frames 10");
+		Run ("press GUI/Popups/Info/Ok", "wait 5", "axis VerticalMain 1", "frames 15", "axis VerticalMain 0", "wait 100");
+		while (!GameState.Instance.timeChallengeFinished) Run ("frames 1");
+		Run ("wait 4");
+		Assert.Equal ("new record", Label ("GUI/Popups/Record/GUI/Background/Title"));
+		Assert.DoesNotContain ("finalizeAnimation", Log);
+		Run ("press GUI/Popups/Record/GUI/Close", "wait 5");
+		Assert.DoesNotContain ("finalizeAnimation", Log);
+	}
+
+	[Fact]
 	public void AScoreBelowTheRecordKeepsItAndStarsAlreadyEarnedPayNoGems ()
 	{
 		PrefsKeys.setLevelKeyInt (warehouse, PrefsKeys.LevelKey.Record, 120);
