@@ -86,13 +86,23 @@ public class AdvancedAds : MonoBehaviour
 		}
 		else if (first_impression)
 		{
+#if UNITY_IOS
+			video_threshold = AdSettings.threshold_start_next_video_IOS;
+			interstitial_threshold = AdSettings.threshold_start_next_inter_IOS;
+#else
 			video_threshold = AdSettings.threshold_start_next_video_android;			
 			interstitial_threshold = AdSettings.threshold_start_next_inter_android;
+#endif
 		}
 		else
 		{
+#if UNITY_IOS
+			video_threshold = AdSettings.threshold_normal_video_IOS;
+			interstitial_threshold = AdSettings.threshold_normal_inter_IOS;
+#else
 			video_threshold = AdSettings.threshold_normal_video_android;			
 			interstitial_threshold = AdSettings.threshold_normal_inter_android;
+#endif
 		}
 
 		tryToShowAd(video_threshold, interstitial_threshold);
@@ -113,6 +123,7 @@ public class AdvancedAds : MonoBehaviour
 	{
 		if (checkThresholdAndShowVideo(videoThreshold))
 		{
+			try_show_admob = true;	// the video's result callback notifies the loading screen
 			return;
 		}
 		else

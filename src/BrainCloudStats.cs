@@ -137,8 +137,12 @@ public class BrainCloudStats : MonoBehaviour {
     {
         app_version = PrefsKeysMain.getCurrentVersion(1000);
 
+#if UNITY_IOS
         platformName = "ios";
+#endif
+#if UNITY_ANDROID
         platformName = "android";
+#endif
     }
 	
 	private void PropertiesSuccess_Callback(string responseData, object cbObject)

@@ -39,11 +39,13 @@ public class ConnectionChecker
             // Timeout is in milliseconds, so this waits up to one second for a response.
             webRequest.Timeout = 1000;
             webRequest.Credentials = CredentialCache.DefaultNetworkCredentials;
-            HttpWebResponse response = (HttpWebResponse)webRequest.GetResponse();
-            if (response.StatusCode == HttpStatusCode.OK)
-                return true;
+            using (HttpWebResponse response = (HttpWebResponse)webRequest.GetResponse())
+            {
+                if (response.StatusCode == HttpStatusCode.OK)
+                    return true;
 
-            return false;
+                return false;
+            }
         }
         catch
         {
@@ -56,8 +58,10 @@ public class ConnectionChecker
         try
         {
             // Success means only that the stream opened; nothing is read from it.
-            var client = new System.Net.WebClient();
-            var stream = client.OpenRead(URL);
+            using (var client = new System.Net.WebClient())
+            using (var stream = client.OpenRead(URL))
+            {
+            }
         }
         catch
         {

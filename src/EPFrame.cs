@@ -44,9 +44,9 @@ public class EPFrame : MonoBehaviour {
 	public void changePosition(UITexture tf){
 		Transform ownTransform=frame.transform;
 		
-		ownTransform.position=tf.transform.position;
-		ownTransform.rotation=tf.transform.rotation;
 		if(tf!=null){
+			ownTransform.position=tf.transform.position;
+			ownTransform.rotation=tf.transform.rotation;
 			Transform newTransform=tf.transform;
 			Transform playerTransform=frame.transform;
 			Transform frameTransform=FrameSprite.transform;

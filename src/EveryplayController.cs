@@ -102,7 +102,7 @@ public class EveryplayController : MonoBehaviour {
     /// </summary>
     public bool checkDeviceEnabled() {
         if (recordingEnabledEventReceived) {
-            if (Everyplay.IsRecordingSupported()) {
+            if (recordingEnabledByDevice && Everyplay.IsRecordingSupported()) {
                 return true;
             } else {
                 return false;
@@ -227,6 +227,7 @@ public class EveryplayController : MonoBehaviour {
 			// The coroutine is started by its name, matching the name-based StopCoroutine calls
 			// used to end it.
 			if(shouldTakeThumbnais){
+	            isThumbnailCoroutineActive = true;
 	            StartCoroutine("takeThumbnailRandom");
 			}
             Everyplay.ResumeRecording();

@@ -306,6 +306,7 @@ public class InHouseAdController : MonoBehaviour {
 				}
 				AnalyticsController.reportInHouseAdLoadAdDataSuccess(url);
 			}
+			www.Dispose();
 		}
 		
 		private string getFilenameFromUrl(string url) {

@@ -132,6 +132,7 @@ public class LoadingController : MonoBehaviour
                                 }
                                 else
                                 {
+                                        isLevelLoading = true;
                                         StartCoroutine(LoadALevel(levelName));
                                 }
                         }

@@ -66,9 +66,8 @@ public class SocialControllerPro : MonoBehaviour
     {
         this.social_link = link;
         this.link_title = title;
-        // Assigns to the parameter, so the description passed in is never used; link_desc is what
-        // gets posted.
-        description = this.link_desc;
+        // The description passed in replaces the stored default; link_desc is what gets posted.
+        this.link_desc = description;
         this.image_link = image_url;
         // These flags tell OnAuth which kind of post to make if a login is needed first; at most
         // one is true.
@@ -119,7 +118,7 @@ public class SocialControllerPro : MonoBehaviour
     {
         this.social_link = link;
         this.link_title = title;
-        description = this.link_desc;
+        this.link_desc = description;
         this.screenShotController.captureScreenShot();
 
         StartCoroutine(postTWScreenShotWhithTimeout());
