@@ -6,10 +6,6 @@ public class CallPotInteractionController : MonoBehaviour
 
 	private Transform _transform;
 
-	public CallPotInteractionController()
-	{
-	}
-
 	private void Awake()
 	{
 		this._transform = base.GetComponent<Transform>();

@@ -5,10 +5,6 @@ public class CameraEyes : MonoBehaviour
 {
 	public List<EyeWink> eyes;
 
-	public CameraEyes()
-	{
-	}
-
 	public void closeEyes()
 	{
 		if (this.eyes != null)

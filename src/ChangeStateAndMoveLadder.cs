@@ -20,10 +20,6 @@ public class ChangeStateAndMoveLadder : MonoBehaviour
 
 	private int pts;
 
-	public ChangeStateAndMoveLadder()
-	{
-	}
-
 	private void Start()
 	{
 		if (this.interaction != null)

@@ -62,7 +62,7 @@ public class CharacterSounds : MonoBehaviour {
 		else if(sound.clips!=null && sound.clips.Count>0){
 			// Random.Range with int arguments excludes the upper bound, so any index up to Count-1
 			// can be picked.
-			AudioClip clipToPlay = (AudioClip) sound.clips[Random.Range(0, sound.clips.Count)];
+			AudioClip clipToPlay = sound.clips[Random.Range(0, sound.clips.Count)];
 			SoundManager.PlayCappedSFX(clipToPlay, GAMESounds.CAPPED_ID, SoundManager.GetVolumeSFX() * finalVolume, SoundManager.GetPitchSFX() * finalPitch, soundPosition);
 		}
 	}
@@ -79,7 +79,7 @@ public class CharacterSounds : MonoBehaviour {
 		
 		if(sound.useGroup){if(sound.group!=null && sound.group!=string.Empty){SoundManager.PlaySFX(go, SoundManager.LoadFromGroup(sound.group), false, 0.0f,  SoundManager.GetVolumeSFX() *  finalVolume,  SoundManager.GetPitchSFX() * finalPitch, null, SoundDuckingSetting.DoNotDuck, 0.0f, 1.0f);}}
 		else if(sound.clips!=null && sound.clips.Count>0){
-			AudioClip clipToPlay = (AudioClip) sound.clips[Random.Range(0, sound.clips.Count)];
+			AudioClip clipToPlay = sound.clips[Random.Range(0, sound.clips.Count)];
 			SoundManager.PlaySFX(go, clipToPlay, false, 0.0f, SoundManager.GetVolumeSFX() * finalVolume, SoundManager.GetPitchSFX() * finalPitch, null, SoundDuckingSetting.DoNotDuck, 0.0f, 1.0f);
 		}
 	}
@@ -97,7 +97,7 @@ public class CharacterSounds : MonoBehaviour {
 		
 		if(sound.useGroup){if(sound.group!=null && sound.group!=string.Empty){SoundManager.PlaySFX(audioSource_, SoundManager.LoadFromGroup(sound.group), false, 0.0f, finalVolume, finalPitch, null, SoundDuckingSetting.DoNotDuck, 0.0f, 1.0f);}}
 		else if(sound.clips!=null && sound.clips.Count>0){
-			AudioClip clipToPlay = (AudioClip) sound.clips[Random.Range(0, sound.clips.Count)];
+			AudioClip clipToPlay = sound.clips[Random.Range(0, sound.clips.Count)];
 			SoundManager.PlaySFX(audioSource_, clipToPlay, false, 0.0f, finalVolume, finalPitch, null, SoundDuckingSetting.DoNotDuck, 0.0f, 1.0f);
 		}
 	}
@@ -114,7 +114,7 @@ public class CharacterSounds : MonoBehaviour {
 		
 		if(sound.useGroup){if(sound.group!=null && sound.group!=string.Empty){SoundManager.PlaySFXLoop(audioSource_, SoundManager.LoadFromGroup(sound.group), true, finalVolume, finalPitch, 0.0f, null, SoundDuckingSetting.DoNotDuck, 0.0f, 1.0f);}}
 		else if(sound.clips!=null && sound.clips.Count>0){
-			AudioClip clipToPlay = (AudioClip) sound.clips[Random.Range(0, sound.clips.Count)];
+			AudioClip clipToPlay = sound.clips[Random.Range(0, sound.clips.Count)];
 			SoundManager.PlaySFXLoop(audioSource_, clipToPlay, true, finalVolume, finalPitch, 0.0f, null, SoundDuckingSetting.DoNotDuck, 0.0f, 1.0f);
 		}
 	}
@@ -131,7 +131,7 @@ public class CharacterSounds : MonoBehaviour {
 		
 		if(sound.useGroup){if(sound.group!=null && sound.group!=string.Empty){SoundManager.PlaySFXLoop(go, SoundManager.LoadFromGroup(sound.group), true, finalVolume, finalPitch, 0.0f, null, SoundDuckingSetting.DoNotDuck, 0.0f, 1.0f);}}
 		else if(sound.clips!=null && sound.clips.Count>0){
-			AudioClip clipToPlay = (AudioClip) sound.clips[Random.Range(0, sound.clips.Count)];
+			AudioClip clipToPlay = sound.clips[Random.Range(0, sound.clips.Count)];
 			SoundManager.PlaySFXLoop(go, clipToPlay, true, finalVolume, finalPitch, 0.0f, null, SoundDuckingSetting.DoNotDuck, 0.0f, 1.0f);
 		}
 	}

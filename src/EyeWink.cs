@@ -6,10 +6,6 @@ public class EyeWink : MonoBehaviour
 
 	public string close;
 
-	public EyeWink()
-	{
-	}
-
 	public void closeEyes()
 	{
 		base.animation.Play(this.close);

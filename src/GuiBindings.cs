@@ -10,21 +10,17 @@ public class GuiBindings : MonoBehaviour
 
 	private float lastJumpTime = -50f;
 
-	public GuiBindings()
-	{
-	}
-
 	public void jumpPressed()
 	{
-		float single = Time.time;
-		if (this.doubleJumpEnabled && single - this.lastJumpTime < this.doubleJumpTime)
+		float now = Time.time;
+		if (this.doubleJumpEnabled && now - this.lastJumpTime < this.doubleJumpTime)
 		{
 			this.inputController.doubleJump();
 			this.lastJumpTime = -50f;
 		}
 		else
 		{
-			this.lastJumpTime = single;
+			this.lastJumpTime = now;
 			this.inputController.jump();
 		}
 	}

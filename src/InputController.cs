@@ -6,10 +6,6 @@ public class InputController : MonoBehaviour
 
 	public GameflowController gameflowController;
 
-	public InputController()
-	{
-	}
-
 	public void move(Vector2 moveDirection)
 	{
 		this.moveController.tryToMove(moveDirection);

@@ -291,7 +291,7 @@ public class Interaction: MonoBehaviour {
 			if (rewardData.resourcesRandom) {
 				// Adding 1 makes the upper bound inclusive, because the int Random.Range overload
 				// excludes the maximum; minGold 5 and gold 10 give 5 to 10.
-				gold = (int)UnityEngine.Random.Range(rewardData.minGold, rewardData.gold + 1);
+				gold = UnityEngine.Random.Range(rewardData.minGold, rewardData.gold + 1);
 			}
 			else {
 				gold = rewardData.gold;
@@ -319,7 +319,7 @@ public class Interaction: MonoBehaviour {
 		if (rewardData.type == RewardData.RewardType.Money) {
 			if (rewardData.resourcesRandom) {
 				// The upper bound is made inclusive the same way as for gold.
-				gems = (int)UnityEngine.Random.Range(rewardData.minGems, rewardData.gems + 1);
+				gems = UnityEngine.Random.Range(rewardData.minGems, rewardData.gems + 1);
 			}
 			else {
 				gems = rewardData.gems;

@@ -18,10 +18,6 @@ public class JoyStickAlphaTween : MonoBehaviour
 
 	private float toValue = 1f;
 
-	public JoyStickAlphaTween()
-	{
-	}
-
 	private void Awake()
 	{
 		this.joystick = base.GetComponent<EasyJoystick>();
@@ -38,13 +34,9 @@ public class JoyStickAlphaTween : MonoBehaviour
 			this.currentTime += Time.unscaledDeltaTime / this.fadeDuration;
 			this.fadeValue = Mathf.Lerp(this.fromValue, this.toValue, this.currentTime);
 			Color color = this.joystick.areaColor;
-			float single = this.fadeValue;
-			Color color1 = new Color(color.r, color.g, color.b, single);
-			this.joystick.areaColor = color1;
+			this.joystick.areaColor = new Color(color.r, color.g, color.b, this.fadeValue);
 			color = this.joystick.touchColor;
-			float single1 = this.fadeValue;
-			Color color2 = new Color(color.r, color.g, color.b, single1);
-			this.joystick.touchColor = color2;
+			this.joystick.touchColor = new Color(color.r, color.g, color.b, this.fadeValue);
 			if (this.currentTime >= 1f)
 			{
 				this.fadeAnimation = false;

@@ -20,10 +20,6 @@ public class JoyStickScale : MonoBehaviour
 
 	public float SmallPhoneTouchRadius = 115f;
 
-	public JoyStickScale()
-	{
-	}
-
 	private void Awake()
 	{
 		this.joystick = base.GetComponent<EasyJoystick>();
@@ -31,9 +27,9 @@ public class JoyStickScale : MonoBehaviour
 
 	private void Start()
 	{
-		float single = (float)Screen.width / Screen.dpi;
-		float single1 = (float)Screen.height / Screen.dpi;
-		double single2 = Mathf.Sqrt(Mathf.Pow(single, 2f) + Mathf.Pow(single1, 2f));
+		float widthInches = Screen.width / Screen.dpi;
+		float heightInches = Screen.height / Screen.dpi;
+		double diagonalInches = Mathf.Sqrt(Mathf.Pow(widthInches, 2f) + Mathf.Pow(heightInches, 2f));
 		if (this.TabletOffset.sqrMagnitude == 0f)
 		{
 			this.TabletOffset = new Vector2(-70f, 70f);
@@ -42,13 +38,13 @@ public class JoyStickScale : MonoBehaviour
 		{
 			this.SmallPhoneOffset = new Vector2(-115f, 120f);
 		}
-		if (single2 > this.TabletInchSizeThreshold)
+		if (diagonalInches > this.TabletInchSizeThreshold)
 		{
 			this.joystick.ZoneRadius = this.TabletAreaRadius;
 			this.joystick.TouchSize = this.TabletTouchRadius;
 			this.joystick.JoystickPositionOffset = this.TabletOffset;
 		}
-		else if (single2 < this.SmallPhoneInchSizeThreshold)
+		else if (diagonalInches < this.SmallPhoneInchSizeThreshold)
 		{
 			this.joystick.ZoneRadius = this.SmallPhoneAreaRadius;
 			this.joystick.TouchSize = this.SmallPhoneTouchRadius;

@@ -24,19 +24,15 @@ public class KeyboardInputReceiver : MonoBehaviour
 
 	private bool wasMovingPreviousFrame;
 
-	private float sqrt2;
+	private float diagonalScale;
 
 	public string verticalMainAxis = "VerticalMain";
 
 	public string horizontalMainAxis = "HorizontalMain";
 
-	public KeyboardInputReceiver()
-	{
-	}
-
 	private void Start()
 	{
-		this.sqrt2 = Mathf.Sqrt(2f) / 2f;
+		this.diagonalScale = Mathf.Sqrt(2f) / 2f;
 		this.wasMovingPreviousFrame = false;
 	}
 
@@ -52,7 +48,7 @@ public class KeyboardInputReceiver : MonoBehaviour
 			{
 				if (this.moveUp != 0f && this.moveLeft != 0f)
 				{
-					this.inputController.move(new Vector2(this.moveLeft, this.moveUp) * this.sqrt2);
+					this.inputController.move(new Vector2(this.moveLeft, this.moveUp) * this.diagonalScale);
 				}
 				else
 				{
@@ -71,15 +67,15 @@ public class KeyboardInputReceiver : MonoBehaviour
 		}
 		if (this.jumpEnabled && Input.GetButtonDown("Jump"))
 		{
-			float single = Time.time;
-			if (this.doubleJumpEnabled && single - this.lastJumpTime < this.doubleJumpTime)
+			float now = Time.time;
+			if (this.doubleJumpEnabled && now - this.lastJumpTime < this.doubleJumpTime)
 			{
 				this.inputController.doubleJump();
 				this.lastJumpTime = -50f;
 			}
 			else
 			{
-				this.lastJumpTime = single;
+				this.lastJumpTime = now;
 				this.inputController.jump();
 			}
 		}

@@ -8,10 +8,6 @@ public class TouchBindings : MonoBehaviour
 
 	private float lastJumpTime = -50f;
 
-	public TouchBindings()
-	{
-	}
-
 	public void buttonJumpDown()
 	{
 		if (Time.time >= this.lastJumpTime + this.doubleJumpTime)

@@ -32,51 +32,46 @@ public class TouchInputReceiver : MonoBehaviour
 
 	private float verticalLimitPixels;
 
-	public TouchInputReceiver()
-	{
-	}
-
 	private void Awake()
 	{
-		this.verticalLimitPixels = (float)Screen.height * this.verticalSwipeLimit;
-		this.horizontalLimitPixels = (float)Screen.width * this.horizontalSwipeLimit;
+		this.verticalLimitPixels = Screen.height * this.verticalSwipeLimit;
+		this.horizontalLimitPixels = Screen.width * this.horizontalSwipeLimit;
 		this.easyTouch = GameObject.Find("EasyTouch").GetComponent<EasyTouch>();
 		this.gestures = new List<Gesture>();
 	}
 
 	public bool IsTouchReservedArea(Vector2 touchPosition)
 	{
-		bool flag = false;
-		int zero = 0;
+		bool isReserved = false;
+		int i = 0;
 		Rect rect = new Rect(0f, 0f, 0f, 0f);
-		while (!flag && zero < this.easyTouch.reservedAreas.Count)
+		while (!isReserved && i < this.easyTouch.reservedAreas.Count)
 		{
-			Rect item = this.easyTouch.reservedAreas[zero];
-			flag = item.Contains(touchPosition);
-			zero++;
+			isReserved = this.easyTouch.reservedAreas[i].Contains(touchPosition);
+			i++;
 		}
-		zero = 0;
-		if (!flag && this.isSwipeAroundJoystickLimited)
+		i = 0;
+		if (!isReserved && this.isSwipeAroundJoystickLimited)
 		{
 			rect = new Rect(0f, 0f, this.horizontalLimitPixels, this.verticalLimitPixels);
-			flag = rect.Contains(touchPosition);
+			isReserved = rect.Contains(touchPosition);
 		}
-		while (!flag && zero < this.easyTouch.reservedGuiAreas.Count)
+		while (!isReserved && i < this.easyTouch.reservedGuiAreas.Count)
 		{
-			Rect rect1 = this.easyTouch.reservedGuiAreas[zero];
-			rect = new Rect(rect1.x, (float)Screen.height - this.easyTouch.reservedGuiAreas[zero].y - this.easyTouch.reservedGuiAreas[zero].height, this.easyTouch.reservedGuiAreas[zero].width, this.easyTouch.reservedGuiAreas[zero].height);
-			flag = rect.Contains(touchPosition);
-			zero++;
+			Rect guiArea = this.easyTouch.reservedGuiAreas[i];
+			rect = new Rect(guiArea.x, Screen.height - guiArea.y - guiArea.height, guiArea.width, guiArea.height);
+			isReserved = rect.Contains(touchPosition);
+			i++;
 		}
-		zero = 0;
-		while (!flag && zero < this.easyTouch.reservedVirtualAreas.Count)
+		i = 0;
+		while (!isReserved && i < this.easyTouch.reservedVirtualAreas.Count)
 		{
-			rect = VirtualScreen.GetRealRect(this.easyTouch.reservedVirtualAreas[zero]);
-			rect = new Rect(rect.x, (float)Screen.height - rect.y - rect.height, rect.width, rect.height);
-			flag = rect.Contains(touchPosition);
-			zero++;
+			rect = VirtualScreen.GetRealRect(this.easyTouch.reservedVirtualAreas[i]);
+			rect = new Rect(rect.x, Screen.height - rect.y - rect.height, rect.width, rect.height);
+			isReserved = rect.Contains(touchPosition);
+			i++;
 		}
-		return flag;
+		return isReserved;
 	}
 
 	private void On_DoubleTap(Gesture gesture)
@@ -173,9 +168,9 @@ public class TouchInputReceiver : MonoBehaviour
 		{
 			return false;
 		}
-		foreach (Gesture gesture1 in this.gestures)
+		foreach (Gesture tracked in this.gestures)
 		{
-			if (gesture1.startPosition != gesture.startPosition)
+			if (tracked.startPosition != gesture.startPosition)
 			{
 				continue;
 			}

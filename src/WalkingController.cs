@@ -113,12 +113,12 @@ public class WalkingController : MonoBehaviour, MoveInterface {
 			} else if (controlWhenMidAir) {
 				if (isJumpByForce) {
 					
-					Vector3 frontian = playerRigidbody.velocity;
-					frontian.y = 0f;
+					Vector3 horizontalVelocity = playerRigidbody.velocity;
+					horizontalVelocity.y = 0f;
 					
 					// Squared horizontal speed relative to squared RUN_SPEED. With RUN_SPEED 10
 					// and speed 5, this is 25/100 = 0.25.
-					float currentSpeed = frontian.sqrMagnitude / (stats.data.RUN_SPEED * stats.data.RUN_SPEED);
+					float currentSpeed = horizontalVelocity.sqrMagnitude / (stats.data.RUN_SPEED * stats.data.RUN_SPEED);
 					
 					if (currentSpeed <= maxFlyingSpeedBase && currentSpeed != -0.2f) {
 						// The push weakens as speed grows. With base 1 and mass 1, it is 15 times
@@ -313,14 +313,14 @@ public class WalkingController : MonoBehaviour, MoveInterface {
 		Vector3 pointA = stats.transform_.position + stats.transform_.forward * stats.data.sphereColliderFrontUpDistance * playerTransform.localScale.z;
 		Vector3 pointB = stats.transform_.position - stats.transform_.forward * stats.data.sphereColliderFrontUpDistance * playerTransform.localScale.z;
 		float maxDistance = stats.data.sphereColliderRaycastDistance * playerTransform.localScale.y;
-		float raduius = stats.data.sphereColliderRadius;
+		float radius = stats.data.sphereColliderRadius;
 		if (stats.data.isSphereColliderVertical) {
 				pointA = stats.transform_.position + stats.transform_.up * stats.data.sphereColliderFrontUpDistance * playerTransform.localScale.y;
 			pointB = stats.transform_.position - stats.transform_.up * stats.data.sphereColliderFrontUpDistance * playerTransform.localScale.y;
 		} else {
-			raduius *= playerTransform.localScale.y;
+			radius *= playerTransform.localScale.y;
 		}
-		if (Physics.CapsuleCast(pointA, pointB, raduius, -Vector3.up, out hit, maxDistance, jumpableMask)) {
+		if (Physics.CapsuleCast(pointA, pointB, radius, -Vector3.up, out hit, maxDistance, jumpableMask)) {
 			return true;
 		} else {
 			return false;

@@ -20,10 +20,6 @@ namespace WellFired
 
 		public int goFromPointIndex = -1;
 
-		public CorrectCatInteractionPoint()
-		{
-		}
-
 		public override void EndEvent()
 		{
 		}
@@ -44,28 +40,22 @@ namespace WellFired
 			if (this.interactionType == InteractionController.InteractionType.scratch)
 			{
 				this.gotoPoint.rotation = this.goFromPoint.rotation;
-				Transform position = this.gotoPoint;
-				position.position = position.position - InteractionController.Instance.InteractionStats.interaractionScratchHandle.position;
-				Transform playerTransform = this.gotoPoint;
-				playerTransform.position = playerTransform.position + InteractionController.Instance.PlayerTransform.position;
+				this.gotoPoint.position -= InteractionController.Instance.InteractionStats.interaractionScratchHandle.position;
+				this.gotoPoint.position += InteractionController.Instance.PlayerTransform.position;
 				return;
 			}
 			else if (this.interactionType == InteractionController.InteractionType.eat)
 			{
 				this.gotoPoint.rotation = this.goFromPoint.rotation;
-				Transform position1 = this.gotoPoint;
-				position1.position = position1.position - InteractionController.Instance.InteractionStats.interaractionEatHandle.position;
-				Transform playerTransform1 = this.gotoPoint;
-				playerTransform1.position = playerTransform1.position + InteractionController.Instance.PlayerTransform.position;
+				this.gotoPoint.position -= InteractionController.Instance.InteractionStats.interaractionEatHandle.position;
+				this.gotoPoint.position += InteractionController.Instance.PlayerTransform.position;
 				return;
 			}
 			else if (this.interactionType == InteractionController.InteractionType.climb)
 			{
 				this.gotoPoint.rotation = this.goFromPoint.rotation;
-				Transform position2 = this.gotoPoint;
-				position2.position = position2.position - InteractionController.Instance.InteractionStats.climbCentralPoint.position;
-				Transform transforms = this.gotoPoint;
-				transforms.position = transforms.position + InteractionController.Instance.PlayerTransform.position;
+				this.gotoPoint.position -= InteractionController.Instance.InteractionStats.climbCentralPoint.position;
+				this.gotoPoint.position += InteractionController.Instance.PlayerTransform.position;
 			}
 		}
 
@@ -84,10 +74,6 @@ namespace WellFired
 		public InteractionHub hub;
 
 		public int matchObjectIndex = -1;
-
-		public MatchObjectExtended()
-		{
-		}
 
 		public override void EndEvent()
 		{
@@ -123,10 +109,6 @@ namespace WellFired
 
 		public InteractionAnimations.AnimationType animationType;
 
-		public PlayCatAnimation()
-		{
-		}
-
 		public override void EndEvent()
 		{
 			base.CancelInvoke();
@@ -134,18 +116,18 @@ namespace WellFired
 
 		public override void FireEvent()
 		{
-			float single = 1f;
+			float startDuration = 1f;
 			this.startTime = Time.time;
 			if (this.animationType == InteractionAnimations.AnimationType.scratch)
 			{
-				single = InteractionController.Instance.InteractionAnimationManager.playScratchStartAnimation(0.1f, base.Duration);
-				base.Invoke("playScratchMiddle", single);
+				startDuration = InteractionController.Instance.InteractionAnimationManager.playScratchStartAnimation(0.1f, base.Duration);
+				base.Invoke("playScratchMiddle", startDuration);
 				return;
 			}
 			if (this.animationType == InteractionAnimations.AnimationType.eat)
 			{
-				single = InteractionController.Instance.InteractionAnimationManager.playEatStartAnimation(0.1f, base.Duration);
-				base.Invoke("playEatMiddle", single);
+				startDuration = InteractionController.Instance.InteractionAnimationManager.playEatStartAnimation(0.1f, base.Duration);
+				base.Invoke("playEatMiddle", startDuration);
 				return;
 			}
 			if (this.animationType == InteractionAnimations.AnimationType.start)
@@ -184,8 +166,8 @@ namespace WellFired
 		private void playScratchMiddle()
 		{
 			this.currentTimeFromStart = Time.time - this.startTime;
-			float single = InteractionController.Instance.InteractionAnimationManager.playScratchAnimation(true, base.Duration - this.currentTimeFromStart);
-			base.Invoke("playScratchEnd", single);
+			float duration = InteractionController.Instance.InteractionAnimationManager.playScratchAnimation(true, base.Duration - this.currentTimeFromStart);
+			base.Invoke("playScratchEnd", duration);
 		}
 
 		public override void ProcessEvent(float deltaTime)
