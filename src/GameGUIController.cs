@@ -22,11 +22,6 @@ public class GameGUIController : MonoBehaviour
 	public EveryplayReplayer replayer;
 	
 	private InteractionController.InteractionType interactionType;
-
-    public GameGUIController()
-    {
-        
-    }
 	
 	public void showJoystick()
 	{
@@ -310,7 +305,7 @@ public class GameGUIController : MonoBehaviour
     public void showCompletedComboLabel(string name, Color color)
     {
         Debug.Log("trace--GUIController--showCompletedComboLabel==" + name);
-        elements.labelController.updateBigLabel(name, color, 40);
+        elements.labelController.updateBigLabel(name, color, LabelsPriority.LABEL_PRIOTITY_LOW);
     }
 
     public void showCompletedComboLabel(string name)

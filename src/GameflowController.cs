@@ -535,7 +535,7 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 	}
 	
 	public void timeChallengeActivatorEntered() {
-		object[] paramArray1 = new object[] { this };
+		object[] args = new object[] { this };
 		
 		// The first challenge ever started shows a full paused info popup. Later ones just show a
 		// tip at the trigger.
@@ -543,10 +543,10 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 			Time.timeScale = 0.0000001f;
 			GameState.Instance.pausedGame = true;
 			guiController.hideHud();
-			guiController.setInfoData(PopupInfo.infoPopupCloseType.Ok, TIME_CHALLENGE_POPUP_TEXT, PopupInfo.infoPopupPictureType.FirstTimeChallenge, 5, false, PopupCallbackManager.startTimeChallenge, paramArray1);
+			guiController.setInfoData(PopupInfo.infoPopupCloseType.Ok, TIME_CHALLENGE_POPUP_TEXT, PopupInfo.infoPopupPictureType.FirstTimeChallenge, 5, false, PopupCallbackManager.startTimeChallenge, args);
 			guiController.showInfoPopup(true);
 		} else {
-			guiController.showTip(true, false, TIME_CHALLENGE_POPUP_TEXT_SHORT, 0, PopupCallbackManager.startTimeChallenge, paramArray1);
+			guiController.showTip(true, false, TIME_CHALLENGE_POPUP_TEXT_SHORT, 0, PopupCallbackManager.startTimeChallenge, args);
 		}
 	}
 	
@@ -693,7 +693,7 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 		
 		if (Levels.Instance.getLevelPrefs(levelRequired).unlocked) {
 			guiController.hideDoorInteractionPopup();
-			object[] paramArray1 = new object[] { levelRequired, this };
+			object[] args = new object[] { levelRequired, this };
 			
 			LevelData ld = Levels.Instance.getLevelData(levelRequired);
 			string levelName = string.Empty;
@@ -701,7 +701,7 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 				levelName = ChinesizationName(ld.displayName);
 			}
 			
-			showInfoPopup(PopupInfo.infoPopupCloseType.YesNo, Localization.Get("complete previous time challenge") + " " + levelName + ". \n" + Localization.Get("would you like to go there"), PopupInfo.infoPopupPictureType.None, 50, false, PopupCallbackManager.openLevelWithTimeChallenge, paramArray1);
+			showInfoPopup(PopupInfo.infoPopupCloseType.YesNo, Localization.Get("complete previous time challenge") + " " + levelName + ". \n" + Localization.Get("would you like to go there"), PopupInfo.infoPopupPictureType.None, 50, false, PopupCallbackManager.openLevelWithTimeChallenge, args);
 		} else {
 			findTimeChallengeForThisLevel(levelRequired, 9);
 		}
@@ -721,7 +721,7 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 			
 			if (Levels.Instance.getLevelPrefs(levelRequirement.level).unlocked) {
 				guiController.hideDoorInteractionPopup();
-				object[] paramArray1 = new object[] { levelRequirement.level, this };
+				object[] args = new object[] { levelRequirement.level, this };
 				
 				LevelData ld = Levels.Instance.getLevelData(levelRequirement.level);
 				string levelName = string.Empty;
@@ -729,7 +729,7 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 					levelName = ChinesizationName(ld.displayName);
 				}
 				
-				showInfoPopup(PopupInfo.infoPopupCloseType.YesNo, Localization.Get("complete previous time challenge") + " " + levelName + ". \n" + Localization.Get("would you like to go there"), PopupInfo.infoPopupPictureType.None, 50, false, PopupCallbackManager.openLevelWithTimeChallenge, paramArray1);				
+				showInfoPopup(PopupInfo.infoPopupCloseType.YesNo, Localization.Get("complete previous time challenge") + " " + levelName + ". \n" + Localization.Get("would you like to go there"), PopupInfo.infoPopupPictureType.None, 50, false, PopupCallbackManager.openLevelWithTimeChallenge, args);				
 				// Setting this to zero only changes the local value. The stop actually comes from
 				// not recursing on this branch.
 				maxRecursions = 0;
@@ -745,8 +745,8 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 			if (GameState.Instance.timeChallenge) {
 				if (pauseTime()) {
 					hideHud();
-					object[] paramArray1 = new object[] { this };
-					showInfoPopup(PopupInfo.infoPopupCloseType.YesNo, Localization.Get("time challenge abort"), PopupInfo.infoPopupPictureType.AbortTimeChallenge, 100, false, PopupCallbackManager.doorAbortTimeChallenge, paramArray1);
+					object[] args = new object[] { this };
+					showInfoPopup(PopupInfo.infoPopupCloseType.YesNo, Localization.Get("time challenge abort"), PopupInfo.infoPopupPictureType.AbortTimeChallenge, 100, false, PopupCallbackManager.doorAbortTimeChallenge, args);
 				}
 			} else {
 				openDoorLevel();
@@ -816,8 +816,8 @@ public class GameflowController : GameflowControllersBase, SocialControllerInter
 		// During a challenge, the abort confirmation is queued and resumeGame is called to show
 		// it, so the exit waits for the popup callback.
 		if (GameState.Instance.timeChallenge) {
-			object[] paramArray1 = new object[] { this };
-			guiController.setInfoData(PopupInfo.infoPopupCloseType.YesNo, Localization.Get("time challenge abort"), PopupInfo.infoPopupPictureType.AbortTimeChallenge, 100, false, PopupCallbackManager.abortTimeChallenge, paramArray1);
+			object[] args = new object[] { this };
+			guiController.setInfoData(PopupInfo.infoPopupCloseType.YesNo, Localization.Get("time challenge abort"), PopupInfo.infoPopupPictureType.AbortTimeChallenge, 100, false, PopupCallbackManager.abortTimeChallenge, args);
 			resumeGame();
 		} else {
 			actualExitToMenu();

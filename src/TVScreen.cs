@@ -51,7 +51,7 @@ public class TVScreen : MonoBehaviour {
 			newOffset.Set(0.5f,0.25f);
 		}
 		else{
-			newOffset.Set((float)(Random.Range(0,2)/2f),(float)(Random.Range(1,4)/4f));
+			newOffset.Set(Random.Range(0,2)/2f,Random.Range(1,4)/4f);
 		}
 	
 		_material.mainTextureOffset = newOffset;
