@@ -48,7 +48,7 @@ public class CharacterCustomizationGUI : MonoBehaviour  {
 	/// animates out or stays hidden.
 	/// </summary>
 	public void showPlay(bool show){
-		((UILabel)elements.PlayLabel).transform.parent.collider.enabled = show;
+		elements.PlayLabel.transform.parent.collider.enabled = show;
 		elements.playButtonAnimation.Animate(show,false);
 	}
 	
@@ -137,11 +137,11 @@ public class CharacterCustomizationGUI : MonoBehaviour  {
 		socialPopup.hidePopup();
 	}
 	public void showLeftArrow(bool show){
-		((UISprite)elements.LeftArrowSprite).enabled = show;
+		elements.LeftArrowSprite.enabled = show;
 	}
 	
 	public void showRightArrow(bool show){
-		((UISprite)elements.RightArrowSprite).enabled = show;
+		elements.RightArrowSprite.enabled = show;
 	}
 	
 	public void showLoadingPanel(bool show) {

@@ -102,16 +102,16 @@ public class SettingsController : MonoBehaviour
     {
         MusicVolume = PrefsKeysMain.getMusicVolume(1.0f);
         SoundVolume = PrefsKeysMain.getSoundVolume(1.0f);
-        Quality = PrefsKeysMain.getQuality((int)0);
+        Quality = PrefsKeysMain.getQuality(0);
 
         // Replays are stored as a bool but carried as 0 or 1 to match the checkbox receiver.
         if (PrefsKeysMain.getReplaysOn() == true)
         {
-            EveryPlay = (int)1;
+            EveryPlay = 1;
         }
         else
         {
-            EveryPlay = (int)0;
+            EveryPlay = 0;
         }
     }
 
@@ -121,7 +121,7 @@ public class SettingsController : MonoBehaviour
         PrefsKeysMain.setSoundVolume(SoundVolume);
         PrefsKeysMain.setQuality(Quality);
 
-        if (EveryPlay == (int)1)
+        if (EveryPlay == 1)
         {
             PrefsKeysMain.setReplaysOn(true);
         }
@@ -130,7 +130,7 @@ public class SettingsController : MonoBehaviour
             PrefsKeysMain.setReplaysOn(false);
         }
 
-        applySettings(MusicVolume, SoundVolume, Quality, (EveryPlay == (int)1));
+        applySettings(MusicVolume, SoundVolume, Quality, (EveryPlay == 1));
     }
 
     /// <summary>
@@ -153,7 +153,7 @@ public class SettingsController : MonoBehaviour
         {
             applySettings(PrefsKeysMain.getMusicVolume(1.0f),
                           PrefsKeysMain.getSoundVolume(1.0f),
-                          PrefsKeysMain.getQuality((int)0),
+                          PrefsKeysMain.getQuality(0),
                           PrefsKeysMain.getReplaysOn(false));
             isInited = true;
         }

@@ -92,11 +92,11 @@ public class SettingsGUIReceiverCheckbox : MonoBehaviour, SettingsGUIReceiver
         // Accepts true/false in any case, or "1"/"0"; anything else only warns.
         if(string.Equals(stringValue.ToLower(), "true") || string.Equals(stringValue, "1"))
         {
-            init((int)1);
+            init(1);
         }
         else if (string.Equals(stringValue.ToLower(), "false") || string.Equals(stringValue, "0"))
         {
-            init((int)0);
+            init(0);
         }
         else
         {

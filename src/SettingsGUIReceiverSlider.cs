@@ -29,7 +29,7 @@ public class SettingsGUIReceiverSlider : MonoBehaviour, SettingsGUIReceiver
         }
         else
         {
-            showWarning((float)intValue);
+            showWarning(intValue);
         }
     }
 

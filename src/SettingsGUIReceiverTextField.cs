@@ -74,7 +74,7 @@ public class SettingsGUIReceiverTextField : MonoBehaviour, SettingsGUIReceiver {
 	public void notifyParent()
 	{
 		if (parentReceiver != null)
-			parentReceiver.updateValues((float)currentData);
+			parentReceiver.updateValues(currentData);
 	}
 	
 	/// <summary>
