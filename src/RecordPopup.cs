@@ -571,7 +571,6 @@ public class RecordPopup : MonoBehaviour {
         forceFastshow = true;
 		recordPopup.Animate(show);
 		if ( show ) {
-			everyPlayOn = everyPlayOn;
 			StartCoroutine(countPoints(1));
 		} else {
 			if(epReplayer != null&&everyPlayOn) {
