@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using LitJson;
 using System.Collections.Generic;
-using System.Collections;
 
 public class BrainCloudJsonHelper : MonoBehaviour {
 
@@ -12,9 +11,9 @@ public class BrainCloudJsonHelper : MonoBehaviour {
 	/// </summary>
 	public static bool JsonDataContainsKey(JsonData data, string key) {
 		
-		bool b = false;
+		bool containsKey = false;
 		
-		if (data == null) return b;
+		if (data == null) return containsKey;
 
 		if(!data.IsObject) return false;
 		
@@ -23,10 +22,10 @@ public class BrainCloudJsonHelper : MonoBehaviour {
 		if(d == null) return false;
 		
 		if(d.Contains(key)) {
-			b = true;
+			containsKey = true;
 		}
 		
-		return b;
+		return containsKey;
 	}
 
 	/// <summary>
@@ -39,8 +38,7 @@ public class BrainCloudJsonHelper : MonoBehaviour {
 		
 		if (!data.IsObject) return null;
 		
-		IDictionary jsonDict = data as IDictionary;
-		return jsonDict;
+		return data as IDictionary;
 	}
 
 	public static bool tDictionaryContainsKey(IDictionary tdictionary, string key) {
