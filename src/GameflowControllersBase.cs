@@ -22,8 +22,7 @@ public class GameflowControllersBase : MonoBehaviour {
 		int minutes = (int)time / 60;
 		time %= 60;
 		int seconds = (int)time;
-		string text = minutes.ToString("00") + ":" + seconds.ToString("00");
-		return text;
+		return minutes.ToString("00") + ":" + seconds.ToString("00");
 	}
 	public void TimeOver(){
 		Debug.LogWarning("GameflowController. TimeOver() function not set, using parent method which does nothing."+

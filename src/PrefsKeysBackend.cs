@@ -72,8 +72,7 @@ public static class PrefsKeysBackend {
     public static string getDownloadedBundleUrl(string bundleName){
         // The key is the prefix, then the bundle name, then the version. For example, bundle "x"
         // in version 1000 gives "bundle_downloaded_url_x1000".
-        string t = SimpleCrypt.GetString(bundleDownloadedPrefix + bundleName+PrefsKeysMain.getCurrentVersion(1000), string.Empty);
-        return t;
+        return SimpleCrypt.GetString(bundleDownloadedPrefix + bundleName+PrefsKeysMain.getCurrentVersion(1000), string.Empty);
     }
 
     public static void setDownloadedBundleUrl(string bundleName, string url){
@@ -83,8 +82,7 @@ public static class PrefsKeysBackend {
     public static int getDownloadedBundleVersion(string bundleName){
         // A result of -100 means no version was recorded for this bundle in the current app
         // version.
-        int t = SimpleCrypt.GetInt(bundleDownloadedVersionPrefix + bundleName+PrefsKeysMain.getCurrentVersion(1000), -100);
-        return t;
+        return SimpleCrypt.GetInt(bundleDownloadedVersionPrefix + bundleName+PrefsKeysMain.getCurrentVersion(1000), -100);
     }
 
     public static void setDownloadedBundleVersion(string bundleName, int ver){

@@ -183,8 +183,7 @@ public class RandomSpawner : MonoBehaviour {
 	/// </summary>
 	GameObject instantiatePrefab(Object prefabToInstantiate){
 		
-		GameObject nextObject = Instantiate(prefabToInstantiate,transform.position,transform.rotation) as GameObject;
-		return nextObject;
+		return Instantiate(prefabToInstantiate,transform.position,transform.rotation) as GameObject;
 	}
 	
 	void spawnObject(bool isPrimary){
